@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the background object reference for the daily loading screen.
+/// </summary>
+public class EveryDayLoaindUIUnit : MonoBehaviour {
+
+    public GameObject backgroundUI;
+
+}

@@ -1,0 +1,146 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+[Serializable]
+public class SO_Aim : MonoBehaviour
+{
+	public SO_Controler controler;
+
+	[UnityEngine.Serialization.FormerlySerializedAs("aimParent")]
+	public GameObject aimParentGo;
+
+	[UnityEngine.Serialization.FormerlySerializedAs("trackMissileAimCircle")]
+	public GameObject orbitalDejectileAimCircle;
+
+	[UnityEngine.Serialization.FormerlySerializedAs("missileAimCircleWidget")]
+	public UISprite DejectileAimCircleWidget;
+
+	public int width;
+
+	public int height;
+
+	public bool isIn;
+
+	public Vector3 position;
+
+	public bool isInStabilityY;
+
+	public float percentStabilityY;
+
+	public bool isInstabilityX;
+
+	public float percentStabilityX;
+
+	public Transform tran;
+
+	public static SO_Aim instance;
+
+	private Vector3 missileAimCircleWidgetLocalPosition;
+
+	private void Awake()
+	{
+		instance = this;
+	}
+
+	/// <summary>
+	/// The sprite is only changed when the in-range state flips; leaving range also restores the
+	/// circle's starting position.
+	/// </summary>
+	public void isInDejectileBounds1(bool isIn, Vector3 pos)
+	{
+		if (this.isIn != isIn)
+		{
+			this.isIn = isIn;
+			if (isIn)
+			{
+				DejectileAimCircleWidget.spriteName = "mzj_03";
+				DejectileAimCircleWidget.width = 30;
+				DejectileAimCircleWidget.height = 30;
+				DejectileAimCircleWidget.color = new Color(1f, 0.8823529f, 0.043137256f);
+			}
+			else
+			{
+				DejectileAimCircleWidget.spriteName = "mzj_02";
+				DejectileAimCircleWidget.width = 45;
+				DejectileAimCircleWidget.height = 45;
+				DejectileAimCircleWidget.transform.localPosition = missileAimCircleWidgetLocalPosition;
+				DejectileAimCircleWidget.color = new Color(1f, 1f, 1f, 0.3921569f);
+			}
+		}
+		GunshipGameLogShow.Instance.FuncShowLogic();
+	}
+
+	private void Start()
+	{
+		missileAimCircleWidgetLocalPosition = DejectileAimCircleWidget.transform.localPosition;
+		position = aimParentGo.transform.position;
+	}
+
+	private void Update()
+	{
+		if (!GunshipGameData.isGameEnd && !GunshipGameData.isGamePause && GunshipGameData.isGameStart)
+		{
+			orbitalDejectileAimCircle.gameObject.active = false;
+			bool flag = false;
+			isInStabilityY = false;
+			isInstabilityX = false;
+			percentStabilityY = 1f;
+			percentStabilityX = 1f;
+			Vector3 zero = Vector3.zero;
+			Vector3 zero2 = Vector3.zero;
+			float num = 0f;
+			// The auto-aim range gains 700 when the camera is switched and is squared for the
+			// comparison, so distanceToPlane is treated as a squared distance.
+			float num2 = controler.warplane.autoAim;
+			if (SO_CameraShotFarAndNear.instance.isSwitched)
+			{
+				num2 += 700f;
+			}
+			num2 *= num2;
+			// Takes the lowest X and Y stability percentages over all live enemies in display
+			// range, where -1 means out of bounds. tran follows the enemy with the lowest X
+			// percentage.
+			for (int i = 0; i < controler.hostileAI.baseAIList.Count; i++)
+			{
+				if (controler.hostileAI.baseAIList[i].gameObject.active && !controler.hostileAI.baseAIList[i].isDied && !controler.hostileAI.baseAIList[i].grounp_AI.isFriend)
+				{
+					num = controler.hostileAI.baseAIList[i].distanceToPlane;
+					zero2 = controler.hostileAI.baseAIList[i].cameraView;
+					if (num <= GlobalDefineData.AI_DISPLAY_DOUBLE_DISTANCE)
+					{
+						float num3 = controler.warplane.getInStabilityBoundsPercentY(zero2);
+						if (num3 != -1f)
+						{
+							if (num3 < percentStabilityY)
+							{
+								percentStabilityY = num3;
+							}
+							isInStabilityY = true;
+						}
+						num3 = controler.warplane.getInStabilityBoundsPercentX(zero2);
+						if (num3 != -1f)
+						{
+							if (num3 < percentStabilityX)
+							{
+								percentStabilityX = num3;
+								tran = controler.hostileAI.baseAIList[i].transform;
+							}
+							isInstabilityX = true;
+						}
+					}
+					// If several enemies qualify for lock-on, the last one in the list sets zero.
+					// Each of them notifies the tutorial.
+					if (num < GlobalDefineData.AI_DISPLAY_DOUBLE_DISTANCE && num < num2 && controler.warplane.isInMissileShotBounds(zero2))
+					{
+						flag = true;
+						zero = zero2;
+						SO_Teach.instance.targetInAim();
+					}
+				}
+			}
+			isInDejectileBounds1(flag, zero);
+		}
+		GunshipGameLogShow.Instance.FuncShowLogic();
+	}
+}
