@@ -1,0 +1,118 @@
+// Stand-in for NGUI 3 (Tasharen): NGUITools, UICamera (message delivery helper for the host) and UIEventListener.
+using System;
+using System.Reflection;
+using UnityEngine;
+
+public static class NGUITools
+{
+	// NGUI 3: activating a GameObject whose children are all inactive activates them too, recursively.
+	public static void SetActive(GameObject go, bool state)
+	{
+		if (go == null) return;
+		if (state) Activate(go.transform);
+		else go.SetActive(false);
+	}
+
+	static void Activate(Transform t)
+	{
+		t.gameObject.SetActive(true);
+		for (int i = 0; i < t.childCount; i++)
+			if (t.GetChild(i).gameObject.activeSelf) return;
+		for (int i = 0; i < t.childCount; i++) Activate(t.GetChild(i));
+	}
+
+	public static void SetActiveSelf(GameObject go, bool state)
+	{
+		if (go != null && go.activeSelf != state) go.SetActive(state);
+	}
+
+	public static bool GetActive(GameObject go)
+	{
+		return go != null && go.activeInHierarchy;
+	}
+
+	public static GameObject AddChild(GameObject parent, GameObject prefab)
+	{
+		GameObject go = UnityEngine.Object.Instantiate(prefab) as GameObject;
+		if (go != null && parent != null)
+		{
+			Transform t = go.transform;
+			t.parent = parent.transform;
+			t.localPosition = Vector3.zero;
+			t.localRotation = Quaternion.identity;
+			t.localScale = Vector3.one;
+		}
+		return go;
+	}
+
+	public static T FindInParents<T>(GameObject go) where T : Component
+	{
+		for (Transform t = go != null ? go.transform : null; t != null; t = t.parent)
+		{
+			T c = t.GetComponent<T>();
+			if (c != null) return c;
+		}
+		return null;
+	}
+
+	internal static T FindInChildren<T>(Transform t) where T : Component
+	{
+		for (int i = 0; i < t.childCount; i++)
+		{
+			T c = t.GetChild(i).GetComponent<T>();
+			if (c == null) c = FindInChildren<T>(t.GetChild(i));
+			if (c != null) return c;
+		}
+		return null;
+	}
+
+	internal static float deltaTime { get { return Time.deltaTime; } }
+}
+
+// Host helper: no camera raycasts here. The host sets currentTouch/currentTouchID and calls Notify(go, "OnClick", null),
+// Notify(go, "OnPress", true), Notify(go, "OnDrag", delta) ... as NGUI's event camera does.
+public class UICamera : MonoBehaviour
+{
+	public class MouseOrTouch
+	{
+		public Vector2 pos;
+		public Vector2 delta;
+		public Vector2 totalDelta;
+	}
+
+	public static MouseOrTouch currentTouch = new MouseOrTouch();
+	public static int currentTouchID = -1;
+
+	// Calls the method named funcName (any access, 0 or 1 parameter) on every MonoBehaviour of an active go.
+	public static void Notify(GameObject go, string funcName, object obj)
+	{
+		if (!NGUITools.GetActive(go)) return;
+		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+		{
+			for (Type type = mb.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
+			{
+				MethodInfo m = type.GetMethod(funcName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (m == null || m.GetParameters().Length > 1) continue;
+				m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { obj });
+				break;
+			}
+		}
+	}
+}
+
+public class UIEventListener : MonoBehaviour
+{
+	public delegate void VoidDelegate(GameObject go);
+	public VoidDelegate onClick;
+
+	void OnClick()
+	{
+		if (onClick != null) onClick(gameObject);
+	}
+
+	public static UIEventListener Get(GameObject go)
+	{
+		UIEventListener l = go.GetComponent<UIEventListener>();
+		return l != null ? l : go.AddComponent<UIEventListener>();
+	}
+}
