@@ -1,6 +1,4 @@
-// Stand-in for NGUI 3 (Tasharen): NGUITools, UICamera (message delivery helper for the host) and UIEventListener.
-using System;
-using System.Reflection;
+// Stand-in for NGUI 3 (Tasharen): NGUITools, UICamera (current touch only) and UIEventListener.
 using UnityEngine;
 
 public static class NGUITools
@@ -66,38 +64,20 @@ public static class NGUITools
 		return null;
 	}
 
-	internal static float deltaTime { get { return Time.deltaTime; } }
+	internal static float deltaTime(bool ignoreTimeScale) { return ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime; }
 }
 
-// Host helper: no camera raycasts here. The host sets currentTouch/currentTouchID and calls Notify(go, "OnClick", null),
-// Notify(go, "OnPress", true), Notify(go, "OnDrag", delta) ... as NGUI's event camera does.
+// Touch state for UIScrollView.Drag; the host sets it before delivering messages (EngineLoop.Send(go, "OnDrag", delta) ...).
 public class UICamera : MonoBehaviour
 {
 	public class MouseOrTouch
 	{
 		public Vector2 pos;
 		public Vector2 delta;
-		public Vector2 totalDelta;
 	}
 
 	public static MouseOrTouch currentTouch = new MouseOrTouch();
 	public static int currentTouchID = -1;
-
-	// Calls the method named funcName (any access, 0 or 1 parameter) on every MonoBehaviour of an active go.
-	public static void Notify(GameObject go, string funcName, object obj)
-	{
-		if (!NGUITools.GetActive(go)) return;
-		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
-		{
-			for (Type type = mb.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
-			{
-				MethodInfo m = type.GetMethod(funcName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (m == null || m.GetParameters().Length > 1) continue;
-				m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { obj });
-				break;
-			}
-		}
-	}
 }
 
 public class UIEventListener : MonoBehaviour

@@ -74,6 +74,17 @@ public class UICenterOnChild : MonoBehaviour
 		return p != null ? p.transform : null;
 	}
 
+	// Offset of target from the view's centre (the origin of the view's parent), along the view's movement axes (unscaled view).
+	Vector3 Offset(Transform panel, Transform target)
+	{
+		Vector3 offset = panel.localPosition + panel.InverseTransformPoint(target.position);
+		UIScrollView sv = panel.GetComponent<UIScrollView>();
+		if (sv != null && sv.movement == UIScrollView.Movement.Horizontal) offset.y = 0f;
+		if (sv != null && sv.movement == UIScrollView.Movement.Vertical) offset.x = 0f;
+		offset.z = 0f;
+		return offset;
+	}
+
 	// Centres the active child nearest to the view's centre.
 	public void Recenter()
 	{
@@ -85,7 +96,7 @@ public class UICenterOnChild : MonoBehaviour
 		{
 			Transform t = transform.GetChild(i);
 			if (!t.gameObject.activeSelf) continue;
-			float d = panel.InverseTransformPoint(t.position).sqrMagnitude;
+			float d = Offset(panel, t).sqrMagnitude;
 			if (d < min) { min = d; best = t; }
 		}
 		if (best != null) CenterOn(best);
@@ -97,12 +108,7 @@ public class UICenterOnChild : MonoBehaviour
 		Transform panel = Panel();
 		if (panel == null || target == null) return;
 		centeredObject = target.gameObject;
-		Vector3 offset = panel.InverseTransformPoint(target.position);
-		UIScrollView sv = panel.GetComponent<UIScrollView>();
-		if (sv != null && sv.movement == UIScrollView.Movement.Horizontal) offset.y = 0f;
-		if (sv != null && sv.movement == UIScrollView.Movement.Vertical) offset.x = 0f;
-		offset.z = 0f;
-		SpringPanel.Begin(panel.gameObject, panel.localPosition - offset, springStrength).onFinished = onFinished;
+		SpringPanel.Begin(panel.gameObject, panel.localPosition - Offset(panel, target), springStrength).onFinished = onFinished;
 	}
 }
 
@@ -125,7 +131,7 @@ public class SpringPanel : MonoBehaviour
 
 	void Update()
 	{
-		Vector3 p = Vector3.Lerp(transform.localPosition, target, 1f - Mathf.Exp(-strength * NGUITools.deltaTime));
+		Vector3 p = Vector3.Lerp(transform.localPosition, target, 1f - Mathf.Exp(-strength * NGUITools.deltaTime(true)));
 		bool done = (p - target).magnitude < 0.01f;
 		transform.localPosition = done ? target : p;
 		if (!done) return;

@@ -29,6 +29,7 @@ public abstract class UITweener : MonoBehaviour
 	public Style style = Style.Once;
 	public float delay = 0f;
 	public float duration = 1f;
+	public bool ignoreTimeScale = true;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	float mFactor;
@@ -46,7 +47,7 @@ public abstract class UITweener : MonoBehaviour
 
 	void Update()
 	{
-		float dt = NGUITools.deltaTime;
+		float dt = NGUITools.deltaTime(ignoreTimeScale);
 		if (!mStarted) { mStarted = true; mElapsed = 0f; }
 		mElapsed += dt;
 		if (mElapsed < delay) return;
