@@ -692,7 +692,7 @@ public class All_Powerful_Func : MonoBehaviour {
 	}
 	
 	public static string getWeaponTypeStr(Armament.TYPE type){
-		if(type==Armament.TYPE.gun){
+		if(type==Armament.TYPE.bullet){
 			return "Machine gun";
 		}
 		else if(type==Armament.TYPE.missile){

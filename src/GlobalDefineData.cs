@@ -76,6 +76,28 @@ public class GlobalDefineData : MonoBehaviour
 	public const int
 		WEAPON_TYPE_COUNT = 4;
 
+	//UI_End button signs
+	public const int WEN_TAP_BUTTON_SIGN_SHIPBUY_NO = UI_Sign.END_BRING_BACK_NO;
+	public const int WEN_TAP_BUTTON_SIGN_SHIPBUY = UI_Sign.END_BRING_BACK_YES;
+	public const int WEN_TAP_BUTTON_SIGN_SUCCESS_NEXT = UI_Sign.END_SUCC_NEXT;
+	public const int WEN_TAP_BUTTON_SIGN_SUCCESS_RETRY = UI_Sign.END_SUCC_RETRY;
+	public const int WEN_TAP_BUTTON_SIGN_FAIL_NEXT = UI_Sign.END_FAIL_NEXT;
+	public const int WEN_TAP_BUTTON_SIGN_FAIL_RETRY = UI_Sign.END_FAIL_RETRY;
+	public const int WEN_TAP_BUTTON_SIGN_FAIL_UPGRADE = UI_Sign.END_FAIL_UPGRADE;
+	public const int WEN_TAP_BUTTON_SIGN_CLICK_PIECE1 = UI_Sign.END_SUCC_PIECE_ONE;
+	public const int WEN_TAP_BUTTON_SIGN_CLICK_PIECE2 = UI_Sign.END_SUCC_PIECE_TWO;
+	public const int WEN_TAP_BUTTON_SIGN_CLICK_PIECE3 = UI_Sign.END_SUCC_PIECE_THREE;
+	public const int WEN_TAP_BUTTON_SIGN_CLICK_PIECE4 = UI_Sign.END_SUCC_PIECE_FOUR;
+	public const int WEN_TAP_BUTTON_SIGN_FAIL_NEXTLEVEL = UI_Sign.END_SUCC_NEXT_LEVEL;
+	public const int WEN_TAP_BUTTON_SIGN_FAIL_ADDCOIN = 12;
+	public const int WEN_TAP_BUTTON_SIGN_STARTIPS = UI_Sign.END_SUCC_STAR_TIPS;
+	public const int WEN_TAP_BUTTON_SIGN_RATE = UI_Sign.END_RATE_YES;
+	public const int WEN_TAP_BUTTON_SIGN_RATE_NO = UI_Sign.END_RATE_NO;
+	public const int WEN_TAP_BUTTON_SIGN_VideoForDoubleCoin = 16;
+
+	public const string NOTHING = "";
+	public const string HAS_COUNT = "";
+
 	/// <summary>
 	/// 555025 is 745 squared, kept squared so distances can be compared without a square root.
 	/// </summary>
