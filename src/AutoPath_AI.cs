@@ -273,7 +273,7 @@ public class AutoPath_AI : MonoBehaviour
 
                         ai.transform.position += dVec.normalized * speed * timeDelta;
                         ai.rotate(Quaternion.LookRotation
-                        (pathList[reachPathIndex].transform.position + groupAI.autoPathDistanceCenterList[0] - ai.transform.position));
+                        (pathList[reachPathIndex].transform.position + groupAI.autoPathDistanceCenterList[i] - ai.transform.position));
 
                         isArrive = false;
                     }
@@ -314,8 +314,8 @@ public class AutoPath_AI : MonoBehaviour
                 {
                     if (groupAI.checkIsWarplaneGroup())
                     {
-                        // Warplane units all snap to offset 0, not to their own offsets.
-                        ai.transform.position = pathList[reachPathIndex].position + groupAI.autoPathDistanceCenterList[0];
+                        // Each warplane snaps to its own offset from the path point.
+                        ai.transform.position = pathList[reachPathIndex].position + groupAI.autoPathDistanceCenterList[i];
 
                         ai.stop();//最后的位置调整
                     }

@@ -23,7 +23,9 @@ public static class DocFileData
 	public static int havePlane, choosePlaneIndex, canBuyPlaneIndex;
 	public static int levelPass, BosslevelPass_xt, isPlayBoss, bigMapLock;
 	public static int powerCount, isStartPower, planeBanlanceLevel;
-	public static int teachFlag, dailyTaskComplete, isHaveAccom;
+	public static int teachFlag, dailyTaskComplete, dailyTaskReceive, isHaveAccom;
+	public static int boundsDay, monthSignData, monthSignMonth;
+	public static long boundsTime;
 	public static float sound, music;
 	public static long serverTime;
 	public static string firstLoadTime;
@@ -43,7 +45,9 @@ public static class DocFileData
 		isInit = true;
 		coinCount = diamondCount = resumeHealthCount = resumeWeaponCount = isAwardDouble = isAdFree = 0;
 		isOverDisplayView = liftTimeOver = isGetLift = choosePlaneIndex = canBuyPlaneIndex = 0;
-		isPlayBoss = bigMapLock = powerCount = isStartPower = planeBanlanceLevel = teachFlag = dailyTaskComplete = isHaveAccom = 0;
+		isPlayBoss = bigMapLock = powerCount = isStartPower = planeBanlanceLevel = teachFlag = dailyTaskComplete = dailyTaskReceive = isHaveAccom = 0;
+		boundsDay = monthSignData = monthSignMonth = 0;
+		boundsTime = 0;
 		enemyCount = enemyMaxCount = ENEMY_MAX;
 		havePlane = levelPass = BosslevelPass_xt = isSlotHaveTime = 1;
 		sound = music = 1f;
@@ -125,6 +129,11 @@ public static class DocFileData
 		teachFlag = prefInt("teachFlag", teachFlag);
 		dailyTaskComplete = prefInt("dailyTaskComplete", dailyTaskComplete);
 		isHaveAccom = prefInt("isHaveAccom", isHaveAccom);
+		dailyTaskReceive = prefInt("dailyTaskReceive", dailyTaskReceive);
+		boundsDay = prefInt("boundsDay", boundsDay);
+		boundsTime = long.Parse(prefStr("boundsTime", boundsTime.ToString()));
+		monthSignData = prefInt("monthSignData", monthSignData);
+		monthSignMonth = prefInt("monthSignMonth", monthSignMonth);
 		sound = prefFloat("sound", sound);
 		music = prefFloat("music", music);
 		serverTime = long.Parse(prefStr("serverTime", serverTime.ToString()));
@@ -423,6 +432,29 @@ public static class DocFileData
 			if (checkDailyTaskComplete(i))
 				count++;
 		return count;
+	}
+
+	//bit i of dailyTaskReceive = slot i's award taken
+	public static bool checkDailyTaskReceive(int index)
+	{
+		return (dailyTaskReceive & 1 << index) != 0;
+	}
+
+	public static void receiveDailyTask(int index)
+	{
+		dailyTaskReceive = prefInt("dailyTaskReceive", dailyTaskReceive | 1 << index);
+	}
+
+	public static void saveBounds()
+	{
+		prefInt("boundsDay", boundsDay);
+		prefStr("boundsTime", boundsTime.ToString());
+	}
+
+	public static void saveMonthSign()
+	{
+		prefInt("monthSignData", monthSignData);
+		prefInt("monthSignMonth", monthSignMonth);
 	}
 
 	public static void haveSlot()

@@ -418,6 +418,7 @@ public class Group_AI : MonoBehaviour
 				// checkIsShipGroup never recompute them from the one-plane list.
 				group.isWarplaneGroup = 1;
 				group.isShipGroup = -1;
+				group.isHaveAutoPath = false;
 				group.reset();
 				group.listInit();
 				group.listAI.planeAIList[reducePlaneType].list.Add(listAI.planeAIList[reducePlaneType].list[0]);
@@ -718,6 +719,7 @@ public class Group_AI : MonoBehaviour
 	{
 		isGrounpAttacked = true;
 		groupAttackStartTime = Time.time;
+		attackStartRotateList.Clear();
 		for (int i = 0; i < groupAIList.Count; i++)
 		{
 			attackStartRotateList.Add(groupAIList[i].nowRotateion());

@@ -298,9 +298,8 @@ public class ImpactContainer : MonoBehaviour
         {
             case Base_AI.SHOW_TYPE.box:
                 SO_Audio.instance.play(SO_Audio.AUDIO_TYPE.GAMING_SMALL_BUILDING_EXPLOSION, Vector3.Distance(position, SO_Plane.instance.planeParent.transform.position));
-                // The box effect is sized here, but commonAIEffect stays null, so it is not
-                // positioned or played below and null is returned.
-                tinyBoxExplosion explosion = this.getCommonAIEffect(this.SMALL_STAGE_EXPLOSION).GetComponent<tinyBoxExplosion>();
+                commonAIEffect = this.getCommonAIEffect(this.SMALL_STAGE_EXPLOSION);
+                tinyBoxExplosion explosion = commonAIEffect.GetComponent<tinyBoxExplosion>();
                 // percent scales from the base size. 0 gives fire size 25 and speed 15; 1 doubles
                 // them to 50 and 30.
                 explosion.fire.startSize = 25f + (25f * percent);

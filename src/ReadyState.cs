@@ -40,7 +40,7 @@ public class ReadyState : State
 	public override void initMovement()
 	{
 		base.stateAI.getPrepareState();
-		if (base.stateAI.waitPrepareState == SO_StateAI.WAIT_PREPARE.defence)
+		if (base.stateAI.waitPrepareState == StateAI.WAIT_PREPARE_STATE.defense)
 		{
 			base.movement = this.defenceMovement;
 			if (GunshipGameData.level == 8)

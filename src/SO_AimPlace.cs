@@ -50,7 +50,7 @@ public class SO_AimPlace : MonoBehaviour
     {
         // Once every mission is complete the cached task is cleared, so later exit checks also
         // fail.
-        if (SO_Task.instance.allTask.isAllComplete)
+        if (SO_Task.instance.allTask.isAllComplete != SO_Task.TASK_COMPLETE.DOING)
         {
             tmpTask = null;
             return false;
@@ -106,7 +106,7 @@ public class SO_AimPlace : MonoBehaviour
             // first match wins.
             for (int j = 0; j < SO_Task.instance.allTask.missionType.Count; j++)
             {
-                if (SO_Task.instance.allTask.missionIsComplete[j] == false && SO_Task.instance.allTask.missionType[j] == SO_Task.TASK_TYPE.TARGET_PLACE)
+                if (SO_Task.instance.allTask.missionIsComplete[j] == SO_Task.TASK_COMPLETE.DOING && SO_Task.instance.allTask.missionType[j] == SO_Task.TASK_TYPE.TARGET_PLACE)
                 {
                     int index = SO_Task.instance.getThisTaskToAimPlaceTaskCount(j);
                     tmpTask = SO_Task.instance.targetPlaceTaskList[index];

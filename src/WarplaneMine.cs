@@ -179,7 +179,7 @@ public class WarplaneMine : BaseWarplane
 
 	public void diedEnd ()
 	{
-		if (controler.uiEnd.myState == UI_End.STATE.INIT) {
+		if (controler.uiEnd.myState == UI_End.STATE.nothing) {
 			controler.uiEnd.endStart (UI_End.STATE.Plane_Die);
 		}
 	}
@@ -438,7 +438,7 @@ public class WarplaneMine : BaseWarplane
 			Vector3 localPlace = Vector3.zero;
 			// With two rockets, the first spreads left and the rest spread right, each up to 1.2
 			// box widths.
-			if (i == 0 && shootCount == 2) {
+			if (i == 0 && freCount == 2) {
 				localPlace = controler.so_aim.aimParentGo.transform.position + new Vector3 (percentX * bulletDiffDistanceX, percentY * bulletDiffDistanceY, 0) + new Vector3 (Random.Range (-bulletPercent, 0) * bulletDiffDistanceX, Random.Range (-bulletPercent, bulletPercent) * bulletDiffDistanceY, 0);
 			}
 			else {

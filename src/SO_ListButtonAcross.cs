@@ -1,0 +1,5 @@
+/// <summary>
+/// Horizontal list button (the dodge picture of SO_WarplaneMove).
+/// </summary>
+public class SO_ListButtonAcross : SO_ListButton {
+}

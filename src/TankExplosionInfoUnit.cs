@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the effect parts of a tank explosion. Fields only.
+/// </summary>
+public class TankExplosionInfoUnit : MonoBehaviour
+{
+	public GameObject fire;
+
+	public GameObject smoke;
+
+	public GameObject shineLight;
+}
