@@ -40,8 +40,6 @@ namespace UnityEngine
 		public static Vector3 acceleration { get; set; }
 		public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
 		public static int touchCount { get { return touchList.Length; } }
-		public static Touch GetTouch(int i) { return touchList[i]; }
-		public static bool anyKey { get { return held.Count > 0 || mouseHeld[0] || mouseHeld[1] || mouseHeld[2]; } }
 
 		public static bool GetKey(KeyCode k) { return held.Contains(k); }
 		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }

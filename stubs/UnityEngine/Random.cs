@@ -8,7 +8,6 @@ namespace UnityEngine
 		static System.Random rng = new System.Random(s);
 
 		public static int seed { get { return s; } set { s = value; rng = new System.Random(value); } }
-		public static void InitState(int value) { seed = value; }
 
 		// Inclusive of both 0 and 1.
 		public static float value { get { return rng.Next(0x1000001) / 16777216f; } }
