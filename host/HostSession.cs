@@ -82,6 +82,7 @@ namespace Host
 			{
 				case "show": return Show();
 				case "quit": Quit = true; return "bye";
+				case "tool": return Tools.Run(this, a);
 				case "wait":
 					EngineLoop.Run(F(a[1]));
 					return "waited " + a[1] + " s";
@@ -97,11 +98,11 @@ namespace Host
 					Frames(SettleFrames);
 					return "key " + k;
 			}
-			if (verb != "tap" && verb != "press" && verb != "release" && verb != "drag") return "unknown command: " + verb + " (tap, press, release, drag, key, tilt, wait, show, quit)";
+			if (verb != "tap" && verb != "press" && verb != "release" && verb != "drag") return "unknown command: " + verb + " (tap, press, release, drag, key, tilt, wait, show, tool, quit)";
 			string name = a[1];
 			GameObject go = Find(name);
 			if (go == null) return "no active object " + name;
-			if (Blocked()) return "blocked: taps are not allowed now";
+			if (Blocked(go)) return "blocked: taps are not allowed now";
 			bool wasDown = pressed.Contains(go);
 			if (verb == "press" || verb == "tap" || verb == "drag" && !wasDown) Press(go, true);
 			if (verb == "drag")
@@ -146,18 +147,21 @@ namespace Host
 
 		static void Send(GameObject go, string message, object arg) { if (go) EngineLoop.Send(go, message, arg); }
 
-		// UI_NotAllowToClick's full-screen collider takes the touch while it is up.
-		static bool Blocked()
+		// UI_NotAllowToClick's full-screen collider takes the touch while it is up; a touch on it (the screen) or on a widget drawn
+		// above it (a tutorial step raises the button it points at) goes through.
+		static bool Blocked(GameObject go)
 		{
 			Type t = SceneBuilder.T("UI_NotAllowToClick");
 			if (t == null) return false;
 			foreach (UnityEngine.Object o in Active().SelectMany(g => g.GetComponents<Component>()).Where(c => t.IsInstanceOfType(c)))
 			{
 				GameObject blocker = t.GetField("notAllowGo").GetValue(o) as GameObject;
-				if (blocker != null && blocker.activeInHierarchy) return true;
+				if (blocker != null && blocker.activeInHierarchy && go != blocker && Depth(go) <= Depth(blocker)) return true;
 			}
 			return false;
 		}
+
+		static int Depth(GameObject g) { UIWidget w = g.GetComponent<UIWidget>(); return w == null ? 0 : w.depth; }
 
 		/// <summary>Every active object of the scene, depth first.</summary>
 		public static IEnumerable<GameObject> Active()

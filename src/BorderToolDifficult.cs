@@ -373,7 +373,7 @@ public class BorderToolDifficult : MonoBehaviour
         // Runs alternate between that value and its opposite and are joined by the separator. The
         // last run is appended after the loop, so the output always ends in a count with no
         // trailing separator.
-        StreamWriter sw = File.CreateText(GlobalDefineData.BOUNDS_STORAGE_PATH + GunshipGameData.mapIndex + ".txt");
+        StreamWriter sw = File.CreateText(GlobalDefineData.BOUNDS_STORAGE_PATH + GunshipGameData.mapIndex + "_bounds.txt");
         string willStorageStr = string.Empty;
         bool checkBool = boundsFlag[0, 0, 0];
         int sameNum = 0;
@@ -404,11 +404,9 @@ public class BorderToolDifficult : MonoBehaviour
     public void repositoryConfigMessage()
     {
         StreamWriter sw = File.CreateText(GlobalDefineData.BOUNDS_STORAGE_PATH + GunshipGameData.mapIndex + "_config.txt");
-        // The two Vector3 values are written with Vector3.ToString, which rounds to one decimal
-        // place, so start and center are stored with only that precision.
+        // The Vector3 value is written with Vector3.ToString, which rounds to one decimal
+        // place, so center is stored with only that precision.
         string willStorageStr =
-            start.transform.position +
-                GlobalDefineData.VERTICAL_SPERTATE_STR +
                 center.transform.position +
                 GlobalDefineData.VERTICAL_SPERTATE_STR +
               height +
