@@ -10,7 +10,7 @@ using UnityEngine;
 
 namespace Host
 {
-	public class SceneBuilder
+	public partial class SceneBuilder
 	{
 		public static readonly Assembly Game = Assembly.Load("Game");
 
@@ -31,17 +31,27 @@ namespace Host
 		// Where the scene puts a reference when its name does not say ("." = on the screen's own object); several = one per array element.
 		static readonly Dictionary<string, string[]> Layout = new Dictionary<string, string[]>
 		{
-			{ "UI_Started.progressSpr", new[] { "backgroundGo" } },
+			{ "UI_Started.progressSpr", new[] { "backgroundGo" } }, { "UI_Started.liftBtn", new[] { "startParentGo" } },
 			{ "UI_OneItem.affordItemUnit", new[] { "." } }, { "UI_OneItem.affordLiftUnit", new[] { "." } }, { "UI_OneItem.addPurchaseUnit", new[] { "." } },
-			{ "UI_OneItem.affordCoinUnit", new[] { "affordItemUnit" } }, { "UI_OneItem.purchaseDiamondUnit", new[] { "affordItemUnit" } },
 			{ "UI_OneItem.purchaseCloseBtnArr", new[] { "affordItemUnit", "affordLiftUnit" } },
+			{ "UI_OneItem.affordCoinUnit", new[] { "affordItemUnit.coinAffordParentObj" } }, { "UI_OneItem.purchaseDiamondUnit", new[] { "affordItemUnit.diamondAffordParentObj" } },
+			{ "AffordItemUnit.affordChooseObjArr", new[] { "." } }, { "AffordItemUnit.affordUnChooseObjArr", new[] { "." } }, { "AffordItemUnit.affordChooseBtnArr", new[] { "." } },
 			{ "UI_Prize.accomplishmentParentObj", new[] { "prizeParentGo" } }, { "UI_Prize.scrollViewParent", new[] { "prizeParentGo" } },
 			{ "EveryDayLoadingUnit.*", new[] { "upUI" } }, { "UI_Shop.warplaneDesParent", new[] { "shopParentGo" } },
+			{ "UI_Shop.warplaneParentObj", new[] { "warplaneScrollViewObj" } }, { "UI_Shop.uiCenterOnChild", new[] { "warplaneParentObj" } },
 		};
 		// Objects the scene holds inactive until the code shows them.
 		static readonly HashSet<string> Hidden = new HashSet<string> { "UI_Started.liftParentObj", "UI_Prize.prizeParentGo", "UI_Slot.slotParentGo",
 			"UI_Notify.notifyParentGo", "UI_NotAllowToClick.notAllowGo", "UI_NotAllowToClick.loadingCircleGo", "EveryDayLoadingUnit.upUI",
 			"DailyTaskUI.dailyTaskParentObj", "UI_MonthSign.monthSignParentObj", "AccomplishmentUI.accomplishmentArray", "UI_Shop.shopParentGo" };
+
+		// Components the scene adds to a referenced object beyond its field type ("Class.field" -> component); On: a component field that sits
+		// on the object Layout names instead of a child of its own (left unfilled: its fields would add children there).
+		static readonly Dictionary<string, Type> With = new Dictionary<string, Type>
+		{
+			{ "UI_Shop.warplaneScrollViewObj", typeof(UIScrollView) }, { "WarplaneInfoUnit.backgroundGo", typeof(UICenterOnClick) },
+		};
+		static readonly Dictionary<string, string> On = new Dictionary<string, string> { { "UI_Shop.uiCenterOnChild", "warplaneParentObj" } };
 
 		// Sizes of arrays the initializer leaves null, and of inspector lists, that the code indexes.
 		static readonly Dictionary<string, int> Sizes = new Dictionary<string, int> { { "WarplaneFlyInfoUnit.warplaneGoArr", 6 } };
@@ -91,6 +101,7 @@ namespace Host
 			foreach (Component c in kept.Values.Concat(scene.Values).ToList())
 				if (roots.Contains(c.transform.root.gameObject)) Fill(c, 0);
 			Custom();
+			if (level == 2) Scene2();
 			foreach (GameObject g in roots)
 			{
 				if (kept.Values.Any(k => k.gameObject == g)) UnityEngine.Object.DontDestroyOnLoad(g);
@@ -141,7 +152,7 @@ namespace Host
 				string[] at;
 				if (nv is Array && Layout.TryGetValue(Key(f), out at) && at.Length > 1)
 					for (int i = 0; i < at.Length && i < ((Array)nv).Length; i++)
-						if (GoOf(((Array)nv).GetValue(i)) != null) GoOf(((Array)nv).GetValue(i)).transform.parent = GoOf(fields.First(x => x.Name == at[i]).GetValue(c)).transform;
+						if (GoOf(((Array)nv).GetValue(i)) != null) GoOf(((Array)nv).GetValue(i)).transform.parent = GoOf(Path(c, at[i])).transform;
 			}
 			foreach (FieldInfo f in fields.Where(f => Hidden.Contains(Key(f))))
 				foreach (object o in f.GetValue(c) is Array ? (IEnumerable)f.GetValue(c) : new[] { f.GetValue(c) })
@@ -188,12 +199,19 @@ namespace Host
 		GameObject HostOf(object c, FieldInfo f, List<FieldInfo> fields, GameObject host)
 		{
 			string[] at;
-			if ((Layout.TryGetValue(Key(f), out at) || Layout.TryGetValue(f.DeclaringType.Name + ".*", out at) && at[0] != f.Name)) return at[0] == "." ? host : GoOf(fields.First(x => x.Name == at[0]).GetValue(c)) ?? host;
+			if ((Layout.TryGetValue(Key(f), out at) || Layout.TryGetValue(f.DeclaringType.Name + ".*", out at) && at[0] != f.Name)) return at[0] == "." ? host : GoOf(Path(c, at[0])) ?? host;
 			if (IsParent(f)) return host;
 			string n = f.Name.ToLowerInvariant();
 			FieldInfo p = fields.Where(IsParent).FirstOrDefault(x => Stem(x).Length >= 3 && n.StartsWith(Stem(x)))
 				?? fields.Take(fields.IndexOf(f)).LastOrDefault(IsParent);
 			return p == null ? host : GoOf(p.GetValue(c)) ?? host;
+		}
+
+		// "field" or "field.field" (a field of the object a field holds).
+		static object Path(object c, string path)
+		{
+			foreach (string n in path.Split('.')) c = c.GetType().GetField(n).GetValue(c);
+			return c;
 		}
 
 		static string Stem(FieldInfo f) { string n = f.Name.ToLowerInvariant(); return n.Substring(0, n.IndexOf("parent")); }
@@ -211,7 +229,7 @@ namespace Host
 			if (IsRef(ft))
 			{
 				UnityEngine.Object o = v as UnityEngine.Object;
-				return o || depth > 4 ? v : Make(ft, name, host, depth);
+				return o || depth > 4 ? v : Make(ft, name, host, depth, key);
 			}
 			if (ft.IsArray && ft.GetArrayRank() == 1)
 			{
@@ -253,17 +271,19 @@ namespace Host
 			return t.IsClass && t.Assembly == Game && (t.Attributes & TypeAttributes.Serializable) != 0 && !typeof(UnityEngine.Object).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null;
 		}
 
-		object Make(Type ft, string name, GameObject host, int depth)
+		object Make(Type ft, string name, GameObject host, int depth, string key)
 		{
 			if (ft.Assembly == Game && (managers.Contains(ft) || ft.Name == "UI_BaseLogic")) return Existing(ft);
 			if (ft == typeof(Collider)) ft = typeof(BoxCollider);
 			if (ft.IsAbstract) return null;
-			GameObject g = new GameObject(name);
-			g.transform.parent = host.transform;
+			GameObject g = On.ContainsKey(key) ? host : new GameObject(name);
+			if (g != host) g.transform.parent = host.transform;
+			Type w;
+			if (With.TryGetValue(key, out w)) g.AddComponent(w);
 			if (ft == typeof(GameObject)) return g;
 			if (ft == typeof(Transform)) return g.transform;
 			Component c = g.AddComponent(ft);
-			Fill(c, depth + 1);
+			if (g != host) Fill(c, depth + 1);
 			return c;
 		}
 
@@ -287,7 +307,10 @@ namespace Host
 				{
 					GameObject g = new GameObject(k.Value.Value + i);
 					g.transform.parent = parent.transform;
-					Fill(g.AddComponent(T(k.Value.Value)), 1);
+					Component u = g.AddComponent(T(k.Value.Value));
+					Fill(u, 1);
+					// an achievement row's type is set in the inspector, one per row
+					if (u.GetType().GetField("styleIndex") != null) u.GetType().GetField("styleIndex").SetValue(u, i);
 				}
 			}
 			Component m = T("UI_Middle") == null ? null : Existing(T("UI_Middle"));
@@ -308,6 +331,7 @@ namespace Host
 				: p == "ngui/uiscene/planeflyobj" ? "WarplaneFlyInfoUnit" : null;
 			if (unit != null && T(unit) != null) Fill(g.AddComponent(T(unit)), 1);
 			if (p.StartsWith("scene/map/") && p.EndsWith("_height")) new GameObject("0").transform.parent = g.transform;
+			Scene2Prefab(p, g);
 			return g;
 		}
 	}

@@ -322,6 +322,7 @@ public class BossOfEnemyUI : UI_BaseLogic
 
 
         NGUITools.SetActive(bossLoadParent.gameObject, true);
+        NGUITools.SetActive(bossUnit.bossTypeParent, true);
         NGUITools.SetActive(bossUnit.bossDifficultyParent, false);
 
 

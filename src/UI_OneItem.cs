@@ -260,6 +260,9 @@ public class UI_OneItem : UI_BaseLogic
 	{
 		this.state = state;
 		playAni(true);
+		// Closing the settings always returns to the title (UI_Started.settingToStart), so they
+		// open from the title only.
+		NGUITools.SetActive(settingBtn, state == UI_Main.STATE.start);
 		show();
 	}
 

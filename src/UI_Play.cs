@@ -104,6 +104,8 @@ public class UI_Play : UI_BaseLogic
 		controler.so_game.playStartInit();
 		UI_OneItem.instance.startUnshow();
 		NGUITools.SetActiveSelf(playParentGo, true);
+		//the loading bar hid the mission labels (UI_Start.otherUIInit)
+		NGUITools.SetActive(UI_Task.instance.taskLabelParentGo, true);
 		postItem();
 	}
 
