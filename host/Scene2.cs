@@ -21,8 +21,11 @@ namespace Host
 
 		static GameObject Asset(string name) { return EngineLoop.MakePrefab(new GameObject(name)); }
 
-		// A generic child the fill made where the scene holds a prefab: dropped.
-		static void Drop(UnityEngine.Object o) { if (GoOf(o) != null) UnityEngine.Object.DestroyImmediate(GoOf(o)); }
+		// Generic children the fill made where the scene holds a prefab or another object: dropped.
+		static void Drop(params UnityEngine.Object[] items)
+		{
+			foreach (UnityEngine.Object o in items) if (GoOf(o) != null) UnityEngine.Object.DestroyImmediate(GoOf(o));
+		}
 
 		static GameObject Fx(GameObject parent, string name)
 		{
@@ -79,9 +82,10 @@ namespace Host
 			GameObject energy = Go("enemyGo", e.warplaneDiedParentObj);
 			Under(energy, e.enemyLabel);
 			Hide(e.pieceParentGo, e.calculateCoinParentGo);
+			// The win panel's shine tween, when it ends, shows the level's drops (nothing in the code calls pieceDisplay).
+			EventDelegate.Add(e.successShineAlpha.onFinished, e.pieceDisplay);
 
-			// The tutorial raises these HUD widgets above the dark background (and the blocker below it) so they can be tapped.
-			SO_Teach t = c.so_teach;
+			// Fire slots: the button's sprite and the siblings SO_Weapon.spriteInit looks for.
 			UI_Play pl = c.uiPlay;
 			UI_WeaponShoot ws = c.uiWeaponShoot;
 			for (int i = 0; i < UI_WeaponShoot.SLOT_COUNT; i++)
@@ -94,16 +98,20 @@ namespace Host
 				Go("weaponClipCount", slot).AddComponent<UILabel>();
 				Go("countBounds", slot).AddComponent<UISprite>();
 			}
-			SO_CameraShotFarAndNear power = Get<SO_CameraShotFarAndNear>();
-			Drop(t.shotBackgroundSpr); Drop(t.shotBackgroundSpr3); Drop(t.shotBackgroundSpr4); Drop(t.shotBackgroundSpr5);
-			Drop(t.shotBackground_targetSpr); Drop(t.shotBackground3_targetSpr); Drop(t.shotBackground4_targetSpr); Drop(t.shotBackground5_targetSpr);
-			Drop(t.resumeHealthBackground1Spr); Drop(t.resumeHealthSpriteLab); Drop(t.resumeWeaponBackground1Spr); Drop(t.resumeWeaponSpriteLab);
 			UI_WarplaneMove mv = c.uiPlaneMove;
 			Under(mv.movePadBtn, mv.moveKnobGo);
-			Drop(t.moveBackgroundSpr); Drop(t.moveDragSpr);
+			SO_CameraShotFarAndNear power = Get<SO_CameraShotFarAndNear>();
+
+			// The tutorial raises HUD widgets above its dark background (and the blocker, depth 50, under it) so they can be used:
+			// the move pad, the gun and tracking missile slots (0, 2), the health and ammo items, the power button and bar, the
+			// target place progress and the fail screen's upgrade button.
+			SO_Teach t = c.so_teach;
+			Drop(t.moveBackgroundSpr, t.moveDragSpr, t.shotBackgroundSpr, t.shotBackgroundSpr3, t.shotBackgroundSpr4, t.shotBackgroundSpr5,
+				t.shotBackground_targetSpr, t.shotBackground3_targetSpr, t.shotBackground4_targetSpr, t.shotBackground5_targetSpr, t.resumeHealthBackground1Spr,
+				t.resumeHealthSpriteLab, t.resumeWeaponBackground1Spr, t.resumeWeaponSpriteLab, t.teachPowerProgressSpr, t.teachPowerColliderSpr, t.progressUpSpr,
+				t.endUpgradeGo);
 			t.moveBackgroundSpr = mv.movePadBtn.AddComponent<UISprite>();
 			t.moveDragSpr = mv.moveKnobGo.AddComponent<UISprite>();
-			Drop(t.teachPowerProgressSpr); Drop(t.teachPowerColliderSpr); Drop(t.progressUpSpr); Drop(t.endUpgradeGo);
 			Transform s0 = ws.weaponShootParentGo[0].transform, s2 = ws.weaponShootParentGo[2].transform;
 			t.shotBackgroundSpr = s0.Find("weaponShootGoArr0").GetComponent<UISprite>();
 			t.shotBackgroundSpr3 = s0.Find("weaponCount").GetComponent<UISprite>();
@@ -121,8 +129,7 @@ namespace Host
 			t.teachPowerColliderSpr = power.startSwitchBtn.AddComponent<UISprite>();
 			t.progressUpSpr = pl.aimPlaceProgressSpr;
 			t.endUpgradeGo = e.failUpgrade.AddComponent<UISprite>();
-			UISprite shade = Get<UI_NotAllowToClick>().notAllowGo.AddComponent<UISprite>();
-			shade.depth = 50;
+			Get<UI_NotAllowToClick>().notAllowGo.AddComponent<UISprite>().depth = 50;
 			Under(t.teachTaskGo, t.taskLabel, t.taskLabel1, t.taskBackground);
 			Under(t.teachPowerGo, t.teachPowerBackgroundSpr, t.teachPowerAlphaSpr);
 			Under(t.teachProgressTaskGo, t.progressDownSpr);
@@ -142,7 +149,10 @@ namespace Host
 			task.taskLabelParentGo.AddComponent<TweenScale>();
 			foreach (UILabel l in task.taskDesLabelArr) l.gameObject.AddComponent<TweenScale>();
 			foreach (UILabel l in task.taskTimeLabelArr) l.gameObject.AddComponent<TweenPosition>();
-			Hide(Get<UI_OneItem>().itemParentGo);
+			// The top bar (coins, diamonds, energy) comes up on the death screen; a level's copy has no settings button.
+			Hide(Get<UI_OneItem>().itemParentGo, Get<UI_OneItem>().settingBtn);
+			// The lock-on circle shows only while the tracking missile's launcher has a target.
+			Hide(c.so_aim.orbitalDejectileAimCircle);
 			Drop(c.so_weapon.weaponControler);
 			c.so_weapon.weaponControler = Asset("weaponControler");
 		}
@@ -230,7 +240,8 @@ namespace Host
 		}
 
 		// The player's plane rig: planeParent carries the plane (under planeUpStroy), the camera anchor behind it and the look
-		// point ahead of it, below the horizon so the centre of the screen falls on the ground 600 ahead.
+		// point ahead of it, below the horizon so that at the start height (200) the centre of the screen falls on the ground
+		// 350 ahead; tilting moves the look point toward planeMiddleUp/Low.
 		void Plane(SO_Controler c)
 		{
 			SO_Plane p = c.so_plane;
@@ -247,14 +258,17 @@ namespace Host
 				u.bigMissileShineRight = Go("bigMissileShineRight", g); u.bigMissileSmoke = Go("bigMissileSmoke", g);
 				for (int k = 0; k < u.bulletShotArray.Length; k++) u.bulletShotArray[k] = Go("gun" + k, g, new Vector3(-3 + k, 0, 2));
 				for (int k = 0; k < u.missileShotArray.Length; k++) u.missileShotArray[k] = Go("mount" + k, g, new Vector3(-6 + 2 * k, -1, 0));
+				GameObject hull = Go("collider", g);
+				hull.AddComponent<BoxCollider>().size = new Vector3(14, 5, 14);
+				u.planeColliderList.Add(hull);
 			}
 			GameObject pp = p.planeParent;
 			Drop(p.speedLineMove);
 			p.speedLineMove = p.speedLineParent.AddComponent<WaveMove>();
 			p.speedLineParent.AddComponent<MeshRenderer>().sharedMaterial = p.speedLineMaterial;
-			p.planeMiddle.transform.localPosition = new Vector3(0, -40, 150);
-			p.planeMiddleUp.transform.localPosition = new Vector3(0, 20, 150);
-			p.planeMiddleLow.transform.localPosition = new Vector3(0, -100, 150);
+			p.planeMiddle.transform.localPosition = new Vector3(0, -87, 150);
+			p.planeMiddleUp.transform.localPosition = new Vector3(0, -20, 150);
+			p.planeMiddleLow.transform.localPosition = new Vector3(0, -250, 150);
 			GameObject trigger = Go("planeTrigger", p.planeUpStroy);
 			BoxCollider box = trigger.AddComponent<BoxCollider>();
 			box.isTrigger = true;
@@ -267,6 +281,9 @@ namespace Host
 			Drop(cam.myCamera);
 			cam.myCamera = cam.gameObject.AddComponent<Camera>();
 			cam.myCamera.farClipPlane = 3000f;
+			// Where each plane model sits in front of the camera while the super weapon pulls the view back.
+			WarplaneCameraRelation seats = cam.gameObject.AddComponent<WarplaneCameraRelation>();
+			for (int i = 0; i < seats.plane.Length; i++) seats.plane[i] = Go("plane" + i, cam.gameObject, new Vector3(0, -3, 12));
 			Drop(cam.cameraParent);
 			cam.cameraParent = Go("cameraParent", pp).transform;
 			cam.cameraInit = Go("cameraInit", cam.cameraParent.gameObject, new Vector3(0, 30, -60)).transform;
@@ -281,6 +298,7 @@ namespace Host
 			group.listAI = g.AddComponent<List_AI>();
 			group.autoPahtAI = g.AddComponent<AutoPath_AI>();
 			group.autoPahtAI.groupAI = group;
+			group.autoPahtAI.arrowBaseGo = Asset("arrow");
 			group.randomPathAI = g.AddComponent<RandomPath_AI>();
 			group.randomPathAI.groupAI = group;
 			group.followTargetPathAI = g.AddComponent<FollowTargetPath_AI>();
@@ -310,10 +328,41 @@ namespace Host
 			GameObject t = Go("target", a.aimBase);
 			BoxCollider tb = t.AddComponent<BoxCollider>();
 			tb.isTrigger = true;
-			tb.size = new Vector3(80, 400, 80);
+			tb.size = new Vector3(80, 600, 80);
 			Material m = new Material();
 			m.SetColor("_TintColor", new Color(1f, 1f, 0.5f, 0.5f));
 			t.AddComponent<MeshRenderer>().sharedMaterial = m;
+			TaskObjects(c.so_mission);
+		}
+
+		// SO_Task.taskBase[level - 1]: what each level's mission needs on the map, ahead of the start pose (0,200,0) facing +z. A place
+		// task gets one child of "target" per place id, on the ground 300, 400... ahead; a collect task a child "coin", "oilbox",
+		// "message" or "smallchip" (by Picker.TYPE) with one pickup per item, in the plane's flight line 150, 300... ahead.
+		static void TaskObjects(SO_Task task)
+		{
+			string[] pick = { "coin", "oilbox", "message", "smallchip" };
+			foreach (string line in ((TextAsset)Resources.Load("Table/Task")).text.Split('\n'))
+			{
+				string[] col = line.Trim().Split(',');
+				int level = int.Parse(col[0]);
+				if (level > task.taskBase.Length) continue;
+				Drop(task.taskBase[level - 1]);
+				GameObject g = task.taskBase[level - 1] = Asset("task" + level);
+				for (int k = 7; k + 3 < col.Length; k += 6)
+				{
+					if (col[k] == "2")
+					{
+						GameObject places = Go("target", g);
+						string[] ids = col[k + 2].Split('|');
+						for (int i = 0; i < ids.Length; i++) Go(ids[i], places, new Vector3(0, 0, 300 + 100 * i));
+					}
+					else if (col[k] == "1")
+					{
+						GameObject items = Go(pick[int.Parse(col[k + 2])], g);
+						for (int i = 0; i < int.Parse(col[k + 3]); i++) Go("item" + i, items, new Vector3(0, 200, 150 * (i + 1)));
+					}
+				}
+			}
 		}
 
 		void Scene2Prefab(string p, GameObject g)

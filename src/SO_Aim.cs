@@ -81,7 +81,6 @@ public class SO_Aim : MonoBehaviour
 	{
 		if (!GunshipGameData.isGameEnd && !GunshipGameData.isGamePause && GunshipGameData.isGameStart)
 		{
-			orbitalDejectileAimCircle.gameObject.active = false;
 			bool flag = false;
 			isInStabilityY = false;
 			isInstabilityX = false;

@@ -168,6 +168,8 @@ public class UI_Play : UI_BaseLogic
 		}
 		isOver = true;
 		NGUITools.SetActive(taskEnterParentGo, false);
+		//the end screen takes the place of the HUD
+		NGUITools.SetActive(playParentGo, false);
 		if (GunshipGameData.gameCompleteTask == 1)
 		{
 			UI_End.instance.endStart(UI_End.STATE.Mission_Success);

@@ -1,24 +1,19 @@
 using System.Collections.Generic;
-using UnityEngine;
+using Host;
 using Xunit;
 
 // Issue 3: each new reader parses its shipped table, and a lookup returns the row its caller expects.
 public class ReadersTest
 {
-	static GameObject readers;
-
-	// The readers parse once per process into their instance, as on the game's persistent object.
+	// A new start: scene 0 makes the persistent readers, which parse once into their instance.
 	static void init()
 	{
-		if (readers != null)
-			return;
-		readers = new GameObject("readers");
-		readers.AddComponent<BossOfEnemyCvsReader>().init();
-		readers.AddComponent<TaskCvsReader>().init();
-		readers.AddComponent<AccomplishmentCvsReader>().init();
-		readers.AddComponent<OneItemCvsReader>().init();
-		readers.AddComponent<AI_StyleCvsReader>().init();
-		readers.AddComponent<AI_ContainerCreatorCvsReader>();
+		new HostSession();
+		BossOfEnemyCvsReader.instance.init();
+		TaskCvsReader.instance.init();
+		AccomplishmentCvsReader.instance.init();
+		OneItemCvsReader.instance.init();
+		AI_StyleCvsReader.instance.init();
 	}
 
 	[Fact]
