@@ -31,7 +31,6 @@ namespace Host
 			UnityEngine.Random.seed = 12345;
 			Billing.Store.pending = null;
 			UICamera.currentTouch = new UICamera.MouseOrTouch();
-			UICamera.currentTouchID = -1;
 			Application.platform = RuntimePlatform.Android;
 			PlayerPrefs.filePath = prefsFile;
 			Builder = new SceneBuilder();
@@ -110,8 +109,7 @@ namespace Host
 				Vector2 d = new Vector2(F(a[2]), F(a[3]));
 				touch += d;
 				UICamera.currentTouch.delta = d;
-				UICamera.currentTouch.pos = touch;
-				Input.SetTouches(new Touch(0, touch, TouchPhase.Moved) { deltaPosition = d });
+				Input.SetTouches(new Touch(0, touch, TouchPhase.Moved));
 				Input.SetMouse(touch, true);
 				Send(go, "OnDrag", d);
 				Frames(1);
@@ -133,8 +131,6 @@ namespace Host
 		void Press(GameObject go, bool down)
 		{
 			if (down) touch = TouchAt;
-			UICamera.currentTouchID = 0;
-			UICamera.currentTouch.pos = touch;
 			UICamera.currentTouch.delta = Vector2.zero;
 			Input.SetTouches(new Touch(0, touch, down ? TouchPhase.Began : TouchPhase.Ended));
 			Input.SetMouse(touch, down);

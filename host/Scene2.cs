@@ -200,7 +200,7 @@ namespace Host
 				if (i == 7) e.AddComponent<tinyBoxExplosion>().fire = ps;
 				GameObject fire = Fx(e, "fire"), smoke = Fx(e, "smoke"), shine = Fx(e, "shineLight"), splash = Fx(e, "splash"), circle = Fx(e, "circle");
 				ShipExplosionInfoUnit su2 = e.AddComponent<ShipExplosionInfoUnit>(); su2.fire = fire; su2.smoke = smoke; su2.shineLight = shine; su2.splash = splash;
-				TankExplosionInfoUnit tu = e.AddComponent<TankExplosionInfoUnit>(); tu.fire = fire; tu.smoke = smoke; tu.shineLight = shine;
+				TankExplosionInfoUnit tu = e.AddComponent<TankExplosionInfoUnit>(); tu.smoke = smoke; tu.shineLight = shine;
 				WarplaneDropExplosionInfoUnit du = e.AddComponent<WarplaneDropExplosionInfoUnit>(); du.fire = fire; du.smoke = smoke; du.shineLight = shine; du.splash = splash;
 				WarplaneDropExplosionWaterInfoUnit wu = e.AddComponent<WarplaneDropExplosionWaterInfoUnit>(); wu.middle = fire; wu.circle = circle;
 				impacts.aiEffectArray[i] = new ImpactContainer.AIEffectObj { baseObj = e };
@@ -280,7 +280,6 @@ namespace Host
 			SO_Camera cam = c.so_camera;
 			Drop(cam.myCamera);
 			cam.myCamera = cam.gameObject.AddComponent<Camera>();
-			cam.myCamera.farClipPlane = 3000f;
 			// Where each plane model sits in front of the camera while the super weapon pulls the view back.
 			WarplaneCameraRelation seats = cam.gameObject.AddComponent<WarplaneCameraRelation>();
 			for (int i = 0; i < seats.plane.Length; i++) seats.plane[i] = Go("plane" + i, cam.gameObject, new Vector3(0, -3, 12));

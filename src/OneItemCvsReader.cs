@@ -32,7 +32,7 @@ public class OneItemCvsReader : MonoBehaviour
 		none,
 		blue,
 		green,
-		purple,
+
 	}
 
 	[System.Serializable]

@@ -8,7 +8,7 @@ using UnityEngine;
 public class SO_MobileLayer : MonoBehaviour
 {
 	public const int LOW = 0;
-	public const int MID = 1;
+
 	public const int HIGH = 2;
 
 	public static int layer = LOW;

@@ -6,7 +6,6 @@ using UnityEngine;
 /// </summary>
 public class Stage_AI : MonoBehaviour
 {
-	public SO_Controler controler;
 	public Base_AI.SHOW_TYPE myType;
 	public bool isParent;
 	public float health;
@@ -14,7 +13,6 @@ public class Stage_AI : MonoBehaviour
 
 	public void init(SO_Controler controler)
 	{
-		this.controler = controler;
 		string stageName = gameObject.name;
 		if (stageName.Contains("changyouguang") || stageName.Contains("yuanyouguang") || stageName.Contains("youtian"))
 		{

@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class TankExplosionInfoUnit : MonoBehaviour
 {
-	public GameObject fire;
-
 	public GameObject smoke;
 
 	public GameObject shineLight;

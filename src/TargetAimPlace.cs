@@ -9,10 +9,6 @@ public class TargetAimPlace : MonoBehaviour
 {
 	public int index;
 
-	public SO_Controler controler;
-
-	public GameObject placeGo;
-
 	public GameObject radarObj;
 
 	private Renderer[] renderers;
@@ -35,8 +31,6 @@ public class TargetAimPlace : MonoBehaviour
 	public void initRadar(int index, SO_Controler controler, GameObject placeGo)
 	{
 		this.index = index;
-		this.controler = controler;
-		this.placeGo = placeGo;
 		radarObj = UI_Radiu.instance.getTargetPlace();
 		radarObj.active = false;
 	}

@@ -172,7 +172,7 @@ public class WarplaneMine : BaseWarplane
 		impact.transform.position = controler.so_plane.planeSelf.transform.position;
 		impact.play ();
 		// The end state is only set after 2 s so the explosion can play; diedEnd skips it if the
-		// end screen has already left INIT.
+		// end screen has already left its first state, nothing.
 		base.Invoke ("diedEnd", 2);
 		GunshipGameLogShow.Instance.FuncShowLogic();
 	}

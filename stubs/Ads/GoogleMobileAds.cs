@@ -1,10 +1,10 @@
 // Stand-in for the Google Mobile Ads Unity plugin 3.x (GoogleMobileAds, .Api, .Android, client factory). No network, no ads:
-// IsLoaded() stays false unless a test sets isLoaded; events fire only through the Raise* methods, which only tests call.
+// IsLoaded() is always false and the events never fire.
 using System;
 
 namespace GoogleMobileAds.Api
 {
-	public enum AdPosition { Top, Bottom }
+	public enum AdPosition { Bottom }
 
 	public class AdSize
 	{
@@ -21,21 +21,18 @@ namespace GoogleMobileAds.Api
 
 	public class Reward : EventArgs
 	{
-		public string Type = "";
-		public double Amount;
+
 	}
 
 	public class BannerView
 	{
-		public bool isShown;
-
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
 
 		public void LoadAd(AdRequest request) { }
 
-		public void Hide() { isShown = false; }
+		public void Hide() { }
 
-		public void Show() { isShown = true; }
+		public void Show() { }
 	}
 }
 
@@ -50,34 +47,30 @@ namespace GoogleMobileAds.Android
 
 	public class InterstitialClient
 	{
-		public bool isLoaded;
 		public event EventHandler<EventArgs> OnAdClosed;
 
 		public void CreateInterstitialAd(string adUnitId) { }
 
 		public void LoadAd(AdRequest request) { }
 
-		public bool IsLoaded() { return isLoaded; }
+		public bool IsLoaded() { return false; }
 
-		public void ShowInterstitial() { isLoaded = false; }
+		public void ShowInterstitial() { }
 
-		public void RaiseAdClosed() { if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty); }
 	}
 
 	public class RewardBasedVideoAdClient
 	{
-		public bool isLoaded;
 		public event EventHandler<Reward> OnAdRewarded;
 
 		public void CreateRewardBasedVideoAd() { }
 
 		public void LoadAd(AdRequest request, string adUnitId) { }
 
-		public bool IsLoaded() { return isLoaded; }
+		public bool IsLoaded() { return false; }
 
-		public void ShowRewardBasedVideoAd() { isLoaded = false; }
+		public void ShowRewardBasedVideoAd() { }
 
-		public void RaiseAdRewarded(Reward reward) { if (OnAdRewarded != null) OnAdRewarded(this, reward); }
 	}
 }
 
@@ -88,11 +81,9 @@ namespace GoogleMobileAds
 	// Returns the Android clients directly (CytarenSdk casts to them); the last built ones are kept for tests.
 	public class GoogleMobileAdsClientFactory
 	{
-		public static InterstitialClient lastInterstitial;
-		public static RewardBasedVideoAdClient lastRewardBasedVideo;
 
-		public static RewardBasedVideoAdClient BuildRewardBasedVideoAdClient() { return lastRewardBasedVideo = new RewardBasedVideoAdClient(); }
+		public static RewardBasedVideoAdClient BuildRewardBasedVideoAdClient() { return new RewardBasedVideoAdClient(); }
 
-		public static InterstitialClient BuildInterstitialClient() { return lastInterstitial = new InterstitialClient(); }
+		public static InterstitialClient BuildInterstitialClient() { return new InterstitialClient(); }
 	}
 }

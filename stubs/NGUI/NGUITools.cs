@@ -29,19 +29,6 @@ public static class NGUITools
 		return go != null && go.activeInHierarchy;
 	}
 
-	public static GameObject AddChild(GameObject parent, GameObject prefab)
-	{
-		GameObject go = UnityEngine.Object.Instantiate(prefab) as GameObject;
-		if (go != null && parent != null)
-		{
-			Transform t = go.transform;
-			t.parent = parent.transform;
-			t.localPosition = Vector3.zero;
-			t.localRotation = Quaternion.identity;
-			t.localScale = Vector3.one;
-		}
-		return go;
-	}
 
 	public static T FindInParents<T>(GameObject go) where T : Component
 	{
@@ -72,12 +59,10 @@ public class UICamera : MonoBehaviour
 {
 	public class MouseOrTouch
 	{
-		public Vector2 pos;
 		public Vector2 delta;
 	}
 
 	public static MouseOrTouch currentTouch = new MouseOrTouch();
-	public static int currentTouchID = -1;
 }
 
 public class UIEventListener : MonoBehaviour

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
 {
-	public enum Movement { Horizontal, Vertical, Unrestricted }
+	public enum Movement { Horizontal, Vertical}
 
 	public Movement movement = Movement.Horizontal;
 
@@ -35,7 +35,7 @@ public class UIScrollView : MonoBehaviour
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
+	public enum Arrangement { Horizontal}
 
 	public Arrangement arrangement = Arrangement.Horizontal;
 	public int maxPerLine = 0;
@@ -64,7 +64,6 @@ public class UICenterOnChild : MonoBehaviour
 {
 	public float springStrength = 8f;
 	public SpringPanel.OnFinished onFinished;
-	public GameObject centeredObject;
 
 	Transform Panel()
 	{
@@ -107,7 +106,6 @@ public class UICenterOnChild : MonoBehaviour
 	{
 		Transform panel = Panel();
 		if (panel == null || target == null) return;
-		centeredObject = target.gameObject;
 		SpringPanel.Begin(panel.gameObject, panel.localPosition - Offset(panel, target), springStrength).onFinished = onFinished;
 	}
 }

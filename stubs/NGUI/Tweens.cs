@@ -14,7 +14,6 @@ public class EventDelegate
 
 	public static void Add(List<EventDelegate> list, Callback call) { list.Add(new EventDelegate(call)); }
 
-	public static void Set(List<EventDelegate> list, Callback call) { list.Clear(); Add(list, call); }
 
 	public static void Execute(List<EventDelegate> list)
 	{
@@ -37,13 +36,6 @@ public abstract class UITweener : MonoBehaviour
 	float mElapsed;
 	bool mStarted;
 
-	public float tweenFactor
-	{
-		get { return mFactor; }
-		set { mFactor = Mathf.Clamp01(value); }
-	}
-
-	public int direction { get { return mDirection < 0f ? -1 : 1; } }
 
 	void Update()
 	{
@@ -90,9 +82,6 @@ public abstract class UITweener : MonoBehaviour
 		enabled = true;
 	}
 
-	public void PlayForward() { Play(true); }
-
-	public void PlayReverse() { Play(false); }
 }
 
 public class TweenAlpha : UITweener

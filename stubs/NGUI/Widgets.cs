@@ -34,7 +34,7 @@ public class UIBasicSprite : UIWidget
 
 public class UISprite : UIBasicSprite
 {
-	public UIAtlas atlas;
+
 	public string spriteName;
 }
 
@@ -45,7 +45,7 @@ public class UITexture : UIBasicSprite
 
 public class UILabel : UIWidget
 {
-	public enum Effect { None, Shadow, Outline }
+	public enum Effect { None}
 
 	public Effect effectStyle = Effect.None;
 	string mText = "";
@@ -60,7 +60,7 @@ public class UILabel : UIWidget
 public class UIPanel : UIRect
 {
 	float mAlpha = 1f;
-	public int depth;
+
 
 	public override float alpha
 	{
@@ -82,15 +82,7 @@ public class UISpriteData
 
 public class UIAtlas : MonoBehaviour
 {
-	public List<UISpriteData> spriteList = new List<UISpriteData>();
-
-	// Unknown names give a default 100x100 entry, never null.
-	public UISpriteData GetSprite(string name)
-	{
-		foreach (UISpriteData d in spriteList)
-			if (d.name == name) return d;
-		return new UISpriteData { name = name };
-	}
+	public UISpriteData GetSprite(string name) { return new UISpriteData { name = name }; }
 }
 
 public class UIAnchor : MonoBehaviour

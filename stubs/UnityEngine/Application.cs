@@ -1,14 +1,14 @@
 // Stand-in for UnityEngine.Application: settable platform, Unity 4 level loading handed to the host's levelLoader, Quit recorded in isQuit.
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11}
 
 	public sealed class Application
 	{
 		internal static int pendingLevel = -1;
 
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.WindowsEditor;
-		public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; } }
+
 		public static int loadedLevel { get; internal set; }
 		public static bool runInBackground { get; set; }
 		public static int targetFrameRate { get; set; } = -1;

@@ -6,8 +6,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView { get; set; } = 60f;
-		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
+
 		public float depth { get; set; }
 		public float orthographicSize { get; set; } = 5f;
 		public Color backgroundColor { get; set; }

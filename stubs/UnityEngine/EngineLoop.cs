@@ -1,4 +1,4 @@
-// Not a Unity type: the frame loop a host drives in place of the engine. Runs the script messages (found by reflection, cached per type),
+// Stand-in for the Unity engine's player loop (not a Unity type): the frame loop a host drives in place of the engine. Runs the script messages (found by reflection, cached per type),
 // fixed steps and physics, Invoke timers, deferred Destroy and LoadLevel; exceptions thrown by scripts are logged to stderr and the loop goes on.
 using System;
 using System.Collections.Generic;
@@ -189,10 +189,6 @@ namespace UnityEngine
 			invokes.RemoveAll(i => ReferenceEquals(i.target, m) && (method == null || i.method == method));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour m, string method)
-		{
-			return invokes.Exists(i => ReferenceEquals(i.target, m) && i.method == method);
-		}
 
 		static void RunInvokes()
 		{

@@ -28,7 +28,7 @@ namespace UnityEngine
 		public bool Play() { return false; }
 		public bool Play(string name) { return false; }
 		public void CrossFade(string name) { }
-		public void Stop() { }
+
 		public void AddClip(AnimationClip c, string name) { }
 	}
 
@@ -42,13 +42,7 @@ namespace UnityEngine
 	{
 		public Keyframe[] keys;
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
-		public int length { get { return keys.Length; } }
-		public void AddKey(float time, float value)
-		{
-			List<Keyframe> l = new List<Keyframe>(keys) { new Keyframe(time, value) };
-			l.Sort((a, b) => a.time.CompareTo(b.time));
-			keys = l.ToArray();
-		}
+
 		// Linear between keys, held flat outside them; 0 when there are none.
 		public float Evaluate(float t)
 		{
@@ -69,7 +63,7 @@ namespace UnityEngine
 		public float emissionRate { get; set; } = 10f;
 		public bool loop { get; set; } = true;
 		public int particleCount { get { return 0; } }
-		public bool isPlaying { get { return false; } }
+
 		public void Play() { }
 		public void Stop() { }
 		public void Clear() { }
@@ -99,7 +93,7 @@ namespace UnityEngine
 		T Get<T>(string key, T def) { object o; return props.TryGetValue(key, out o) && o is T ? (T)o : def; }
 		void Put(string key, object v) { Dictionary<string, object> d = new Dictionary<string, object>(props); d[key] = v; props = d; }
 		public void SetFloat(string n, float v) { Put(n, v); }
-		public float GetFloat(string n) { return Get(n, 0f); }
+
 		public void SetColor(string n, Color v) { Put(n, v); }
 		public Color GetColor(string n) { return Get(n, Color.white); }
 		public void SetTextureOffset(string n, Vector2 v) { Put(n + "@offset", v); }
@@ -128,7 +122,6 @@ namespace UnityEngine
 	{
 		Material shared;
 		[System.NonSerialized] bool instanced;
-		Bounds? fixedBounds;
 		public bool enabled { get; set; } = true;
 		public int lightmapIndex { get; set; } = -1;
 		public Vector4 lightmapTilingOffset { get; set; } = new Vector4(1f, 1f, 0f, 0f);
@@ -146,8 +139,7 @@ namespace UnityEngine
 		// A unit box at the object's position scaled by its world scale, unless the host sets one.
 		public Bounds bounds
 		{
-			get { return fixedBounds ?? new Bounds(transform.position, transform.lossyScale); }
-			set { fixedBounds = value; }
+			get { return new Bounds(transform.position, transform.lossyScale); }
 		}
 	}
 

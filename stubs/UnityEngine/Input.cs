@@ -8,25 +8,19 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None, Backspace, Tab, Return, Escape, Space,
-		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		Escape, A, D, S, W,
 		UpArrow, DownArrow, RightArrow, LeftArrow,
-		F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12
+		F1, F2, F3, F4
 	}
 
 	public struct Touch
 	{
 		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
-		public float deltaTime;
-		public int tapCount;
 		public TouchPhase phase;
 		public Touch(int fingerId, Vector2 position, TouchPhase phase)
 		{
 			this.fingerId = fingerId; this.position = position; this.phase = phase;
-			deltaPosition = Vector2.zero; deltaTime = 0f; tapCount = 1;
 		}
 	}
 
@@ -43,7 +37,6 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode k) { return held.Contains(k); }
 		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
-		public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
 		public static bool GetMouseButton(int b) { return b >= 0 && b < 3 && mouseHeld[b]; }
 		public static bool GetMouseButtonDown(int b) { return b >= 0 && b < 3 && mouseDown[b]; }
 		public static bool GetMouseButtonUp(int b) { return b >= 0 && b < 3 && mouseUp[b]; }

@@ -7,8 +7,7 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) { EngineLoop.AddInvoke(this, methodName, time); }
 		public void CancelInvoke(string methodName) { EngineLoop.CancelInvoke(this, methodName); }
-		public void CancelInvoke() { EngineLoop.CancelInvoke(this, null); }
-		public bool IsInvoking(string methodName) { return EngineLoop.IsInvoking(this, methodName); }
+
 		public static void print(object message) { Debug.Log(message); }
 	}
 }

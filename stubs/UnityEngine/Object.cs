@@ -19,7 +19,6 @@ namespace UnityEngine
 			set { Component c = this as Component; if (c != null && c.go != null) c.go.name = value; else objName = value; }
 		}
 
-		public int GetInstanceID() { return id; }
 
 		static bool Alive(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
 		public static bool operator ==(Object a, Object b) { bool an = !Alive(a), bn = !Alive(b); return an || bn ? an && bn : ReferenceEquals(a, b); }
@@ -47,7 +46,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
 		public static Object Instantiate(Object original)
 		{

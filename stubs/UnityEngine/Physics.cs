@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
-		public bool enabled { get; set; } = true;
+		public bool enabled { get; } = true;
 		public bool isTrigger { get; set; }
 
 		public Rigidbody attachedRigidbody
@@ -32,7 +32,7 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center { get; set; } = Vector3.zero;
+		public Vector3 center { get; } = Vector3.zero;
 		public Vector3 size { get; set; } = Vector3.one;
 
 		internal override bool Shape() { return true; }
@@ -134,7 +134,7 @@ namespace UnityEngine
 	{
 	}
 
-	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+	public enum RigidbodyInterpolation { Interpolate }
 
 	public class Rigidbody : Component
 	{
@@ -142,10 +142,10 @@ namespace UnityEngine
 		public Vector3 angularVelocity { get; set; }
 		public bool isKinematic { get; set; }
 		public bool useGravity { get; set; } = true;
-		public float mass { get; set; } = 1f;
+		public float mass { get; } = 1f;
 		public RigidbodyInterpolation interpolation { get; set; }
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public void AddForce(Vector3 force) { velocity += force * (Time.fixedDeltaTime / mass); }
+		public Vector3 position { get { return transform.position; } }
+
 		public void AddTorque(Vector3 torque) { angularVelocity += torque * (Time.fixedDeltaTime / mass); }
 	}
 
@@ -156,24 +156,19 @@ namespace UnityEngine
 		public float distance { get; internal set; }
 		public Collider collider { get; internal set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
+
 	}
 
 	public class Collision
 	{
-		public Collider collider { get; internal set; }
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Vector3 relativeVelocity { get; internal set; }
 	}
 
 	public sealed class Physics
 	{
 		public const int DefaultRaycastLayers = ~4;
-		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
+		public static Vector3 gravity { get; } = new Vector3(0f, -9.81f, 0f);
 		internal static readonly HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
 
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(origin, direction, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
@@ -196,7 +191,6 @@ namespace UnityEngine
 			return found;
 		}
 
-		public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, -1); }
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
 		{
@@ -266,7 +260,7 @@ namespace UnityEngine
 
 		static void Send(Collider self, Collider other, bool trigger, string phase)
 		{
-			object arg = trigger ? (object)other : new Collision { collider = other };
+			object arg = trigger ? (object)other : new Collision();
 			Rigidbody r = self.attachedRigidbody;
 			foreach (GameObject g in new[] { self.gameObject, r != null && r.gameObject != self.gameObject ? r.gameObject : null })
 				if (g != null && g.activeInHierarchy)

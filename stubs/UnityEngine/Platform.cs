@@ -11,8 +11,8 @@ namespace UnityEngine
 {
 	public static class Screen
 	{
-		public static int width { get; set; } = 1280;
-		public static int height { get; set; } = 720;
+		public static int width { get; } = 1280;
+		public static int height { get; } = 720;
 	}
 
 	public static class PlayerPrefs
@@ -44,23 +44,19 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Set(key, "i", value.ToString(CultureInfo.InvariantCulture)); }
 		public static void SetFloat(string key, float value) { Set(key, "f", value.ToString("R", CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, "s", value ?? ""); }
-		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { prefs.Remove(key); Save(); }
-		public static void DeleteAll() { prefs.Clear(); Save(); }
+
 		public static void Save() { if (path != null) File.WriteAllText(path, JsonSerializer.Serialize(prefs)); }
 	}
 
 	public class TextAsset : Object
 	{
 		public string text { get; set; }
-		public byte[] bytes { get; set; }
 		public override string ToString() { return text; }
 	}
 
 	public class AsyncOperation
 	{
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
+
 	}
 
 	public static class Resources
@@ -95,7 +91,7 @@ namespace UnityEngine
 					{
 						byte[] data = File.ReadAllBytes(file);
 						string n = Path.GetFileName(name);
-						return new TextAsset { name = n, bytes = data, text = new StreamReader(new MemoryStream(data), true).ReadToEnd() };
+						return new TextAsset { name = n, text = new StreamReader(new MemoryStream(data), true).ReadToEnd() };
 					}
 				}
 			return fallback != null ? fallback(name) : null;
@@ -118,7 +114,7 @@ namespace UnityEngine
 		public static void Log(object message) { Write("", message); }
 		public static void LogWarning(object message) { Write("Warning: ", message); }
 		public static void LogError(object message) { Write("Error: ", message); }
-		public static void LogException(Exception e) { Write("Exception: ", e); }
+
 	}
 
 	public static class SystemInfo
@@ -132,9 +128,6 @@ namespace UnityEngine
 		// Layer numbers inferred from the masks in the code (engine-api.md §7); unknown names give 0.
 		public static readonly Dictionary<string, int> layers = new Dictionary<string, int> { { "Default", 0 }, { "Enemy", 8 }, { "Friendly", 9 }, { "Plane", 16 } };
 
-		public int value;
-		public static implicit operator int(LayerMask m) { return m.value; }
-		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 		public static int NameToLayer(string name)
 		{
 			int l;
