@@ -66,7 +66,7 @@ namespace Host
 		void Screens(SO_Controler c)
 		{
 			UI_Start st = c.uiStart;
-			Under(st.gravitySettingGo, st.gravityButton);
+			Under(st.gravitySettingGo, st.gravityButton, st.startTouchStartBtn);
 			for (int i = 0; i < 2; i++) Under(st.gravityButton[i], st.gravityChoose[i], st.gravityUnChoose[i]);
 			Under(st.startParentGo, st.tipsLabel, st.caculateParentGo);
 			Hide(st.startParentGo);
@@ -84,6 +84,7 @@ namespace Host
 			Hide(e.pieceParentGo, e.calculateCoinParentGo);
 			// The win panel's shine tween, when it ends, shows the level's drops (nothing in the code calls pieceDisplay).
 			EventDelegate.Add(e.successShineAlpha.onFinished, e.pieceDisplay);
+			e.successShineAlpha.enabled = false;
 
 			// Fire slots: the button's sprite and the siblings SO_Weapon.spriteInit looks for.
 			UI_Play pl = c.uiPlay;
@@ -280,6 +281,7 @@ namespace Host
 			SO_Camera cam = c.so_camera;
 			Drop(cam.myCamera);
 			cam.myCamera = cam.gameObject.AddComponent<Camera>();
+			cam.myCamera.fieldOfView = 45f;
 			// Where each plane model sits in front of the camera while the super weapon pulls the view back.
 			WarplaneCameraRelation seats = cam.gameObject.AddComponent<WarplaneCameraRelation>();
 			for (int i = 0; i < seats.plane.Length; i++) seats.plane[i] = Go("plane" + i, cam.gameObject, new Vector3(0, -3, 12));

@@ -72,7 +72,7 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
     {
         // Fires only with a full, idle bar not refilling, or always while the tutorial flag
         // isStartPower is 0.
-        if (((this.percentCurrent == 1f) && (!this.isSwitched && !this.isSupplyed)) || (DocFileData.isStartPower == 0))
+        if (((this.percentCurrent >= 1f) && (!this.isSwitched && !this.isSupplyed)) || (DocFileData.isStartPower == 0))
         {
             this.haveSwitch();
         }

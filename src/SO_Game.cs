@@ -87,6 +87,8 @@ public class SO_Game : MonoBehaviour {
 	}
 
 	public void preHandlePlane() {
+		oldWarplaneIndex = DocFileData.choosePlaneIndex;
+		oldStr = DocFileData.planeLoadWeaponStr[oldWarplaneIndex];
 		isBuyWarplaneWeaponLevel = false;
 	}
 
