@@ -39,6 +39,7 @@ namespace Host
 			{ "UI_Prize.accomplishmentParentObj", new[] { "prizeParentGo" } }, { "UI_Prize.scrollViewParent", new[] { "prizeParentGo" } },
 			{ "EveryDayLoadingUnit.*", new[] { "upUI" } }, { "UI_Shop.warplaneDesParent", new[] { "shopParentGo" } },
 			{ "UI_Shop.warplaneParentObj", new[] { "warplaneScrollViewObj" } }, { "UI_Shop.uiCenterOnChild", new[] { "warplaneParentObj" } },
+			{ "UI_Shop.warplaneWeaponDesButton", Enumerable.Range(0, 5).Select(i => "warplaneWeaponDesParentArr." + i).ToArray() },
 		};
 		// Objects the scene holds inactive until the code shows them.
 		static readonly HashSet<string> Hidden = new HashSet<string> { "UI_Started.liftParentObj", "UI_Prize.prizeParentGo", "UI_Slot.slotParentGo",
@@ -207,10 +208,10 @@ namespace Host
 			return p == null ? host : GoOf(p.GetValue(c)) ?? host;
 		}
 
-		// "field" or "field.field" (a field of the object a field holds).
+		// "field" or "field.field" (a field of the object a field holds), or "field.N" (element N of an array field).
 		static object Path(object c, string path)
 		{
-			foreach (string n in path.Split('.')) c = c.GetType().GetField(n).GetValue(c);
+			foreach (string n in path.Split('.')) c = c is Array ? ((Array)c).GetValue(int.Parse(n)) : c.GetType().GetField(n).GetValue(c);
 			return c;
 		}
 
@@ -312,6 +313,14 @@ namespace Host
 					// an achievement row's type is set in the inspector, one per row
 					if (u.GetType().GetField("styleIndex") != null) u.GetType().GetField("styleIndex").SetValue(u, i);
 				}
+			}
+			// The reward hub's tabs sit inside the hub: leaving it hides the open tab.
+			Component prize = T("UI_Prize") == null ? null : Existing(T("UI_Prize"));
+			foreach (string tab in new[] { "UI_MonthSign.monthSignParentObj", "DailyTaskUI.dailyTaskParentObj", "UI_Slot.slotParentGo" })
+			{
+				string[] cf = tab.Split('.');
+				Component c = prize == null || T(cf[0]) == null ? null : Existing(T(cf[0]));
+				if (c != null) GoOf(Path(c, cf[1])).transform.parent = GoOf(Path(prize, "prizeParentGo")).transform;
 			}
 			Component m = T("UI_Middle") == null ? null : Existing(T("UI_Middle"));
 			if (m != null) ((UIWidget)m.GetType().GetField("progressSprite").GetValue(m)).width = 400;

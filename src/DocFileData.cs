@@ -90,6 +90,8 @@ public static class DocFileData
 		}
 		planeLoadWeaponStr = new string[] { load, "", "", "", "", "", "", "" };
 		sync(true);
+		//the gift pack's end is kept from the first start on
+		prefStr("firstLoadTime", firstLoadTime);
 	}
 
 	/// <summary>
@@ -438,6 +440,15 @@ public static class DocFileData
 	public static bool checkDailyTaskReceive(int index)
 	{
 		return (dailyTaskReceive & 1 << index) != 0;
+	}
+
+	//a new day: every daily task starts over
+	public static void resetDailyTask()
+	{
+		dailyTaskComplete = prefInt("dailyTaskComplete", 0);
+		dailyTaskReceive = prefInt("dailyTaskReceive", 0);
+		Array.Clear(dailyTaskData, 0, dailyTaskData.Length);
+		prefArr("dailyTaskData", dailyTaskData);
 	}
 
 	public static void receiveDailyTask(int index)

@@ -192,6 +192,8 @@ public class UI_Main : UI_BaseLogic
 	public void postUI()
 	{
 		NGUITools.SetActive(awardCanReceiveGo, AccomplishmentUI.instance.examineAccomCanRecive() || UI_Slot.instance.checkSlotCanReceive());
+		//the gift pack is offered while its countdown runs
+		NGUITools.SetActive(liftBtn, UI_Started.instance.getLiftTime() != string.Empty);
 	}
 
 	public bool checkCanSliderCamera()
@@ -209,9 +211,13 @@ public class UI_Main : UI_BaseLogic
 	/// </summary>
 	public void initServerTime()
 	{
-		if (All_Powerful_Func.checkIsCanRenovateServerTime() && DocFileData.levelPass > GlobalDefineData.CAN_PLAY_BOSS_PASS_MIN_LEVEL)
+		if (All_Powerful_Func.checkIsCanRenovateServerTime())
 		{
-			DocFileData.resetBoss(PlatformCenter.weeklyDayIndex);
+			DocFileData.resetDailyTask();
+			if (DocFileData.levelPass > GlobalDefineData.CAN_PLAY_BOSS_PASS_MIN_LEVEL)
+			{
+				DocFileData.resetBoss(PlatformCenter.weeklyDayIndex);
+			}
 		}
 	}
 

@@ -249,8 +249,6 @@ public class UI_OneItem : UI_BaseLogic
 	//only refreshes the counters
 	public void show()
 	{
-		coinStartCount = -1;
-		diamondStartCount = -1;
 		coinLab.text = DocFileData.coinCount + string.Empty;
 		diamondLab.text = DocFileData.diamondCount + string.Empty;
 		updateEnemy();

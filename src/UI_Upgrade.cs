@@ -186,6 +186,8 @@ public class UI_Upgrade : UI_BaseLogic
 				tmpUnit.armamentPicSpr.spriteName = tmpProperty.picStr;
 				tmpUnit.setLevel(tmpProperty.level);
 				tmpUnit.clipNumLab.text = tmpProperty.nowClip + string.Empty;
+				NGUITools.SetActive(tmpUnit.clipNumLab.gameObject, tmpProperty.nowClip != -1);
+				NGUITools.SetActive(tmpUnit.clipUnlimitedNumLab.gameObject, tmpProperty.nowClip == -1);
 				NGUITools.SetActive(tmpUnit.canUpgradedGo, checkThisArmamentTypeCanUpgrade(tmpLoad[i]));
 			}
 		}

@@ -97,6 +97,8 @@ public class MenuTest : IDisposable
 		Returning("\"levelPass\":[\"i\",\"3\"],\"coinCount\":[\"i\",\"5000\"]");
 		s.Do("tap storeBtn");
 		Assert.Equal("Falcon", Label("warplaneName"));
+		Assert.NotNull(s.Find("warplaneWeaponDesButton1"));
+		Assert.Null(s.Find("warplaneWeaponDesButton2"));
 		s.Do("tap nextWarplaneButton");
 		Assert.Equal("Hawk", Label("warplaneName"));
 		Assert.Equal("5000", Label("warplaneCostCount"));
@@ -136,24 +138,28 @@ public class MenuTest : IDisposable
 	[Fact]
 	public void UpgradeLevelsUpBuysEquipsAddsClipsAndRaisesPlaneHealth()
 	{
-		Returning("\"coinCount\":[\"i\",\"10000\"],\"weaponTypeNowClip\":[\"s\",\"0|0|0|0|0|0|0|0|100|0|40\"]");
+		// The machine gun at level 7 has an unlimited clip (its table row); the missile is worked on.
+		Returning("\"coinCount\":[\"i\",\"10000\"],\"weaponTypeLevel\":[\"s\",\"-1|-1|-1|-1|-1|-1|-1|-1|7|-1|0\"],\"weaponTypeNowClip\":[\"s\",\"0|0|0|0|0|0|0|0|-1|0|20\"]");
 		s.Do("tap storeBtn");
 		s.Do("tap shopParentGo/upgradeBtn");
-		Assert.Equal("Machine gun Lv 0", Label("weaponLab"));
+		Assert.Null(s.Find("armamentTypeUnitArr0/clipNumLab"));
+		Assert.NotNull(s.Find("armamentTypeUnitArr0/clipUnlimitedNumLab"));
+		s.Do("tap armamentTypeUnitArr1/buttonGo");
+		Assert.Equal("Missile Lv 0", Label("weaponLab"));
 		s.Do("tap upgradeBtn");
-		Assert.Equal("Machine gun Lv 1", Label("weaponLab"));
-		Assert.Equal(1, DocFileData.weaponTypeLevel[8]);
+		Assert.Equal("Missile Lv 1", Label("weaponLab"));
+		Assert.Equal(1, DocFileData.weaponTypeLevel[10]);
 		s.Do("tap addClipBtn");
-		Assert.Equal(500, DocFileData.weaponTypeNowClip[8]);
+		Assert.Equal(40, DocFileData.weaponTypeNowClip[10]);
 		s.Do("tap armamentChooseUnitArr1/button");
 		s.Do("tap equipBtn");
 		Assert.Equal("Buy it first!", Label("easyTipsLab"));
 		s.Do("tap buyBtn");
 		s.Do("tap equipBtn");
-		Assert.StartsWith("102|201", PlayerPrefs.GetString("planeLoadWeaponStr"));
+		Assert.StartsWith("101|202", PlayerPrefs.GetString("planeLoadWeaponStr"));
 		s.Do("tap addHealthBtn");
 		Assert.Equal(1, DocFileData.planeHealthLevel[0]);
-		Assert.Equal(10000 - 500 - 100 - 2000 - 1000, PlayerPrefs.GetInt("coinCount"));
+		Assert.Equal(10000 - 500 - 200 - 3000 - 1000, PlayerPrefs.GetInt("coinCount"));
 		s.Do("key escape");
 		Assert.Equal("1100", Label("warplaneHp"));
 	}
@@ -218,6 +224,19 @@ public class MenuTest : IDisposable
 		Assert.True(DocFileData.checkDailyTaskReceive(2));
 		Assert.Equal(5, PlayerPrefs.GetInt("diamondCount"));
 		Assert.Equal("Daily task:[FFFF00]1[-]/7", Label("commonDesSignLabel"));
+		// Leaving the hub hides the open tab.
+		s.Do("tap backBtn");
+		Assert.NotNull(s.Find("mainParentGo/storeBtn"));
+		Assert.Null(s.Find("dailyTaskArray2/progressLabel"));
+		// The next day the daily tasks start over.
+		PlayerPrefs.SetString("serverTime", (PlatformCenter.serverTime - 1).ToString());
+		s = new HostSession(file);
+		s.Do("wait 4");
+		s.Do("tap startBtn");
+		s.Do("tap awardBtn");
+		s.Do("tap dailyButton");
+		Assert.Equal("[FFFF00]0[-]/2", Label("dailyTaskArray2/progressLabel"));
+		Assert.False(DocFileData.checkDailyTaskReceive(2));
 	}
 
 	[Fact]
@@ -264,13 +283,17 @@ public class MenuTest : IDisposable
 	public void DailyLoginRewardPaysTheNextDayOnLaunch()
 	{
 		File.WriteAllText(file, "{\"teachFlag\":[\"i\",\"8\"],\"boundsDay\":[\"i\",\"1\"],\"boundsTime\":[\"s\",\"1\"]}");
-		NewPlayer();
+		// The reward is paid and its coins still fly to the top bar when the panel is closed.
+		s = new HostSession(file);
+		s.Do("wait 3.5");
 		Assert.Equal(400, PlayerPrefs.GetInt("coinCount"));
 		Assert.Equal(2, PlayerPrefs.GetInt("boundsDay"));
 		Assert.Equal(PlatformCenter.serverTime.ToString(), PlayerPrefs.GetString("boundsTime"));
 		s.Do("tap closeButton");
 		Assert.Null(s.Find("closeButton"));
 		Assert.NotNull(s.Find("startParentGo/startBtn"));
+		s.Do("wait 2");
+		Assert.Equal("400", Label("coinLab"));
 		s.Do("tap startParentGo/liftBtn");
 		s.Do("wait 1");
 		Assert.NotNull(s.Find("closeButton"));
@@ -281,6 +304,8 @@ public class MenuTest : IDisposable
 	public void GiftPackBuysPlaneThreeAndItemsForDiamonds()
 	{
 		Returning("\"diamondCount\":[\"i\",\"350\"]");
+		// The offer's end, set on this first start, is saved at once.
+		Assert.Contains("\"firstLoadTime\"", File.ReadAllText(file));
 		s.Do("tap mainParentGo/liftBtn");
 		Assert.NotNull(s.Find("liftTimeLeftLabel"));
 		s.Do("tap liftAffordButton3");
@@ -289,6 +314,9 @@ public class MenuTest : IDisposable
 		Assert.Equal(10, PlayerPrefs.GetInt("resumeHealthCount"));
 		Assert.Equal(1, PlayerPrefs.GetInt("isGetLift"));
 		Assert.NotNull(s.Find("warplaneName"));
+		s.Do("key escape");
+		Assert.NotNull(s.Find("mainParentGo/storeBtn"));
+		Assert.Null(s.Find("mainParentGo/liftBtn"));
 	}
 
 	[Fact]
