@@ -21,7 +21,10 @@ namespace Host
 			float[] n = a.Skip(3).Where(w => w != "complex").Select(F).ToArray();
 			switch (a.Length > 2 ? a[1] : "")
 			{
-				case "bounds": return Write(dir, () => Bounds(a[2], n.Length > 0 ? n[0] : 100f, complex));
+				case "bounds":
+					// The complex tool's files are named by the map number: a bad one is refused before the scene is replaced.
+					if (complex) GunshipGameData.mapIndex = int.Parse(a[2], CultureInfo.InvariantCulture);
+					return Write(dir, () => Bounds(a[2], n.Length > 0 ? n[0] : 100f, complex));
 				case "height": return Write(dir, () => Height(a[2], n.Length > 0 ? n[0] : 40f, n.Length > 1 ? n[1] : 1f, n.Length > 2 ? n[2] : 0f));
 				case "add": return Add(s, a[2]);
 				case "gui":
@@ -105,7 +108,6 @@ namespace Host
 			if (!complex) tool.boundsToolSimple = b.AddComponent<BorderToolEasy>();
 			else
 			{
-				GunshipGameData.mapIndex = int.Parse(map);
 				tool.boundsToolComplex = b.AddComponent<BorderToolDifficult>();
 				tool.boundsToolComplex.height = tool.boundsToolComplex.length = tool.boundsToolComplex.width = ((int)(2 * half / 10) + 6) * 10;
 			}

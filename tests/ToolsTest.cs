@@ -46,6 +46,16 @@ public class ToolsTest : IDisposable
 	}
 
 	[Fact]
+	public void ABadMapNumberIsRefusedBeforeTheSceneIsReplaced()
+	{
+		HostSession s = new HostSession();
+		s.Do("wait 4");
+		Assert.StartsWith("bad command", s.Do("tool bounds x9 100 complex to " + dir));
+		Assert.False(Directory.Exists(dir));
+		Assert.NotNull(s.Find("startParentGo/startBtn"));
+	}
+
+	[Fact]
 	public void RayToolWritesTheHeightMapTheHeightManagerReads()
 	{
 		Assert.Contains("wrote", new HostSession().Do("tool height 9 40 1 15 to " + dir));

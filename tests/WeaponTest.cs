@@ -155,6 +155,6 @@ public class WeaponTest : IDisposable
 	static float CrosshairGround()
 	{
 		Transform cam = SO_Camera.instance.myCamera.transform;
-		return cam.position.y / Mathf.Tan(cam.eulerAngles.x * Mathf.Deg2Rad) + cam.position.z - SO_Plane.instance.planeSelf.transform.position.z;
+		return cam.position.y / (float)Math.Tan(cam.eulerAngles.x * Mathf.Deg2Rad) + cam.position.z - SO_Plane.instance.planeSelf.transform.position.z;
 	}
 }

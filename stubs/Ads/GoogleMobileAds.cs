@@ -78,7 +78,7 @@ namespace GoogleMobileAds
 {
 	using GoogleMobileAds.Android;
 
-	// Returns the Android clients directly (CytarenSdk casts to them); the last built ones are kept for tests.
+	// Returns new Android clients directly (CytarenSdk casts to them).
 	public class GoogleMobileAdsClientFactory
 	{
 

@@ -96,12 +96,6 @@ namespace UnityEngine
 			return r.ToArray();
 		}
 
-		public T GetComponentInChildren<T>()
-		{
-			T[] a = GetComponentsInChildren<T>(false);
-			return a.Length > 0 ? a[0] : default(T);
-		}
-
 		public static GameObject Find(string name)
 		{
 			foreach (GameObject g in EngineLoop.all) if (g.activeInHierarchy && g.name == name) return g;

@@ -18,7 +18,6 @@ namespace UnityEngine
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
-		public static float Tan(float f) { return (float)Math.Tan(f); }
 
 		public static float Exp(float f) { return (float)Math.Exp(f); }
 		public static float Floor(float f) { return (float)Math.Floor(f); }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine physics: Raycast/OverlapSphere against active Box/Sphere colliders (axis-aligned boxes), Rigidbody velocity integration
+// Stand-in for UnityEngine physics: Raycast/OverlapSphere against active box colliders (axis-aligned), Rigidbody velocity integration
 // per fixed step, and OnTrigger*/OnCollision* messages from overlapping bounds (no collision response).
 using System;
 using System.Collections.Generic;
@@ -79,54 +79,6 @@ namespace UnityEngine
 			Box(out mn, out mx);
 			Vector3 q = new Vector3(Math.Clamp(p.x, mn.x, mx.x), Math.Clamp(p.y, mn.y, mx.y), Math.Clamp(p.z, mn.z, mx.z)) - p;
 			return q.x * q.x + q.y * q.y + q.z * q.z <= r * r;
-		}
-	}
-
-	public class SphereCollider : Collider
-	{
-		public Vector3 center { get; set; } = Vector3.zero;
-		public float radius { get; set; } = 0.5f;
-
-		internal override bool Shape() { return true; }
-
-		void World(out Vector3 c, out float r)
-		{
-			Vector3 s = transform.lossyScale;
-			c = transform.TransformPoint(center);
-			r = radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
-		}
-
-		internal override void Box(out Vector3 min, out Vector3 max)
-		{
-			Vector3 c;
-			float r;
-			World(out c, out r);
-			min = c - new Vector3(r, r, r);
-			max = c + new Vector3(r, r, r);
-		}
-
-		internal override bool Ray(Vector3 o, Vector3 d, out float dist, out Vector3 normal)
-		{
-			Vector3 c;
-			float r;
-			World(out c, out r);
-			Vector3 m = o - c;
-			float b = m.x * d.x + m.y * d.y + m.z * d.z, k = m.x * m.x + m.y * m.y + m.z * m.z - r * r, disc = b * b - k;
-			dist = 0f;
-			normal = Vector3.zero;
-			if (k < 0f || b > 0f || disc < 0f) return false;
-			dist = -b - (float)Math.Sqrt(disc);
-			normal = (o + d * dist - c) * (1f / r);
-			return true;
-		}
-
-		internal override bool Near(Vector3 p, float r)
-		{
-			Vector3 c;
-			float cr;
-			World(out c, out cr);
-			Vector3 q = p - c;
-			return q.x * q.x + q.y * q.y + q.z * q.z <= (r + cr) * (r + cr);
 		}
 	}
 

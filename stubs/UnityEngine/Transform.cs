@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Transform: parent/children in sibling order, local and world pose, direction and point conversions, Rotate, LookAt, Translate.
+// Stand-in for UnityEngine.Transform: parent/children in sibling order, local and world pose, direction and point conversions, Rotate, LookAt.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -38,8 +38,6 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 		public int GetChildCount() { return children.Count; }
 		public Transform GetChild(int index) { return children[index]; }
-
-		public void SetParent(Transform p) { SetParent(p, true); }
 
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
@@ -106,8 +104,6 @@ namespace UnityEngine
 		public void Rotate(Vector3 eulerAngles) { lr = Norm(lr * Quaternion.Euler(eulerAngles)); }
 		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
 		public void Rotate(Vector3 axis, float angle) { lr = Norm(lr * Quaternion.AngleAxis(angle, axis)); }
-		public void Translate(Vector3 translation) { position = position + rotation * translation; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
 		public void LookAt(Transform target) { LookAt(target.position); }
 
