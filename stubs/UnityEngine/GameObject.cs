@@ -11,7 +11,6 @@ namespace UnityEngine
 		readonly Transform tr;
 		public int layer;
 		public bool isStatic;
-		public string tag = "Untagged";
 
 		public GameObject() : this("New Game Object") { }
 

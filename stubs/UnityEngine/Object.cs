@@ -78,7 +78,6 @@ namespace UnityEngine
 			d.selfActive = src.selfActive;
 			d.layer = src.layer;
 			d.isStatic = src.isStatic;
-			d.tag = src.tag;
 			map[src] = d;
 			map[src.transform] = d.transform;
 			d.transform.localPosition = src.transform.localPosition;
