@@ -102,14 +102,10 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		// Optional extra sink the host may set (e.g. to collect messages in tests).
-		public static Action<string> logSink;
-
 		static void Write(string level, object message)
 		{
 			string s = level + (message == null ? "Null" : message.ToString());
 			Console.Error.WriteLine(s);
-			if (logSink != null) logSink(s);
 		}
 		public static void Log(object message) { Write("", message); }
 		public static void LogWarning(object message) { Write("Warning: ", message); }

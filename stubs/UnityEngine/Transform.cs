@@ -98,7 +98,6 @@ namespace UnityEngine
 			return Div(Inv(lr) * (p - lp), ls);
 		}
 
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Inv(rotation) * d; }
 
 		public void Rotate(Vector3 eulerAngles) { lr = Norm(lr * Quaternion.Euler(eulerAngles)); }
