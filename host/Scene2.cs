@@ -277,7 +277,7 @@ namespace Host
 			trigger.AddComponent<Rigidbody>().isKinematic = true;
 			trigger.AddComponent<WarplaneTrigger>().controler = c;
 
-			c.so_aim.aimParentGo.transform.position = new Vector3(0.5f, 0.5f, 0f);
+			c.so_aim.aimParentGo.transform.position = new Vector3(0.5f, 0.6f, 0f);
 			SO_Camera cam = c.so_camera;
 			Drop(cam.myCamera);
 			cam.myCamera = cam.gameObject.AddComponent<Camera>();

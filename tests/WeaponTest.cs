@@ -30,7 +30,7 @@ public class WeaponTest : IDisposable
 	}
 
 	// A returning player picks `level` on the level map, starts it and holds the phone level; then flies `seconds` toward the
-	// squad ahead (2 s bring it under the crosshair).
+	// squad ahead (about 1 s brings it under the crosshair).
 	void Play(int level, string prefs, float seconds)
 	{
 		File.WriteAllText(file, "{\"teachFlag\":[\"i\",\"255\"],\"levelPass\":[\"i\",\"" + level + "\"]" + prefs + "}");
@@ -108,7 +108,7 @@ public class WeaponTest : IDisposable
 	[Fact]
 	public void ACoinDroppedByADestroyedUnitIsPickedUpByFlyingThroughIt()
 	{
-		Play(23, AllWeapons, 1.5f);
+		Play(23, AllWeapons, 1.1f);
 		Do("press weaponShootGoArr0");
 		Do("wait 1");
 		Do("release weaponShootGoArr0");
