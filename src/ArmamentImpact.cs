@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Shows one pooled hit effect per call and hides it after a delay that depends on the effect type.
-/// particleobj is replaced on every play, so a pending endPlay hides whatever particleobj holds
-/// when it fires.
+/// particleobj is replaced on every play, so a pending endPlay is run at once before the next
+/// effect takes its place.
 /// </summary>
 public class ArmamentImpact : MonoBehaviour
 {    
@@ -171,6 +171,11 @@ public class ArmamentImpact : MonoBehaviour
 		
 		if(index != SO_Pool.NO_EFFECT)
 		{			
+			if(IsInvoking("endPlay"))
+			{
+				CancelInvoke("endPlay");
+				endPlay();
+			}
 			particleobj = myPool.armamentParticleList[index].use();
 			particleobj.transform.position = position;
 			particleobj.SetActiveRecursively(true);		
@@ -286,6 +291,11 @@ public class ArmamentImpact : MonoBehaviour
 	/// </summary>
 	public void playSmoke(Vector3 position,bool isMax)
 	{
+		if(IsInvoking("endPlay"))
+		{
+			CancelInvoke("endPlay");
+			endPlay();
+		}
 		if (!isMax)
 		{
 			particleobj = myPool.armamentParticleList[SO_Pool.BIG_MISSILE_SMOKE].use();

@@ -189,6 +189,11 @@ namespace UnityEngine
 			invokes.RemoveAll(i => ReferenceEquals(i.target, m) && (method == null || i.method == method));
 		}
 
+		internal static bool IsInvoking(MonoBehaviour m, string method)
+		{
+			return invokes.Any(i => ReferenceEquals(i.target, m) && i.method == method);
+		}
+
 
 		static void RunInvokes()
 		{
