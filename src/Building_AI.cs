@@ -71,6 +71,7 @@ public class Building_AI : Logic_AI{
 	public const string DIAOBAO_SELF="diaobao";
 	
 	private int typeIndex=0;
+	private List<Material> stopBuildingOriginalMaterials=new List<Material>();
 	
 	public void blackHappened()
 	{
@@ -280,6 +281,7 @@ public class Building_AI : Logic_AI{
         // before the references are dropped.
         explosionAIEffectList.Clear();
         fireParticleList.Clear();
+        isFired = false;
         if (buildingType == BUILDING_TYPE.arrowHouse)
         {
             if (arrowHouseFireImapct != null)
@@ -304,6 +306,14 @@ public class Building_AI : Logic_AI{
             if (stopBuildingFireImpact != null)
             {
                 stopBuildingFireImpact.end();
+            }
+            if (stopBuildingOriginalMaterials.Count > 0)
+            {
+                for (int i = 0; i < stopBuildingOriginalMaterials.Count; i++)
+                    stopBuildingGo.transform.GetChild(i).renderer.sharedMaterial = stopBuildingOriginalMaterials[i];
+                Destroy(stopBuildingDiedMaterial);
+                stopBuildingDiedMaterial = null;
+                stopBuildingOriginalMaterials.Clear();
             }
 
         }
@@ -573,6 +583,8 @@ public class Building_AI : Logic_AI{
 					// building.
 					if(stopBuildingDiedMaterial==null)
 					{
+						for(int i=0;i<stopBuildingGo.transform.childCount;i++)
+							stopBuildingOriginalMaterials.Add(stopBuildingGo.transform.GetChild(i).renderer.sharedMaterial);
 						stopBuildingDiedMaterial=stopBuildingGo.transform.GetChild(0).renderer.material;
 					
 					    stopBuildingDiedMaterial.shader=Shader.Find("Diffuse");
