@@ -214,17 +214,19 @@ public class CytarenSdk : MonoBehaviour
         GoogleMobileAds.Api.AdRequest.Builder builder = new GoogleMobileAds.Api.AdRequest.Builder();
         GoogleMobileAds.Api.AdRequest request = builder.Build();
 
-        bannerAd.LoadAd(request);
+        if (bannerView == null) CreateBannerAd();
+        else bannerView.LoadAd(request);
     }
 
     public void HideBannerAd()
     {
-        bannerView.Hide();
+        if (bannerView != null) bannerView.Hide();
     }
 
     public void ShowBannerAd()
     {
-        bannerView.Show();
+        if (bannerView == null) CreateBannerAd();
+        else bannerView.Show();
     }
 
     private void CreateInterstitialAd()
@@ -385,7 +387,7 @@ public class CytarenSdk : MonoBehaviour
 
     public void OnPaySuccess(String _id)
     {
-        PaySuccess(_id);
+        if (PaySuccess != null) PaySuccess(_id);
     }
 
     /// <summary>
