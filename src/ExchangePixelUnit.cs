@@ -24,9 +24,13 @@ public class ExchangePixelUnit : MonoBehaviour {
         {
             UISpriteData data = atlas.GetSprite(sprite.spriteName);
 
-            // Only prints here; a missing sprite still fails when data.height is read below.
+            // A missing sprite is printed and the resize and glow setup are skipped.
             if (data == null)
+            {
                 print("kong");
+                GunshipGameLogShow.Instance.FuncShowLogic();
+                return;
+            }
 
             // This one sprite name gets 70% of the allowed height.
             if (sprite.spriteName.Equals("qiandaojiangli-tili"))
