@@ -243,6 +243,7 @@ public class FollowTargetPath_AI : MonoBehaviour {
 		if (isAttack)
         {
             planeStragegy = FollowTargetPath_AI.STRATEGY.STOP;
+            startAttackingTime = Time.time;
             attackingFlyTime = Random.Range(2f, 3f);
         }
         else
