@@ -451,9 +451,11 @@ public class GroupCreate : MonoBehaviour
     //开始调试队伍的创建
     void Start()
     {
-        // Start runs in play mode and on load in the editor, so the name set in the inspector is
-        // overwritten each time.
-        grounpName = "grounp_adjust";
+        // Start runs in play mode and on load in the editor, so an empty name gets a default here.
+        if (string.IsNullOrEmpty(grounpName))
+        {
+            grounpName = "grounp_adjust";
+        }
     }
     //开始实时编辑队伍
     void Update()
