@@ -133,7 +133,7 @@ public class GroupProduct : MonoBehaviour
         if (grounpList.Count <= pathList.Count && isStartRandomMove)
         {
             //开始随机位置
-            if (isRandom)
+            if (!isRandom)
             {
                 randomPosition();
             }
@@ -169,6 +169,10 @@ public class GroupProduct : MonoBehaviour
     //随机得到位置点
     public void randomPosition()
     {
+        for (int j = 0; j < grounpPosCanStandList.Count; j++)
+        {
+            grounpPosCanStandList[j] = true;
+        }
         for (int i = 0; i < randomIndexList.Count; i++)
         {
             bool isFind = false;
@@ -176,8 +180,8 @@ public class GroupProduct : MonoBehaviour
             //一个位置不可以占用两次
             while (!isFind)
             {
-                // Retries until it finds a free point. Points are never marked free again, so a
-                // second round with fewer free points than members loops forever.
+                // Retries until it finds a free point. Every point is marked free again at the
+                // start of each round.
                 int index = Random.Range(0, pathList.Count);
                 if (grounpPosCanStandList[index])
                 {
