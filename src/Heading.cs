@@ -70,9 +70,9 @@ public class Heading : MonoBehaviour
         {
             if (this.isStart)
             {
-                this.pro += this.speed * Time.deltaTime;
-                // The sweep stops once pro is at or below end.
-                if (this.pro <= this.end)
+                this.pro = Mathf.MoveTowards(this.pro, this.end, Mathf.Abs(this.speed) * Time.deltaTime);
+                // The sweep stops once pro reaches end.
+                if (this.pro == this.end)
                 {
                     this.pro = this.end;
                     this.isStart = false;
