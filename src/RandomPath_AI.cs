@@ -266,7 +266,7 @@ public class RandomPath_AI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Frees every spot and then picks new ones: one for a carried group, one per unit otherwise.
+	/// Frees every spot and then picks new ones: one for a carried group, one per unit otherwise, as far as spots allow.
 	/// Units rotate toward their spots before any movement starts.
 	/// </summary>
 	public void startRandomMove()
@@ -289,7 +289,7 @@ public class RandomPath_AI : MonoBehaviour
 		else
 		{
 			int j = 0;
-			while (j < groupAI.groupAIList.Count)
+			while (j < groupAI.groupAIList.Count && j < groupPosList.Count)
 			{
 				listRandomPos.Add(seekCanStandPosition());
 				groupRandomMoveOver.Add(false);
