@@ -84,16 +84,14 @@ public class SO_AimPlace : MonoBehaviour
                     // later id.
                     for (int i = 0; i < SO_Task.instance.taskAllData.reachTargetPlaceList.Count; i++)
                     {
-                        // Matching is by substring, so a reached id of 1 also rejects a place
-                        // named 12.
-                        if (tran.name.Contains(SO_Task.instance.taskAllData.reachTargetPlaceList[i] + ""))
+                        if (tran.name == SO_Task.instance.taskAllData.reachTargetPlaceList[i] + "")
                         {
                             return false;
                         }
                     }
 
                     int index2 = tmpTask.placeId[k];
-                    if (tran.name.Contains(index2.ToString()))
+                    if (tran.name == index2.ToString())
                     {
                         return true;
                     }
@@ -115,14 +113,14 @@ public class SO_AimPlace : MonoBehaviour
                     {
                         for (int i = 0; i < SO_Task.instance.taskAllData.reachTargetPlaceList.Count; i++)
                         {
-                            if (tran.name.Contains(SO_Task.instance.taskAllData.reachTargetPlaceList[i] + ""))
+                            if (tran.name == SO_Task.instance.taskAllData.reachTargetPlaceList[i] + "")
                             {
                                 return false;
                             }
                         }
 
                         int index2 = tmpTask.placeId[k];
-                        if (tran.name.Contains(index2.ToString()))
+                        if (tran.name == index2.ToString())
                         {
                             return true;
                         }
@@ -143,7 +141,7 @@ public class SO_AimPlace : MonoBehaviour
 
         for (int i = 0; i < aimPlaceList.Count; i++)
         {
-            if (aimPlaceList[i].index.ToString().Contains(obj.transform.parent.parent.name))
+            if (aimPlaceList[i].index.ToString() == obj.transform.parent.parent.name)
             {
                 aimPlaceList[i].exit();
             }
@@ -202,7 +200,7 @@ public class SO_AimPlace : MonoBehaviour
 
                 for (int i = 0; i < aimPlaceList.Count; i++)
                 {
-                    if (aimPlaceList[i].index.ToString().Contains(obj.transform.parent.parent.name))
+                    if (aimPlaceList[i].index.ToString() == obj.transform.parent.parent.name)
                     {
                         aimPlaceList[i].enter();
                     }
@@ -229,7 +227,7 @@ public class SO_AimPlace : MonoBehaviour
                 controler.so_mission.taskAllData.reachTargetPlaceList.Add(All_Powerful_Func.parseStrToInt(obj.transform.parent.parent.name));
                 for (int i = 0; i < aimPlaceList.Count; i++)
                 {
-                    if (aimPlaceList[i].index.ToString().Contains(obj.transform.parent.parent.name))
+                    if (aimPlaceList[i].index.ToString() == obj.transform.parent.parent.name)
                     {
                         aimPlaceList[i].over();
                     }
