@@ -630,7 +630,7 @@ public class SO_Audio : MonoBehaviour
 				{
 					if (Time.time - missileWaterStartTimeOne >= EXPLOSION_INTERVAL_MIN)
 					{
-						GAME_WATER_BIG_EXPLOSION_TWO.audio.clip = gamingWaterSmallExplosion;
+						GAME_WATER_BIG_EXPLOSION_TWO.audio.clip = gamingWaterBigExplosion;
 						GAME_WATER_BIG_EXPLOSION_TWO.audio.volume = getAudio(missileWaterMin, missileWaterMax, dis, DocFileData.sound);
 						GAME_WATER_BIG_EXPLOSION_TWO.audio.Play();
 						isMissileWaterFirst = true;
@@ -641,7 +641,7 @@ public class SO_Audio : MonoBehaviour
 				{
 					if (Time.time - missileWaterStartTimeTwo >= EXPLOSION_INTERVAL_MIN)
 					{
-						GAME_WATER_BIG_EXPLOSION.audio.clip = gamingWaterSmallExplosion;
+						GAME_WATER_BIG_EXPLOSION.audio.clip = gamingWaterBigExplosion;
 						GAME_WATER_BIG_EXPLOSION.audio.volume = getAudio(missileWaterMin, missileWaterMax, dis, DocFileData.sound);
 						GAME_WATER_BIG_EXPLOSION.audio.Play();
 						isMissileWaterFirst = false;
