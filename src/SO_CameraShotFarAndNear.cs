@@ -120,6 +120,8 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
                 this.toNear();
                 if (this.isEndSupplyed)
                 {
+                    DocFileData.powerCount -= (int) Mathf.Round(this.endSupplingPercent * 500f);
+                    this.percentCurrent = ((float) DocFileData.powerCount) / 500f;
                     this.supplyPercent(this.endSupplingPercent);
                 }
             }
