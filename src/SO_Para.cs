@@ -209,7 +209,7 @@ public class SO_Para : MonoBehaviour {
 
 	/// <summary>
 	/// Picks the lightmap texture by level, or by the first level of the boss block. The loaded
-	/// texture is not assigned to the LightmapData, which is created empty.
+	/// texture is assigned as the lightmap of a single LightmapData.
 	/// </summary>
 	public void lightMapSettting(){
 		Texture2D texture = null;
@@ -221,6 +221,7 @@ public class SO_Para : MonoBehaviour {
 		}
 		
 		LightmapData[] myLightmapData = {new LightmapData()};
+		myLightmapData[0].lightmapFar = texture;
 		LightmapSettings.lightmaps = myLightmapData;
 		GunshipGameLogShow.Instance.FuncShowLogic();
 	}

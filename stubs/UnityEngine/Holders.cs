@@ -205,7 +205,10 @@ namespace UnityEngine
 		public static Material skybox { get; set; }
 	}
 
-	public class LightmapData { }
+	public class LightmapData
+	{
+		public Texture2D lightmapFar { get; set; }
+	}
 
 	public static class LightmapSettings
 	{
