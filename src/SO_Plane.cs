@@ -312,7 +312,7 @@ public class SO_Plane : MonoBehaviour {
 					planeSelfRotateAngleGoal_UpDown /= 2f;
 				}
 			}
-		}else if(titlUpDown > _tempMaxUp)		//向下 飞机抬升
+		}else if(titlUpDown > _tempMaxDown)		//向下 飞机抬升
 		{
 			isUpDown = true;
 			// Nose-up goal is negative and scales to at most 66% of 25 degrees at the stick
