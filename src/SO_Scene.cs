@@ -905,6 +905,7 @@ public class SO_Scene : MonoBehaviour {
     public void stageInit() {
 
         stageListNotStatic.Clear();
+        stageAIList.Clear();
 
         //进行场景对象的解析
         GameObject levelObj = levelGo;
