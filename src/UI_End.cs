@@ -1088,6 +1088,10 @@ public class UI_End : UI_BaseLogic
         int tempTotalRate = 0;
         for (int i = 0; i < dropIndex.Length; i++)
         {
+            if (dropIndex[i] == 0)
+            {
+                continue;
+            }
             tempTotalRate += dropRate[i];
             if (tempRandom < tempTotalRate)
             {
