@@ -509,18 +509,14 @@ public class UI_Radiu : MonoBehaviour
 			minGrounpArray[lastTargetIndex]=grounpAI;
 			minDistance[lastTargetIndex]=distance;
 			lastTargetIndex++;
-            for (int i = 0; i < lastTargetIndex - 1; i++)
+            for (int i = lastTargetIndex - 1; i > 0 && minDistance[i - 1] > distance; i--)
             {
-                if (minDistance[i] > distance)
-                {
-                    Group_AI tmpAiGrounp = minGrounpArray[lastTargetIndex - 1];
-                    minGrounpArray[lastTargetIndex - 1] = minGrounpArray[i];
-                    minGrounpArray[i] = tmpAiGrounp;
-                    float tmpDistance = minDistance[lastTargetIndex - 1];
-                    minDistance[lastTargetIndex - 1] = minDistance[i];
-                    minDistance[i] = distance;
-                    break;
-                }
+                Group_AI tmpAiGrounp = minGrounpArray[i];
+                minGrounpArray[i] = minGrounpArray[i - 1];
+                minGrounpArray[i - 1] = tmpAiGrounp;
+                float tmpDistance = minDistance[i];
+                minDistance[i] = minDistance[i - 1];
+                minDistance[i - 1] = tmpDistance;
             }
 		}
 		
