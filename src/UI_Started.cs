@@ -719,9 +719,9 @@ public class UI_Started : UI_BaseLogic
 				GunshipGameData.level=bossNextlevel(GunshipGameData.level);
 			}
 			else{
-				// A multiple of 7 below 101 maps to a boss level, three per group of seven.
-				// Example: level 14 gives 101+(2-1)*3 = 104.
-				GunshipGameData.level=101+(GunshipGameData.level/7-1)*3;
+				// A multiple of 7 below 101 maps to the first of its group's three boss levels; the
+				// other two follow through bossNextlevel. Example: level 14 gives 101+(2-1) = 102.
+				GunshipGameData.level=101+(GunshipGameData.level/7-1);
 			}	
 			
 			
