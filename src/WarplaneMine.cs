@@ -73,6 +73,9 @@ public class WarplaneMine : BaseWarplane
 		bringBackCount++;
 		bringBackTime = Time.time;
 		nowHealth = allHealth;
+		if (isNormal && SO_MobileLayer.checkPlaneShaderBest ()) {
+			selfColor = planeMaterial.GetColor ("_Color");
+		}
 		isNormal = false;
 		controler.uiHealth.setWarplaneHealth ();
 		SO_Pool.instance.bringBack ();
