@@ -66,7 +66,6 @@ public class AI_ContainerCreatorCvsReader : MonoBehaviour
 				AiCreateList=aiCreateDetailList[i];
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	private void addCount(List<int> list,string s)

@@ -105,7 +105,6 @@ public class AI_StyleCvsReader : MonoBehaviour
 				typeDetailList.Add(type);
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>

@@ -39,7 +39,6 @@ public class AccomplishmentUI : UI_BaseLogic
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return false;
 	}
 
@@ -49,7 +48,6 @@ public class AccomplishmentUI : UI_BaseLogic
 		{
 			scrollView.Drag();
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public override void commonPressButton(UI_BaseButton obj)
@@ -86,7 +84,6 @@ public class AccomplishmentUI : UI_BaseLogic
 			SO_Audio.instance.play(SO_Audio.AUDIO_TYPE.BUTTON_ONE);
 			goAccomPrize(obj.sign - 1);
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void showAccomType(int index)
@@ -109,7 +106,6 @@ public class AccomplishmentUI : UI_BaseLogic
 		destribeItem.itemIndex = accplishment.awardIndex;
 		destribeItem.itemType = accplishment.awardType;
 		UI_OneItem.instance.showTipsItem(destribeItem, UI_OneItem.TIPS_STATE.other);
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	private void showUnit(AccomplishmentUnit unit, List<AccomplishmentCvsReader.Accplishment> achList, int typeIndex)
@@ -202,7 +198,6 @@ public class AccomplishmentUI : UI_BaseLogic
 			unit.progressSuface.width = (int)(236f * GunshipGameData.ngui_scale_vec.x / 1280f);
 			unit.pro = -1f;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void goAccomPrize(int index)
@@ -240,7 +235,6 @@ public class AccomplishmentUI : UI_BaseLogic
 			UI_Main.instance.upgrade();
 			break;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void init()
@@ -255,7 +249,6 @@ public class AccomplishmentUI : UI_BaseLogic
 		}
 		scrollView = UI_Prize.instance.scrollView;
 		NGUITools.SetActive(accomplishmentParentObj, false);
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void setNative()
@@ -276,7 +269,6 @@ public class AccomplishmentUI : UI_BaseLogic
 		{
 			NGUITools.SetActive(UI_Prize.instance.ach_can_recive, false);
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void reciveAccomPrize(int index, int fingerId)
@@ -292,7 +284,6 @@ public class AccomplishmentUI : UI_BaseLogic
 				renovate();
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void renovate()
@@ -322,7 +313,6 @@ public class AccomplishmentUI : UI_BaseLogic
 			14
 		});
 		UI_Prize.instance.commonDesSignLeftLabel.text = string.Empty;
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	private void setAnthor(GameObject obj)
@@ -347,7 +337,6 @@ public class AccomplishmentUI : UI_BaseLogic
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void exchangeAccomBase(ref AccomplishmentUnit a, ref AccomplishmentUnit b)
@@ -389,6 +378,5 @@ public class AccomplishmentUI : UI_BaseLogic
 		}
 		a.transform.localPosition = localPosition2;
 		b.transform.localPosition = localPosition;
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 }

@@ -96,7 +96,6 @@ public class Afford : MonoBehaviour
 		{
 			PlatformCenter.buyGoldDouble(1);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void init()
@@ -113,7 +112,6 @@ public class Afford : MonoBehaviour
 		addDiamond[3] = 2200;
 		addDiamond[4] = 6000;
 		addDiamond[5] = 13000;
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void affordStart(int id, UI_OneItem itemUI)
@@ -139,7 +137,6 @@ public class Afford : MonoBehaviour
 				PlatformCenter.buyGoldDouble(0);
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void affordSuccess(string sign)
@@ -160,7 +157,6 @@ public class Afford : MonoBehaviour
 		{
 			this.doAddCoin(num);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	private void Start()
@@ -176,6 +172,5 @@ public class Afford : MonoBehaviour
 			base.gameObject.name = base.GetType().ToString();
 			UnityEngine.Object.DontDestroyOnLoad(this);
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 }

@@ -48,7 +48,6 @@ public class AffordShineUnit : MonoBehaviour
 		{
 			this.unitSprite.alpha = 0f;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void changeAlpha(float percent)
@@ -79,7 +78,6 @@ public class AffordShineUnit : MonoBehaviour
 		{
 			this.isChange = false;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	private void Update()
@@ -92,6 +90,5 @@ public class AffordShineUnit : MonoBehaviour
 		{
 			this.change();
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 }

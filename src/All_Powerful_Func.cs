@@ -25,7 +25,6 @@ public class All_Powerful_Func : MonoBehaviour {
 		}else if(type==GlobalDefineData.Prize_TYPE.PIECE){
 			return 0;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return 1;
 	}
 	
@@ -39,7 +38,6 @@ public class All_Powerful_Func : MonoBehaviour {
 		if(buyType==GlobalDefineData.Prize_TYPE.COIN){
 			return DocFileData.coinCount>=buyCount;
 		}else{
-			GunshipGameLogShow.Instance.FuncShowLogic();
 			return DocFileData.diamondCount>=buyCount;
 		}
 	}
@@ -63,7 +61,6 @@ public class All_Powerful_Func : MonoBehaviour {
 			DocFileData.saveServerTime();
 			return true;
 		}else{
-			GunshipGameLogShow.Instance.FuncShowLogic();
 			return false;
 		}
 	}
@@ -90,7 +87,6 @@ public class All_Powerful_Func : MonoBehaviour {
 				return false;
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return true;
 	}
 	
@@ -119,7 +115,6 @@ public class All_Powerful_Func : MonoBehaviour {
 		}else{
 			end=vel*length+start;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return false;
 	}
 	
@@ -143,7 +138,6 @@ public class All_Powerful_Func : MonoBehaviour {
 		}
 		end=hit.point;
 		normal=hit.normal;
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return true;
 	}
 	
@@ -156,7 +150,6 @@ public class All_Powerful_Func : MonoBehaviour {
 		if(index==1){
 			return "background0";
 		}else{
-			GunshipGameLogShow.Instance.FuncShowLogic();
 			return "background1";
 		}
 	}
@@ -192,7 +185,6 @@ public class All_Powerful_Func : MonoBehaviour {
 		}else if(index==13){
 			return "chengjiu12";
 		}else if(index==14||index==15){
-			GunshipGameLogShow.Instance.FuncShowLogic();
 			return "chengjiu7";
 		}
 		return string.Empty;
@@ -215,7 +207,6 @@ public class All_Powerful_Func : MonoBehaviour {
 		}else if(index==5){
 			return GlobalDefineData.Prize_TYPE.RESUME_WEAPON;
 		}else{
-			GunshipGameLogShow.Instance.FuncShowLogic();
 			return GlobalDefineData.Prize_TYPE.PIECE;
 		}
 	}
@@ -264,7 +255,6 @@ public class All_Powerful_Func : MonoBehaviour {
 		}else if(index==6){
 			return "chengjiu11";
 		}else{
-			GunshipGameLogShow.Instance.FuncShowLogic();
 			return string.Empty;
 		}
 	}
@@ -322,7 +312,6 @@ public class All_Powerful_Func : MonoBehaviour {
 		if(Physics.Raycast(start,Vector3.down, out hit, 100,1)){
 			return hit.normal;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return Vector3.zero;
 	}
 	
@@ -335,7 +324,6 @@ public class All_Powerful_Func : MonoBehaviour {
 			normal=hit.normal;
 			name=hit.collider.name;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public static string getPrzieSpriteName(GlobalDefineData.Prize_TYPE type){
@@ -350,7 +338,6 @@ public class All_Powerful_Func : MonoBehaviour {
 		}else if(type==GlobalDefineData.Prize_TYPE.RESUME_WEAPON){
 			return "danyao xia";
 		}else{
-			GunshipGameLogShow.Instance.FuncShowLogic();
 			return string.Empty;
 		}
 	}
@@ -492,7 +479,6 @@ public class All_Powerful_Func : MonoBehaviour {
 		}else if(level>=117&&level<=124){
 			return 6;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return 2;
 		
 	}
@@ -507,7 +493,6 @@ public class All_Powerful_Func : MonoBehaviour {
 		obj.transform.localPosition=Vector3.zero;
 		obj.transform.localScale=new Vector3(1,1,1);
 		obj.SetActive(true);
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	public static void setUILoadUnit(GameObject baseUnit,Transform parent,ref GameObject unit){
@@ -515,7 +500,6 @@ public class All_Powerful_Func : MonoBehaviour {
 		unit.transform.parent=parent;
 		unit.transform.localPosition=Vector3.zero;
 		unit.transform.localScale=new Vector3(1,1,1);
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	/// <summary>
@@ -535,7 +519,6 @@ public class All_Powerful_Func : MonoBehaviour {
 			}
 			type.Add(tt);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	public static float parseStrToFloat(string str){
@@ -599,7 +582,6 @@ public class All_Powerful_Func : MonoBehaviour {
 				h.relativeOffset.x=(temp.x+h.transform.localPosition.x)/800f;
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	/// <summary>
@@ -625,7 +607,6 @@ public class All_Powerful_Func : MonoBehaviour {
 				return hit.point.y;
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return -256f;
 	}
 	
@@ -643,7 +624,6 @@ public class All_Powerful_Func : MonoBehaviour {
 				items[i].gameObject.layer=LayerMask.NameToLayer(layer);
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	/// <summary>
@@ -661,7 +641,6 @@ public class All_Powerful_Func : MonoBehaviour {
 				h.relativeOffset+=new Vector2(temp.x/GunshipGameData.ngui_scale_vec.x,temp.y/GunshipGameData.ngui_scale_vec.y);
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	/// <summary>
@@ -687,7 +666,6 @@ public class All_Powerful_Func : MonoBehaviour {
 		if(Physics.Raycast(position+new Vector3(0,500,0),Vector3.down, out hit, 1000,1)){
 			return hit.point.y;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 		return position.y;
 	}
 	
@@ -707,7 +685,6 @@ public class All_Powerful_Func : MonoBehaviour {
 		else if(type==Armament.TYPE.rocket){
 			return "Rocket";
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return string.Empty;
 	}
 }

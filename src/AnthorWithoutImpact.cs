@@ -12,6 +12,5 @@ public class AnthorWithoutImpact : MonoBehaviour {
 		if(h!=null){
 			h.enabled=false;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 }

@@ -22,6 +22,5 @@ public class AppLoadWithMessage : MonoBehaviour {
 		fromLevel=Application.loadedLevel;
 		// Always loads index 0 (MIDDLE_SCENE), not level directly.
 		Application.LoadLevel(0);
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 }

@@ -280,7 +280,6 @@ public abstract class Armament : MonoBehaviour
             All_Powerful_Func.setLayer(armamentModel, "EnemyWeapon");
             colliderLayer = 66049;
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
 
@@ -344,7 +343,6 @@ public abstract class Armament : MonoBehaviour
                 return true;
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
         return false;
     }
 
@@ -369,7 +367,6 @@ public abstract class Armament : MonoBehaviour
         {
             return false;
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
         return true;
     }
 
@@ -393,7 +390,6 @@ public abstract class Armament : MonoBehaviour
         {
             baseAI.reduceHealth(damage, this.baseAI, armamentType);
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
 
@@ -412,7 +408,6 @@ public abstract class Armament : MonoBehaviour
         {
             transform.rotation = Quaternion.LookRotation(vel);            
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// <summary>
@@ -517,7 +512,6 @@ public abstract class Armament : MonoBehaviour
                 }
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public float getDistance(Vector3 a, Vector3 b)
@@ -539,7 +533,6 @@ public abstract class Armament : MonoBehaviour
                 controler.so_cameraShake.veryBigMissileExplosionShake();
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// <summary>
@@ -549,7 +542,6 @@ public abstract class Armament : MonoBehaviour
     {
         if (weaponParticleSys !=null)
             weaponParticleSys.gameObject.active = true;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// <summary>
@@ -585,7 +577,6 @@ public abstract class Armament : MonoBehaviour
         gameObject.SetActiveRecursively(false);
         if (armamentModel != null)
             armamentModel.transform.parent = transform.parent;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
 
@@ -698,7 +689,6 @@ public abstract class Armament : MonoBehaviour
                 weaponParticleSys.gameObject.active = false;
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// <summary>
@@ -741,7 +731,6 @@ public abstract class Armament : MonoBehaviour
                 }
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// <summary>
@@ -754,7 +743,6 @@ public abstract class Armament : MonoBehaviour
             // It spins 20 degrees per call, so the spin rate depends on how often this is called.
             selfDejectileObj.transform.Rotate(Vector3.forward, 20);
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// <summary>
@@ -812,6 +800,5 @@ public abstract class Armament : MonoBehaviour
                 }
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 }

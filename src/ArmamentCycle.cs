@@ -23,6 +23,5 @@ public class ArmamentCycle : MonoBehaviour
             // isStart is cleared so the object is deactivated only once per enable.
             gameObject.active = false;
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 }

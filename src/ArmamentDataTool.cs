@@ -30,6 +30,5 @@ public class ArmamentDataTool : MonoBehaviour
                 controler.so_weapon.soWeaponList[i].weaponProperty.freCount = All_Powerful_Func.parseStrToInt(GUI.TextArea(new Rect(730, 70 + i * 40, 50, 20), controler.so_weapon.soWeaponList[i].weaponProperty.freCount + string.Empty));
             }
         } 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 }

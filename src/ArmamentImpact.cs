@@ -144,7 +144,6 @@ public class ArmamentImpact : MonoBehaviour
 						else
 						{							
 							// NO_EFFECT makes play skip spawning, sound and the delayed hide.
-							GunshipGameLogShow.Instance.GameShowUpdate();
 							return SO_Pool.NO_EFFECT;
 						}
 					}		
@@ -282,8 +281,6 @@ public class ArmamentImpact : MonoBehaviour
 			}
 		}
 
-        // Runs even when no effect was spawned.
-        GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	/// <summary>
@@ -307,7 +304,6 @@ public class ArmamentImpact : MonoBehaviour
 		particleobj.transform.position = position;
 		particleobj.SetActiveRecursively(true);
 		Invoke("endPlay",2f);
-        GunshipGameLogShow.Instance.FuncShowLogic();
 	}	
 
 }

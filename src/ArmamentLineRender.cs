@@ -54,7 +54,6 @@ public class ArmamentLineRender : MonoBehaviour
 				len++;
 			}
 		}
-        GunshipGameLogShow.Instance.FuncShowLogic();
         return len;
 	}
 	//points position store area
@@ -69,7 +68,6 @@ public class ArmamentLineRender : MonoBehaviour
 		{
 			nowPointLength = 0;
 		}
-        GunshipGameLogShow.Instance.FuncShowLogic();
         return _pointsArray[nowPointLength];
 	}
 	//points position store area
@@ -108,7 +106,6 @@ public class ArmamentLineRender : MonoBehaviour
 				tmp++;
 			}
 		}
-        GunshipGameLogShow.Instance.FuncShowLogic();
         return tmpPoint;
 	}
 	
@@ -130,7 +127,6 @@ public class ArmamentLineRender : MonoBehaviour
 			_trailMesh.Clear();
 			_o.active=false;
 		}
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 	
 	
@@ -141,7 +137,6 @@ public class ArmamentLineRender : MonoBehaviour
 			_lastPosition = transform.position;
 			resetPoint();
 		}
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 	
 	public void resetPoint()
@@ -152,7 +147,6 @@ public class ArmamentLineRender : MonoBehaviour
 			tmpPoint[i] = null;
 		}
 		tmpPointLen = 0;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 	
 	// Use this for initialization
@@ -193,7 +187,6 @@ public class ArmamentLineRender : MonoBehaviour
 		newTrianglesInterpolation = new int[(POINT_LENGTH-1) * 6];
         newColorsInterpolation = new Color[POINT_LENGTH * 2];
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 	
 	
@@ -414,6 +407,5 @@ public class ArmamentLineRender : MonoBehaviour
 		}else{
 			_trailMesh.Clear();
 		}
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 }

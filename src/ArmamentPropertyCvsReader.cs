@@ -149,7 +149,6 @@ public class ArmamentPropertyCvsReader : MonoBehaviour
 		{
 			return Armament.TYPE.ballisticMissile;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 		return Armament.TYPE.nothing;
 	}
 
@@ -182,7 +181,6 @@ public class ArmamentPropertyCvsReader : MonoBehaviour
 		}
 		else
 		{
-			GunshipGameLogShow.Instance.FuncShowLogic();
 			return "huojiandan";
 		}
 	}
@@ -198,7 +196,6 @@ public class ArmamentPropertyCvsReader : MonoBehaviour
 				return weaponPropertyList[i];
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return null;
 	
 	}
@@ -292,7 +289,6 @@ public class ArmamentPropertyCvsReader : MonoBehaviour
 				weaponPropertyList.Add(bulletPro);//加入List
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -329,7 +325,6 @@ public class ArmamentPropertyCvsReader : MonoBehaviour
 				}
 			break;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -352,6 +347,5 @@ public class ArmamentPropertyCvsReader : MonoBehaviour
 				property.damageLevelUp[i] =  property.damageLevelUp[i] * realTimes ;
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 }

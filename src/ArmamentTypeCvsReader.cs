@@ -70,7 +70,6 @@ public class ArmamentTypeCvsReader : MonoBehaviour
 				return weaponTypePropertyList[i];
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return null;
 	}
 

@@ -66,6 +66,5 @@ public class ArmamentTypeUnit : MonoBehaviour
 			ewpUnit.change(UI_Main.instance.prizeAtlas,100f);
 		}
 		
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 }

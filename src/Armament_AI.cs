@@ -258,7 +258,6 @@ public class Armament_AI : MonoBehaviour
 			}
 	
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void shotShine()
@@ -283,7 +282,6 @@ public class Armament_AI : MonoBehaviour
 		
 		startTime = Time.time;
 		isStart = true;
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 
@@ -316,7 +314,6 @@ public class Armament_AI : MonoBehaviour
 		}
 		
 		
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 

@@ -31,7 +31,6 @@ public class ArrowAimPath : MonoBehaviour
 		{
 			targetListPath.Add(list[i].position + new Vector3(0,8f,0));
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	void Start()
 	{
@@ -50,6 +49,5 @@ public class ArrowAimPath : MonoBehaviour
 		{
 			lineRender.SetPosition(i, targetListPath[i]);
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 }

@@ -12,7 +12,6 @@ public class AsleepMovement : Movement
 		isStart = true;
 		startTime = Time.time;
 		myState.stateAI.grounpAI.groupStartLookAround();
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	public override bool checkIsEnd()
 	{
@@ -23,7 +22,6 @@ public class AsleepMovement : Movement
 			myState.stateAI.grounpAI.groupEndLookAround();
 			return true;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 		return false;
 	}
 

@@ -34,7 +34,6 @@ public class AttackCondition : State
 			}
 		}
 
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	public override void delayStart()
 	{
@@ -54,7 +53,6 @@ public class AttackCondition : State
 		
 		myChangeState = stateAI.waitStateAI;
 		myChangeState.delayStart();
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	public void attackChangeToPrepare()
 	{
@@ -62,7 +60,6 @@ public class AttackCondition : State
 
 		myChangeState = stateAI.prepareStateAI;
 		myChangeState.delayStart();
-		GunshipGameLogShow.Instance.GameShowUpdate();
 
 	}
 	public override void initMovement()
@@ -70,7 +67,6 @@ public class AttackCondition : State
 		movement = attackAction;
 		movement.myState = this;
 		movement.startMovement();
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	public override bool checkIsStart()
 	{
@@ -89,6 +85,5 @@ public class AttackCondition : State
 			}
 			
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 }

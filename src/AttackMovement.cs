@@ -15,7 +15,6 @@ public class AttackMovement : Movement
             return false;
         else
         {
-            GunshipGameLogShow.Instance.GameShowUpdate();
             return true;
         }
     }

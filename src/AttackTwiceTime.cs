@@ -28,7 +28,6 @@ public class AttackTwiceTime : MonoBehaviour
         animationStartTime = Time.time;
 
         material.SetFloat("_AlphaAnimation", 0);
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     void Start()
@@ -40,7 +39,6 @@ public class AttackTwiceTime : MonoBehaviour
         pro = start;
 
         material.SetFloat("_Alpha", 0);
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     void Update()
@@ -99,6 +97,5 @@ public class AttackTwiceTime : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 }

@@ -33,7 +33,6 @@ public class AudioDebark : MonoBehaviour
             name = GetType().ToString();
             DontDestroyOnLoad(this);
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
     /// <summary>
     /// Fades from full music volume down to 40 percent when play-time background audio is on,
@@ -51,7 +50,6 @@ public class AudioDebark : MonoBehaviour
             end = 0;
 
         startTime = Time.realtimeSinceStartup;
-        GunshipGameLogShow.Instance.FuncShowLogic();
 
     }
 
@@ -73,7 +71,6 @@ public class AudioDebark : MonoBehaviour
         // Below 0.05 the target is treated as silent, so the clip is not started.
         if (end >= 0.05f)
             audio.Play();
-        GunshipGameLogShow.Instance.FuncShowLogic();
 
     }
 
@@ -106,6 +103,5 @@ public class AudioDebark : MonoBehaviour
 
 
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 }

@@ -103,7 +103,6 @@ public class AutoPath_AI : MonoBehaviour
         missionArrowInit();
 
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
         // Returns false when no child matched any path name.
         return isGood;
     }
@@ -131,7 +130,6 @@ public class AutoPath_AI : MonoBehaviour
             // The arrow hovers 10 units above the last path point, the convoy goal.
             SO_Task.instance.arrow.transform.position = pathList[pathList.Count - 1].position + new Vector3(0, 10, 0);
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// <summary>
@@ -174,7 +172,6 @@ public class AutoPath_AI : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void setReach()
@@ -195,7 +192,6 @@ public class AutoPath_AI : MonoBehaviour
             stayTimeVal = All_Powerful_Func.parseStrToFloat(stringMul[1]);
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
 
@@ -213,7 +209,6 @@ public class AutoPath_AI : MonoBehaviour
             isRotatedOk = false;
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
 
@@ -243,7 +238,6 @@ public class AutoPath_AI : MonoBehaviour
         }
 
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
 
@@ -390,7 +384,6 @@ public class AutoPath_AI : MonoBehaviour
                 resetGoal();
             }
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
     /// <summary>
     /// Turns each unit towards its next point; isRotatedOk stays true only if every rotate call
@@ -436,6 +429,5 @@ public class AutoPath_AI : MonoBehaviour
             if (!tag)
                 isRotatedOk = tag;
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 }

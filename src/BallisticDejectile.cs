@@ -35,7 +35,6 @@ public class BallisticDejectile : Armament
         }
 
         commonBreakArmament();
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
 
@@ -78,7 +77,6 @@ public class BallisticDejectile : Armament
             updateTrailShine();
             updateParticle();
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public override void init(SO_Controler controler)
@@ -111,6 +109,5 @@ public class BallisticDejectile : Armament
         shootStartTime = Time.time;
         isDamage = false;
         correctMissile();
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 }

@@ -72,7 +72,6 @@ public class BaseWarplane : MonoBehaviour
                 else
                     screwVerList[i].transform.GetChild(j).gameObject.GetComponent<Revolve_Model>().endScrewRotate();
             }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// <summary>
@@ -103,7 +102,6 @@ public class BaseWarplane : MonoBehaviour
         planeColliderList = warplaneModelUnit.planeColliderList;
 
         setWeaponShotEffect();
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
 
@@ -139,7 +137,6 @@ public class BaseWarplane : MonoBehaviour
                     Revolve_Model re = screwVerList[i].transform.GetChild(j).gameObject.AddComponent<Revolve_Model>();
                 }
             }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// <summary>
@@ -242,7 +239,6 @@ public class BaseWarplane : MonoBehaviour
                 shotPosition[5] = missileShotArray[6].transform.position;
             }
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// <summary>
@@ -325,7 +321,6 @@ public class BaseWarplane : MonoBehaviour
                 tran[5] = missileShotArray[6].transform;
             }
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void setWeaponShotEffect()
@@ -344,7 +339,6 @@ public class BaseWarplane : MonoBehaviour
             bigMissileShineRight.gameObject.active = false;
 
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
 
@@ -381,7 +375,6 @@ public class BaseWarplane : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
     public void stopShootBullet()
     {

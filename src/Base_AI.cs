@@ -240,7 +240,6 @@ public abstract class Base_AI : MonoBehaviour
             // e.g. "2013" yields slots 2, 0, 1, 3 and then wraps back to 2. Any character other
             // than '0' to '3' gives an index outside weaponDetail.
             detailWeaponIndex = shootStr[nowShootLoopIndex][nowShootArrayIndex++] - '0';
-            GunshipGameLogShow.Instance.FuncShowLogic();
         }
     }
 
@@ -283,7 +282,6 @@ public abstract class Base_AI : MonoBehaviour
             controler.so_daily.checkDailyTaskComplete(DailyTaskCvsReader.Task_TYPE.KILL_ENEMY);
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     //沙漠地形有些地方不能拉开
@@ -367,7 +365,6 @@ public abstract class Base_AI : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
 
         return false;
     }
@@ -397,7 +394,6 @@ public abstract class Base_AI : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
 
         return false;
     }
@@ -415,7 +411,6 @@ public abstract class Base_AI : MonoBehaviour
 
         direction = direction.normalized;
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
 
         return Physics.Raycast(transform.position, direction, out ray, distance + 10, 1);
     }
@@ -525,7 +520,6 @@ public abstract class Base_AI : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
 
         return false;
     }
@@ -594,7 +588,6 @@ public abstract class Base_AI : MonoBehaviour
         transform = gameObject.transform;
         nguiInit();
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// 死亡
@@ -619,7 +612,6 @@ public abstract class Base_AI : MonoBehaviour
             grounp_AI.diedMember(grounpIndex);
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// 显示当前生命值
@@ -711,7 +703,6 @@ public abstract class Base_AI : MonoBehaviour
                 }
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// 脱离视野
@@ -724,7 +715,6 @@ public abstract class Base_AI : MonoBehaviour
             isInVision = false;
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
 
@@ -787,7 +777,6 @@ public abstract class Base_AI : MonoBehaviour
                 }
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
 
@@ -830,7 +819,6 @@ public abstract class Base_AI : MonoBehaviour
             GameObject.Destroy(signAim);
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
 
     }
 
@@ -859,7 +847,6 @@ public abstract class Base_AI : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
 
@@ -887,7 +874,6 @@ public abstract class Base_AI : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
 
@@ -933,7 +919,6 @@ public abstract class Base_AI : MonoBehaviour
         shootTime = Time.time - UnityEngine.Random.Range(0, AIData.shotIntervalTime);
         healthHigh = 0f;
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public virtual void liveInit()
@@ -971,7 +956,6 @@ public abstract class Base_AI : MonoBehaviour
             addPower();
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// 移动
@@ -1000,7 +984,6 @@ public abstract class Base_AI : MonoBehaviour
         }
         fireImpact = null;
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// 减少生命值
@@ -1092,7 +1075,6 @@ public abstract class Base_AI : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// 新位置
@@ -1184,7 +1166,6 @@ public abstract class Base_AI : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
 
@@ -1216,7 +1197,6 @@ public abstract class Base_AI : MonoBehaviour
             signAim = null;
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// 设置AI生命值
@@ -1239,7 +1219,6 @@ public abstract class Base_AI : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// ///根据距离改变血条位置
@@ -1261,7 +1240,6 @@ public abstract class Base_AI : MonoBehaviour
             healthHeight = healthHeight * healthScaleGui;
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
 
         return healthHeight;
     }
@@ -1285,7 +1263,6 @@ public abstract class Base_AI : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
 
         return scalePercent;
     }
@@ -1314,7 +1291,6 @@ public abstract class Base_AI : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// 把位置可见
@@ -1348,7 +1324,6 @@ public abstract class Base_AI : MonoBehaviour
             isInVision = true;
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
 
@@ -1391,7 +1366,6 @@ public abstract class Base_AI : MonoBehaviour
             updateAttack(UnityEngine.Random.Range(0f, 0.3f));
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// 碰撞更新
@@ -1416,7 +1390,6 @@ public abstract class Base_AI : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     ///根据BOSS的时间和血量更新BOSS的射击阶段
@@ -1437,7 +1410,6 @@ public abstract class Base_AI : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void updateCanSee()
@@ -1474,7 +1446,6 @@ public abstract class Base_AI : MonoBehaviour
             isCanSee = true;
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
 
@@ -1503,7 +1474,6 @@ public abstract class Base_AI : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void updateMapSign()
@@ -1546,7 +1516,6 @@ public abstract class Base_AI : MonoBehaviour
 
 
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// AI HealthMessage
@@ -1570,6 +1539,5 @@ public abstract class Base_AI : MonoBehaviour
 
         updateCanSee();
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 }

@@ -31,7 +31,6 @@ public class BetweenNum : MonoBehaviour
 			}
 		}
 
-		GunshipGameLogShow.Instance.FuncShowLogic ();
 
 		return key;
 	}
@@ -59,7 +58,6 @@ public class BetweenNum : MonoBehaviour
 			}
 			
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate ();
 
 		
 	}

@@ -32,6 +32,5 @@ public class BorderTool : MonoBehaviour
         {
             boundsToolSimple.boundsInit();
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 }

@@ -71,7 +71,6 @@ public class BorderToolDifficult : MonoBehaviour
         // getBoundsFlag starts false.
         isSetBoundsStart = true;
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
 
@@ -194,7 +193,6 @@ public class BorderToolDifficult : MonoBehaviour
                 }
             }
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// <summary>
@@ -221,7 +219,6 @@ public class BorderToolDifficult : MonoBehaviour
                 }
             }
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void fileRepository()
@@ -232,7 +229,6 @@ public class BorderToolDifficult : MonoBehaviour
 
         repositoryMapMessage();
         print("storage over!");
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public Vector3 getThisIndexRightPosition(int i, int j, int k)
@@ -254,7 +250,6 @@ public class BorderToolDifficult : MonoBehaviour
         {
             print("allComplexIndex " + complexList.Count + "  complexIndex " + complexIndex + " allCount " + (height / scale + 1) + " nowCount " + (setBoundsCount / (length / scale + 1)));
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
     /// <summary>
     /// Handles one (i, j) row of k cells per call. setBoundsCount is decoded as i = count / rows
@@ -299,7 +294,6 @@ public class BorderToolDifficult : MonoBehaviour
                 }
             }
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void setMiddleBounds()
@@ -364,7 +358,6 @@ public class BorderToolDifficult : MonoBehaviour
                 }
             }
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void repositoryBoundsMessage()
@@ -399,7 +392,6 @@ public class BorderToolDifficult : MonoBehaviour
         willStorageStr += sameNum;
         sw.Write(willStorageStr);
         sw.Close();
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
     public void repositoryConfigMessage()
     {
@@ -418,7 +410,6 @@ public class BorderToolDifficult : MonoBehaviour
                 scale;
         sw.Write(willStorageStr);
         sw.Close();
-        GunshipGameLogShow.Instance.GameShowUpdate();
 
     }
     public void repositoryMapMessage()
@@ -479,6 +470,5 @@ public class BorderToolDifficult : MonoBehaviour
             setMiddleBounds();
             fileRepository();
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 }

@@ -55,7 +55,6 @@ public class BorderToolEasy : MonoBehaviour
         boundsFlag = new bool[height / scale + 1, length / scale + 1, width / scale + 1];
         isSetBoundsStart = true;
 
-		GunshipGameLogShow.Instance.FuncShowLogic ();
     }
 
     /// <summary>
@@ -181,7 +180,6 @@ public class BorderToolEasy : MonoBehaviour
                 }
             }
         }
-		GunshipGameLogShow.Instance.FuncShowLogic ();
     }
 
 
@@ -191,7 +189,6 @@ public class BorderToolEasy : MonoBehaviour
         reponsitoryConfigMessage();
         repositoryMapMessage();
         print(transform.parent.name  +" is storage over!");
-		GunshipGameLogShow.Instance.FuncShowLogic ();
     }
     public Vector3 getThisIndexRightPosition(int i,int j,int k) 
     {
@@ -232,7 +229,6 @@ public class BorderToolEasy : MonoBehaviour
         {
             print(transform.parent.name + " : allCount " + (height / scale + 1) + " nowCount " + (setBoundsCount / (length / scale + 1)));
         }
-		GunshipGameLogShow.Instance.FuncShowLogic ();
     }
     
     /// <summary>
@@ -327,7 +323,6 @@ public class BorderToolEasy : MonoBehaviour
                 }
             }
         }
-		GunshipGameLogShow.Instance.GameShowUpdate ();
     }
 
     public void setLengthWidthHeigth() 
@@ -397,7 +392,6 @@ public class BorderToolEasy : MonoBehaviour
         high = big.transform.position.x - small.transform.position.x;
         center.transform.position = new Vector3(small.transform.position.x + high / 2, center.transform.position.y, center.transform.position.z);
         length = (int)(Mathf.Abs(high / 10) + 6) * 10;
-		GunshipGameLogShow.Instance.FuncShowLogic ();
     }
 
     /// <summary>
@@ -505,7 +499,6 @@ public class BorderToolEasy : MonoBehaviour
                 }
             }
         }
-		GunshipGameLogShow.Instance.FuncShowLogic ();
     }
     public void repositoryBoundsMessage() 
     {
@@ -540,7 +533,6 @@ public class BorderToolEasy : MonoBehaviour
         allMessage += boundsCount;
         streamWrite.Write(allMessage);
         streamWrite.Close();
-		GunshipGameLogShow.Instance.FuncShowLogic ();
     }
     public void reponsitoryConfigMessage() 
     {
@@ -551,7 +543,6 @@ public class BorderToolEasy : MonoBehaviour
         + length + GlobalDefineData.VERTICAL_SPERTATE_STR + width + GlobalDefineData.VERTICAL_SPERTATE_STR + scale;
         streamWrite.Write(allMessage);
         streamWrite.Close();
-		GunshipGameLogShow.Instance.GameShowUpdate ();
     }
     public void repositoryMapMessage() 
     {
@@ -586,6 +577,5 @@ public class BorderToolEasy : MonoBehaviour
                 fileRepository();
             }
         }
-		GunshipGameLogShow.Instance.GameShowUpdate ();
     }
 }

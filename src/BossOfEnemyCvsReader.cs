@@ -88,7 +88,6 @@ public class BossOfEnemyCvsReader : MonoBehaviour
                 return weaponDetailList[i];
             }
         }
-		GunshipGameLogShow.Instance.FuncShowLogic ();
         return weaponDetailList[0];
     }
 
@@ -149,7 +148,6 @@ public class BossOfEnemyCvsReader : MonoBehaviour
                 bossDetailList.Add(bossDetail);
             }
         }
-		GunshipGameLogShow.Instance.FuncShowLogic ();
     }
 
     /// <summary>
@@ -165,7 +163,6 @@ public class BossOfEnemyCvsReader : MonoBehaviour
                 temp += s[i];
             }
         }
-		GunshipGameLogShow.Instance.FuncShowLogic ();
         return temp;
     }
     /// <summary>

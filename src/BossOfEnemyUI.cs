@@ -92,7 +92,6 @@ public class BossOfEnemyUI : UI_BaseLogic
             bossTypeDisplay();
         }
 
-		GunshipGameLogShow.Instance.FuncShowLogic();
 
     }
 
@@ -173,7 +172,6 @@ public class BossOfEnemyUI : UI_BaseLogic
             bossUnit.bossDiffHowToGet.transform.localPosition = pos;
         }
 
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void bossTypeDisplay()
@@ -190,7 +188,6 @@ public class BossOfEnemyUI : UI_BaseLogic
                 UI_Upgrade.instance.isFromHowToGet = false;
             }
         }
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void bossUnDisplay()
@@ -199,7 +196,6 @@ public class BossOfEnemyUI : UI_BaseLogic
         NGUITools.SetActive(bossUnit.bossDifficultyParent, false);
         NGUITools.SetActive(bossUnit.bossTypeParent, false);
 
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     //难易度
@@ -221,7 +217,6 @@ public class BossOfEnemyUI : UI_BaseLogic
             UI_Task2.instance.show(UI_Task2.STATE.missionDestribe);
             bossUnDisplay();
         }
-		GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     //ボスの種類
@@ -247,7 +242,6 @@ public class BossOfEnemyUI : UI_BaseLogic
             bossTypeIndex = index;
             bossDiffDisplay();
         }
-		GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public override void commonTapButton(UI_BaseButton obj)
@@ -263,7 +257,6 @@ public class BossOfEnemyUI : UI_BaseLogic
         {
             chooseBossType(obj.sign - 1);
         }
-		GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// <summary>
@@ -309,7 +302,6 @@ public class BossOfEnemyUI : UI_BaseLogic
             return "" + Hour + ":" + miniute + ":" + second;
         }
 
-		GunshipGameLogShow.Instance.FuncShowLogic();
         return "00:00:00";
     }
 
@@ -456,7 +448,6 @@ public class BossOfEnemyUI : UI_BaseLogic
             bossUnit.bossTypeHowToGet.transform.localPosition = bossUnit.bossTypeButton[GunshipGameData.howToGetBossType].transform.localPosition;
         }
 
-		GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void setBossData()
@@ -469,7 +460,6 @@ public class BossOfEnemyUI : UI_BaseLogic
             setBossDataTime = Time.time;
             invokeBossTypeShow();
         }
-		GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void startInit()
@@ -496,7 +486,6 @@ public class BossOfEnemyUI : UI_BaseLogic
             }
 
         }
-		GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     // Update is called once per frame
@@ -538,7 +527,6 @@ public class BossOfEnemyUI : UI_BaseLogic
             }
         }
 
-		GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
 }

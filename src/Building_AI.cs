@@ -147,7 +147,6 @@ public class Building_AI : Logic_AI{
 		{
 			baseBuildingGo.renderer.sharedMaterial=explosionBaseBuildingMaterial;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	public  void findMessage()
@@ -219,7 +218,6 @@ public class Building_AI : Logic_AI{
 				}					
 			}
 		}
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 	
 	
@@ -263,7 +261,6 @@ public class Building_AI : Logic_AI{
             DestroyImmediate(buildingShadowGo);
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
    
     }
     public override void haveDied()
@@ -334,7 +331,6 @@ public class Building_AI : Logic_AI{
                 baseBuildingGo.active = true;
 
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 	public  override void init(SO_Controler controler,int poolIndex,int typeIndex)
 	{
@@ -410,7 +406,6 @@ public class Building_AI : Logic_AI{
 		// arrowHouseHouseGo's rotation and the shadow object that findMessage locates.
 		findMessage();
 		handleMessage();
-        GunshipGameLogShow.Instance.FuncShowLogic();
 
 	
 	}
@@ -430,7 +425,6 @@ public class Building_AI : Logic_AI{
             gameObject.transform.eulerAngles = new Vector3(0, 232.1323f, 0);
 
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 	public  override Quaternion nowRotateion()
 	{
@@ -438,7 +432,6 @@ public class Building_AI : Logic_AI{
 		{
 			return rotateObj.transform.rotation;
 		}
-        GunshipGameLogShow.Instance.GameShowUpdate();
         return Quaternion.identity;
 	}
     public override void reduceHealth()
@@ -480,7 +473,6 @@ public class Building_AI : Logic_AI{
             }
 
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
     public override bool rotate(Quaternion qua)
     {
@@ -521,7 +513,6 @@ public class Building_AI : Logic_AI{
             }
 
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
         return false;
     }
 
@@ -542,7 +533,6 @@ public class Building_AI : Logic_AI{
 			grounp_AI.coreAI.shotAimObj.transform.position.z-arrowHousePersonGo.transform.position.z));
 			
 		}
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 	public override void rotateRightNow(Quaternion qua)
 	{
@@ -601,7 +591,6 @@ public class Building_AI : Logic_AI{
 			}
 			
 		}
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 	
 	public void  useStayExplosionStageExplosionEffect()

@@ -44,7 +44,6 @@ public class CT_JoyStickDirection : SO_BaseUILogic {								//虚拟摇杆
 		centerRadius = joyStickCenter.guiTexture.pixelInset.width / 2;
 		
 		init();
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public override void findTransform() {
@@ -72,7 +71,6 @@ public class CT_JoyStickDirection : SO_BaseUILogic {								//虚拟摇杆
 				so_plane.moveWarplane(SO_Plane.DIRECTION.DOWN);
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void updateCenter() {
@@ -105,7 +103,6 @@ public class CT_JoyStickDirection : SO_BaseUILogic {								//虚拟摇杆
 				planeMove(x, y);
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	private void Update() {
 		// Keys are checked in the order A, D, W, S, so only the first held key counts and no
@@ -123,6 +120,5 @@ public class CT_JoyStickDirection : SO_BaseUILogic {								//虚拟摇杆
 				controler.so_plane.stopPlane();
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 }

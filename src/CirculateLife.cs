@@ -20,6 +20,5 @@ public class CirculateLife : MonoBehaviour {
 			gameObject.SetActiveRecursively(false);
 			isStart=false;
 		}
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 }

@@ -71,6 +71,5 @@ public class DailyTaskCvsReader : MonoBehaviour
 				dailyTaskList.Add(dailyTempTask);	
 			}
 		}
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 }

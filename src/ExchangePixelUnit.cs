@@ -28,7 +28,6 @@ public class ExchangePixelUnit : MonoBehaviour {
             if (data == null)
             {
                 print("kong");
-                GunshipGameLogShow.Instance.FuncShowLogic();
                 return;
             }
 
@@ -165,6 +164,5 @@ public class ExchangePixelUnit : MonoBehaviour {
 				}
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 }

@@ -22,7 +22,6 @@ public class ExchangeTextureScale : MonoBehaviour {
             count-=5;
 		}
         mat.SetTextureScale("_Splat2",new Vector2(oldScale.x + count, oldScale.y + count));
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     void Start()

@@ -35,7 +35,6 @@ public class ExchangeWeaponPixelUnit : MonoBehaviour {
             sprite.width = 150;
             sprite.height = 66;            
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
 	

@@ -93,7 +93,6 @@ public class FollowTargetPath_AI : MonoBehaviour {
                         this.getWarplaneShotAim();
                     }
                 }
-                GunshipGameLogShow.Instance.FuncShowLogic();
                 return false;
             }
             return true;
@@ -127,7 +126,6 @@ public class FollowTargetPath_AI : MonoBehaviour {
                 }
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
         return false;
     }
 
@@ -169,7 +167,6 @@ public class FollowTargetPath_AI : MonoBehaviour {
             }
             this.grounp_AI.coreAI.shootTime = Time.time;
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void init()
@@ -188,7 +185,6 @@ public class FollowTargetPath_AI : MonoBehaviour {
         // A zero direction cannot build a look rotation, so the identity rotation is used instead.
         if (toLook != Vector3.zero)
             return this.grounp_AI.coreAI.rotate(Quaternion.LookRotation(toLook));
-        GunshipGameLogShow.Instance.FuncShowLogic();
         return this.grounp_AI.coreAI.rotate(Quaternion.Euler(Vector3.zero));
     }
 
@@ -215,7 +211,6 @@ public class FollowTargetPath_AI : MonoBehaviour {
                 this.lookAtAim(this.targetPosition);
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();                
     }
 
     private void setGrounpPathAI()
@@ -226,7 +221,6 @@ public class FollowTargetPath_AI : MonoBehaviour {
         RandomPath_AI randomPathAI = this.grounp_AI.GetComponent<RandomPath_AI>();
         if (randomPathAI != null)
             randomPathAI.isStartRandom = false;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// <summary>
@@ -254,7 +248,6 @@ public class FollowTargetPath_AI : MonoBehaviour {
             }
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
         this.isStartOutOfBounds = !SO_Scene.instance.checkThisPositioinCanReach(grounp_AI.coreAI.transform.position);
     }
 
@@ -273,7 +266,6 @@ public class FollowTargetPath_AI : MonoBehaviour {
             else
                 this.prepareToMove();
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// <summary>
@@ -356,6 +348,5 @@ public class FollowTargetPath_AI : MonoBehaviour {
         // randomIndex wraps at 100, which keeps the even and odd alternation going.
         if (randomIndex >= 100)
             randomIndex = 0;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 }

@@ -46,7 +46,6 @@ public class Friendly_AI : MonoBehaviour {
 
         this.grounpDataList.Add(data);
         this.grounpFightDataList.Add(fight);
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void initGrounp()
@@ -65,7 +64,6 @@ public class Friendly_AI : MonoBehaviour {
                 grounpAIList.Add(data);
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void setGrounpFlushed()
@@ -94,7 +92,6 @@ public class Friendly_AI : MonoBehaviour {
         }
         grounpAIList.Clear();
         initGrounp();
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void targetLineShow()

@@ -220,7 +220,6 @@ public class GetPrizeItemAniUI : MonoBehaviour
                               this.coinSpriteArr[0].transform.parent.localPosition;
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void setDiaAni(int addCount)
@@ -304,7 +303,6 @@ public class GetPrizeItemAniUI : MonoBehaviour
                                         this.diamondSpriteArr[0].transform.parent.localPosition;
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     private void Update()
@@ -319,7 +317,6 @@ public class GetPrizeItemAniUI : MonoBehaviour
             this.updateCoinAni();
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// <summary>
@@ -368,7 +365,6 @@ public class GetPrizeItemAniUI : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// <summary>
@@ -412,6 +408,5 @@ public class GetPrizeItemAniUI : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 }

@@ -304,7 +304,6 @@ public class GlobalDefineData : MonoBehaviour
 			GlobalDefineData.particleAddYList.Add("wujian_tiekantai");
 		}
 
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>

@@ -24,7 +24,6 @@ public class GroupAll : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     private void Update()

@@ -34,7 +34,6 @@ public class GroupBounds_AI : MonoBehaviour
             material.SetColor("_ReflectionColor", color);
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     private void Update()
@@ -49,6 +48,5 @@ public class GroupBounds_AI : MonoBehaviour
                 this.grounpAI.myGroupFight.attackDistance*2);
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 }

@@ -99,7 +99,6 @@ public class GroupCreate : MonoBehaviour
             orgGo.transform.parent = tran;
             orgGo.transform.localPosition = Vector3.zero;
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
     /// <summary>
     /// Same as the empty-marker overload, but clones target and keeps its name without the
@@ -115,7 +114,6 @@ public class GroupCreate : MonoBehaviour
             orgGo.transform.parent = tran;
             orgGo.transform.localPosition = Vector3.zero;
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
     //对AI的属性链表进行长度的合理判断
     public void checkAIList()
@@ -215,7 +213,6 @@ public class GroupCreate : MonoBehaviour
                 }
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
     //检查队伍的建立情况
     public void checkName()
@@ -237,7 +234,6 @@ public class GroupCreate : MonoBehaviour
         }
         AI.name = gameObject.name + "_AI";
         AI.transform.parent = transform;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
     //拷贝位置链表上的Transform的内容
     void copyTran(Transform[] tran, List<GameObject> list)
@@ -248,7 +244,6 @@ public class GroupCreate : MonoBehaviour
         {
             list.Add(tran[i].gameObject);
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
     //初始化并更新路径的显示情况
     private void createPath()
@@ -289,7 +284,6 @@ public class GroupCreate : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     //删除Transform的子物件
@@ -306,7 +300,6 @@ public class GroupCreate : MonoBehaviour
         {
             DestroyImmediate(t[i].gameObject);
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     //更新队伍成员的显示情况
@@ -340,7 +333,6 @@ public class GroupCreate : MonoBehaviour
             Transform[] t = getAIChildCount("building" + i, AI.transform, buildList[i], buildObj[i]);
             copyTran(t, buildObjList[i].list);
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
     //更新路径的显示情况
     public void displayPath()
@@ -357,7 +349,6 @@ public class GroupCreate : MonoBehaviour
                 drawLine(pathList[i].position, pathList[i + 1].position);
             }
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
     //显示退敌范围圈和进攻范围圈
     public void displayRadiu()
@@ -371,7 +362,6 @@ public class GroupCreate : MonoBehaviour
         {
             Gizmos.DrawSphere(transform.position, attackRadiu);
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
     //画出端点间的直线
     void drawLine(Vector3 a, Vector3 b)
@@ -397,7 +387,6 @@ public class GroupCreate : MonoBehaviour
             vb = b - a1 * i;
             Gizmos.DrawLine(va, vb);
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     //对队伍成员下方添加容错处理
@@ -438,7 +427,6 @@ public class GroupCreate : MonoBehaviour
                 }
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
         return target;
     }
     

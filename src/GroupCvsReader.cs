@@ -115,7 +115,6 @@ public class GroupCvsReader : MonoBehaviour
 				}
             }
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     //Debug用
@@ -158,7 +157,6 @@ public class GroupCvsReader : MonoBehaviour
                 }
             }
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
         return s;
     }
 
@@ -182,7 +180,6 @@ public class GroupCvsReader : MonoBehaviour
                 }
             }
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
         return s;
     }
 

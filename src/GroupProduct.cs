@@ -62,7 +62,6 @@ public class GroupProduct : MonoBehaviour
                 }
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
     //检查是否到了刷新时间或者达到了一定距离
     public void checkFlush()
@@ -83,7 +82,6 @@ public class GroupProduct : MonoBehaviour
                 }
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
     //检查是否移动
     public void checkMove()
@@ -99,7 +97,6 @@ public class GroupProduct : MonoBehaviour
                 randomMove();
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
     //正式刷新队伍的情况
     public void flush()
@@ -124,7 +121,6 @@ public class GroupProduct : MonoBehaviour
             grounpPosCanStandList.Add(true);
         }
         allPathCount = pathList.Count;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
     //随机移动队伍
     public void randomMove()
@@ -163,7 +159,6 @@ public class GroupProduct : MonoBehaviour
             }
         }
         
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     //随机得到位置点
@@ -192,7 +187,6 @@ public class GroupProduct : MonoBehaviour
             }
         }
         isRandom = true;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     //重置目标的功能
@@ -223,7 +217,6 @@ public class GroupProduct : MonoBehaviour
 
 
         Invoke("resetStart", 2);
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
     public void resetRandomStart()
     {

@@ -74,7 +74,6 @@ public class GroupTool : MonoBehaviour
                 }
             }
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
     //检查队伍列表的合理情况
     public void checkInit()
@@ -94,7 +93,6 @@ public class GroupTool : MonoBehaviour
             groupListArr[i].init(this, i);
             groupListArr[i].displayAI();
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     //检查队伍路径导出的情况
@@ -115,7 +113,6 @@ public class GroupTool : MonoBehaviour
                 go1.transform.parent = go.transform;
             }
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     //检查刷新的情况
@@ -137,7 +134,6 @@ public class GroupTool : MonoBehaviour
             }
             groupListArr.Clear();
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
     //创建新的队伍
     public GroupUint createGrounpUnit(int i)
@@ -160,7 +156,6 @@ public class GroupTool : MonoBehaviour
             groupListArr[i].displayRadiu();
             groupListArr[i].displayPath();
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
     //对队伍列表中的每个队伍循环更新
     void Update()

@@ -150,7 +150,6 @@ public class Group_AI : MonoBehaviour
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void AIOutOfRadar()
@@ -159,7 +158,6 @@ public class Group_AI : MonoBehaviour
 		{
 			radarObj.active = false;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void AISetInRadar(Vector3 pos)
@@ -168,7 +166,6 @@ public class Group_AI : MonoBehaviour
 		// The -1 z offset keeps the marker in front of the radar background.
 		radarObj.transform.localPosition = pos + new Vector3(0f, 0f, -1f);
 		radarObj.transform.rotation = Quaternion.identity;
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void checkCanBlush()
@@ -184,7 +181,6 @@ public class Group_AI : MonoBehaviour
 			Hostile_AI.instance.checkLackGrounp();
 		}
 		checkCanFlushTime = Time.time;
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public bool checkCanShot(int index)
@@ -198,7 +194,6 @@ public class Group_AI : MonoBehaviour
 		{
 			return false;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return true;
 	}
 
@@ -233,7 +228,6 @@ public class Group_AI : MonoBehaviour
 				isWarplaneGroup = -1;
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return isWarplaneGroup == 1;
 	}
 
@@ -255,7 +249,6 @@ public class Group_AI : MonoBehaviour
 				isShipGroup = -1;
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return isShipGroup == 1;
 	}
 
@@ -286,7 +279,6 @@ public class Group_AI : MonoBehaviour
 			groupListIndex = Hostile_AI.instance.grounpAIList.Count - 1;
 			base.gameObject.name = "enemy_dispath" + groupListIndex;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void destoryMember(int index)
@@ -299,7 +291,6 @@ public class Group_AI : MonoBehaviour
 		{
 			groupAIList[i].grounpIndex = i;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -324,7 +315,6 @@ public class Group_AI : MonoBehaviour
 		{
 			randomPathAI.destoryRandom(index);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -372,7 +362,6 @@ public class Group_AI : MonoBehaviour
 			// This still runs after groupDestory has destroyed this GameObject in the same call.
 			listAI.reduceMember(index, myGroup.grounpMember);
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void dispathWarplane(int dispathPlaneCount)
@@ -464,7 +453,6 @@ public class Group_AI : MonoBehaviour
 				groupAIList[k].grounpIndex = k;
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void endMove()
@@ -477,7 +465,6 @@ public class Group_AI : MonoBehaviour
 		{
 			randomPathAI.endRandomMove();
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void escape()
@@ -531,7 +518,6 @@ public class Group_AI : MonoBehaviour
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void blush()
@@ -553,7 +539,6 @@ public class Group_AI : MonoBehaviour
 			radarInit();
 			rotateCheck();
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void blushSetTime()
@@ -624,7 +609,6 @@ public class Group_AI : MonoBehaviour
 		// afterwards, so the following calls must not depend on the GameObject being alive.
 		UnityEngine.Object.DestroyImmediate(base.gameObject);
 		controler.so_grounpStateDisplay.deleteGrounp(this);
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void groupEndAttack()
@@ -637,7 +621,6 @@ public class Group_AI : MonoBehaviour
 		{
 			groupNotMoveEndAttack();
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void groupEndDefence()
@@ -650,7 +633,6 @@ public class Group_AI : MonoBehaviour
 		{
 			groupNotMoveEndDefence();
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void groupEndLookAround()
@@ -693,7 +675,6 @@ public class Group_AI : MonoBehaviour
 		{
 			shipMove();
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void groupNotMoveEndAttack()
@@ -712,7 +693,6 @@ public class Group_AI : MonoBehaviour
 		{
 			myGroupFight.stateAI.waitStateAI.movement.endMovement();
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void groupNotMoveStartAttack()
@@ -734,7 +714,6 @@ public class Group_AI : MonoBehaviour
 		{
 			shipMove();
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void groupShotTargetAim(bool isUnderAttack)
@@ -781,7 +760,6 @@ public class Group_AI : MonoBehaviour
 		{
 			dispathWarplane(1);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void groupStartAttack()
@@ -794,7 +772,6 @@ public class Group_AI : MonoBehaviour
 		{
 			groupNotMoveStartAttack();
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void groupStartDefence()
@@ -807,7 +784,6 @@ public class Group_AI : MonoBehaviour
 		{
 			groupNotMoveDefence();
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void groupStartLookAround()
@@ -842,7 +818,6 @@ public class Group_AI : MonoBehaviour
 			}
 		}
 		startAttackTime = Time.time;
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public bool isMoveOver()
@@ -861,7 +836,6 @@ public class Group_AI : MonoBehaviour
 		listAI.initAIList(listAI.planeAIList, 3);
 		listAI.initAIList(listAI.personAIList, 3);
 		listAI.initAIList(listAI.buildingAIList, 10);
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void mapInit()
@@ -882,7 +856,6 @@ public class Group_AI : MonoBehaviour
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void memeberInit(Vector3 position)
@@ -946,7 +919,6 @@ public class Group_AI : MonoBehaviour
 			}
 			myGroupFight.prepareDistance += shipAddDistance[count];
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void pathInit()
@@ -955,7 +927,6 @@ public class Group_AI : MonoBehaviour
 		isHaveAutoPath = autoPahtAI.init();
 		randomPathAI.init();
 		followTargetPathAI.init();
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void postionInit()
@@ -967,7 +938,6 @@ public class Group_AI : MonoBehaviour
 			vector = new Vector3(vector.x, 0f, vector.z);
 			autoPathDistanceCenterList.Add(vector);
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void radarInit()
@@ -1014,7 +984,6 @@ public class Group_AI : MonoBehaviour
 		isBoss = flag2;
 		radarObj.name = base.gameObject.name + "_radar";
 		radarObj.active = false;
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void removeParentChildRelationWithShip()
@@ -1029,7 +998,6 @@ public class Group_AI : MonoBehaviour
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void reset()
@@ -1041,7 +1009,6 @@ public class Group_AI : MonoBehaviour
 		listAI.reset();
 		groupAIList.Clear();
 		autoPathDistanceCenterList.Clear();
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void rotateCheck()
@@ -1069,7 +1036,6 @@ public class Group_AI : MonoBehaviour
 		{
 			blushSetTime();
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void setGroupIsEscoryProtectGrounp()
@@ -1089,7 +1055,6 @@ public class Group_AI : MonoBehaviour
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void setLinkGroup(Group_AI ai)
@@ -1100,7 +1065,6 @@ public class Group_AI : MonoBehaviour
 			linkGroup[linkIndex] = ai;
 			linkIndex++;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void shipMove()
@@ -1135,7 +1099,6 @@ public class Group_AI : MonoBehaviour
 		mapInit();
 		listInit();
 		memeberInit(mapList[myGroup.mapIndex - 1].transform.position);
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void startMove()
@@ -1148,7 +1111,6 @@ public class Group_AI : MonoBehaviour
 		{
 			randomPathAI.startRandomMove();
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	private void Update()
@@ -1220,7 +1182,6 @@ public class Group_AI : MonoBehaviour
 				updateGroupEscape();
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void updateGroupAttack()
@@ -1247,7 +1208,6 @@ public class Group_AI : MonoBehaviour
 			}
 		}
 		groupShotTargetAim(false);
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void updateGroupEscape()
@@ -1301,7 +1261,6 @@ public class Group_AI : MonoBehaviour
 		// The escape state stays on while any member is still moving, and clears itself when the
 		// last timed move ends.
 		isEscaped = flag;
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void updateGroupLookAround()
@@ -1331,7 +1290,6 @@ public class Group_AI : MonoBehaviour
 				shipMove();
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	[Serializable]

@@ -80,7 +80,6 @@ public class GunshipGameData : MonoBehaviour
         // A fixed 1280x720 reference size, not the real screen size.
         ngui_scale_vec = new Vector2(1280f, 720f);
         planeIndex = DocFileData.choosePlaneIndex;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// <summary>
@@ -93,7 +92,6 @@ public class GunshipGameData : MonoBehaviour
         isToUpgrade = false;
         isToMain = false;
         isToNextLevel = false;
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public static void jumpToMain()
@@ -104,7 +102,6 @@ public class GunshipGameData : MonoBehaviour
         isToUpgrade = false;
         isToMain = true;
         isToNextLevel = false;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public static void jumpToNextLevel()
@@ -113,7 +110,6 @@ public class GunshipGameData : MonoBehaviour
         isToUpgrade = false;
         isToMain = false;
         isToNextLevel = true;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public static void jumpToUpgrade()
@@ -122,6 +118,5 @@ public class GunshipGameData : MonoBehaviour
         isToUpgrade = true;
         isToMain = false;
         isToNextLevel = false;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 }

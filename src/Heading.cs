@@ -33,7 +33,6 @@ public class Heading : MonoBehaviour
         this.isAnimation = true;
         this.animationStartTime = Time.time;
         this.material.SetFloat("_AlphaAnimation", 0f);
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     private void Start()
@@ -42,7 +41,6 @@ public class Heading : MonoBehaviour
         this.isStart = true;
         this.pro = this.start;
         this.material.SetFloat("_Alpha", 0f);
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     // Update is called once per frame
@@ -99,6 +97,5 @@ public class Heading : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 }

@@ -57,7 +57,6 @@ public class Hostile_AI : MonoBehaviour
             this.isLackGrounp = true;
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// <summary>
@@ -104,7 +103,6 @@ public class Hostile_AI : MonoBehaviour
 
         this.grounpDataList.Add(item);
         this.grounpFightDataList.Add(group_fight);
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// <summary>
@@ -126,7 +124,6 @@ public class Hostile_AI : MonoBehaviour
             this.grounpAIList.Add(item);
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void setGrounpFlushed()
@@ -139,7 +136,6 @@ public class Hostile_AI : MonoBehaviour
                 this.grounpAIList[i].groupAIList[j].setHealthGuiFalse();
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// <summary>
@@ -181,7 +177,6 @@ public class Hostile_AI : MonoBehaviour
             this.grounpInit();
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// <summary>
@@ -202,7 +197,6 @@ public class Hostile_AI : MonoBehaviour
 
         this.grounpAIList.Clear();
         this.grounpInit();
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void aimLineShow()
@@ -223,7 +217,6 @@ public class Hostile_AI : MonoBehaviour
             this.count = 0;
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void updateLinkGrounpMessage()
@@ -282,6 +275,5 @@ public class Hostile_AI : MonoBehaviour
                 }
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 }

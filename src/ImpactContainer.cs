@@ -49,7 +49,6 @@ public class ImpactContainer : MonoBehaviour
         {
             this.aiEffectArray[arrayIndex].index = 0;
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
         return impact;
     }
 
@@ -139,7 +138,6 @@ public class ImpactContainer : MonoBehaviour
                 gameObject.SetActiveRecursively(false);
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// <summary>
@@ -197,7 +195,6 @@ public class ImpactContainer : MonoBehaviour
             {
                 WarplaneDropExplosionInfoUnit dropSplashUnit = obj.GetComponent<WarplaneDropExplosionInfoUnit>();
                 UnityEngine.Object.DestroyImmediate(dropSplashUnit.splash);
-                GunshipGameLogShow.Instance.FuncShowLogic();
                 return;
             }
 
@@ -207,7 +204,6 @@ public class ImpactContainer : MonoBehaviour
                 UnityEngine.Object.DestroyImmediate(shipSplashUnit.splash);
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public AI_Impact useBaseBuildingExplosion()
@@ -350,7 +346,6 @@ public class ImpactContainer : MonoBehaviour
             commonAIEffect.play();
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
         return commonAIEffect;
     }
 
@@ -377,7 +372,6 @@ public class ImpactContainer : MonoBehaviour
             commonAIEffect.play();
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
         return commonAIEffect;
     }
 

@@ -58,6 +58,5 @@ public class LabelCorrect : MonoBehaviour
             // startScaleX holds the final x scale, including both the floor and the aspect factor.
             this.startScaleX = base.transform.localScale.x; 
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 }

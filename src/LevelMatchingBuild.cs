@@ -89,7 +89,6 @@ public class LevelMatchingBuild : MonoBehaviour {
 				startParent.transform.parent = transform;
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	void Update () 

@@ -91,7 +91,6 @@ public class List_AI : MonoBehaviour {
 				return false;
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 		return true;
 	}
 	
@@ -113,7 +112,6 @@ public class List_AI : MonoBehaviour {
 		{
 			return false;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 		return true;
 	}
 	
@@ -144,7 +142,6 @@ public class List_AI : MonoBehaviour {
 		{
 			grounpAIList.AddRange(buildingAIList[i].list);
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	/// <summary>
@@ -248,7 +245,6 @@ public class List_AI : MonoBehaviour {
 		for(int i=0; i<enemyBaseAIList.Count; i++){
 			enemyBaseAIList[i].gameObject.SetActiveRecursively(false);
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	/// <summary>
@@ -291,7 +287,6 @@ public class List_AI : MonoBehaviour {
 				grounpAI.myGroup.grounpMember.buildingEveryListCount[j],
 				grounpAI.listAI.buildingAIList[j].list);
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	/// <summary>
@@ -312,7 +307,6 @@ public class List_AI : MonoBehaviour {
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public List<LIST_AI> planeAIList = new List<LIST_AI>();
@@ -324,7 +318,6 @@ public class List_AI : MonoBehaviour {
 		{
 			temp += planeAIList[i].list.Count;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 		return temp;
 	}
 	
@@ -340,7 +333,6 @@ public class List_AI : MonoBehaviour {
 				return i;
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return -1;
 	}
 	
@@ -353,7 +345,6 @@ public class List_AI : MonoBehaviour {
 		{
 			temp += shipAIList[i].list.Count;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 		return temp;
 	}
 	
@@ -371,7 +362,6 @@ public class List_AI : MonoBehaviour {
 			LIST_AI temp = new LIST_AI();
 			list.Add(temp);
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	/// <summary>
@@ -406,7 +396,6 @@ public class List_AI : MonoBehaviour {
 		{
 			member.buildingEveryListCount.Add(0);
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	/// <summary>
@@ -521,7 +510,6 @@ public class List_AI : MonoBehaviour {
 				}
 			}
 		}
-				GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public List<GameObject> tankBaseList = new List<GameObject>();
@@ -607,7 +595,6 @@ public class List_AI : MonoBehaviour {
 			}
 			tempIndex += grounpMember.buildingEveryListCount[i];
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	public void reset()
@@ -634,7 +621,6 @@ public class List_AI : MonoBehaviour {
 		{
 			buildingAIList.Clear();
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	/// <summary>
@@ -698,6 +684,5 @@ public class List_AI : MonoBehaviour {
 				DestroyImmediate(loadGrounpMessage.transform.GetChild(i).GetChild(0).gameObject);
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 }

@@ -70,7 +70,6 @@ public class RandomPath_AI : MonoBehaviour
 				checkIsAllRightTime = Time.time;
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return false;
 	}
 
@@ -85,7 +84,6 @@ public class RandomPath_AI : MonoBehaviour
 			groupRandomMoveOver.RemoveAt(index);
 			listRandomPos.RemoveAt(index);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void endRandomMove()
@@ -97,7 +95,6 @@ public class RandomPath_AI : MonoBehaviour
 			groupAI.groupAIList[i].stop();
 			i++;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -149,7 +146,6 @@ public class RandomPath_AI : MonoBehaviour
 			}
 		}
 		speed = groupAI.myGroup.speed;
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -237,7 +233,6 @@ public class RandomPath_AI : MonoBehaviour
 			baseAI.transform.position = position2;
 		}
 		baseAI.stop();
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return true;
 	}
 
@@ -261,7 +256,6 @@ public class RandomPath_AI : MonoBehaviour
 				vector = groupPosList[num];
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return vector;
 	}
 
@@ -297,7 +291,6 @@ public class RandomPath_AI : MonoBehaviour
 			}
 		}
 		isStartRandom = true;
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	private void Update()
@@ -313,7 +306,6 @@ public class RandomPath_AI : MonoBehaviour
 				updateRotate();
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -325,7 +317,6 @@ public class RandomPath_AI : MonoBehaviour
 		{
 			groupRandomMoveOver[i] = moveToTarget(groupAI.groupAIList[i], listRandomPos[i]);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -355,6 +346,5 @@ public class RandomPath_AI : MonoBehaviour
 				isRotateOk = flag;
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 }

@@ -30,7 +30,6 @@ public class ReadyState : State
 		this.m_start = 0;
 		base.isStart = false;
 		this.isUnderAttack = false;
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -54,7 +53,6 @@ public class ReadyState : State
 			base.movement.myState = this;
 		}
 		base.movement.startMovement();
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -69,7 +67,6 @@ public class ReadyState : State
 		}
 		base.myChangeState = base.stateAI.attackStateAI;
 		base.myChangeState.delayStart();
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void prepareChangeToWait()
@@ -77,7 +74,6 @@ public class ReadyState : State
 		base.movement.endMovement();
 		base.myChangeState = base.stateAI.waitStateAI;
 		base.myChangeState.delayStart();
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -115,7 +111,6 @@ public class ReadyState : State
 				base.stateAI.waitStateAI.isStart = true;
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -138,7 +133,6 @@ public class ReadyState : State
 			}
 			this.delayStart();
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -151,6 +145,5 @@ public class ReadyState : State
 			end();
 			base.stateAI.attackStateAI.end();
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 }

@@ -12,6 +12,5 @@ public class RemoveModel : MonoBehaviour
 		{
 			DestroyImmediate(this.gameObject);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 }

@@ -35,7 +35,6 @@ public class ResourceUnloadScenc : MonoBehaviour
 			base.gameObject.name = GetType().ToString();
 			UnityEngine.Object.DontDestroyOnLoad(this);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -50,6 +49,5 @@ public class ResourceUnloadScenc : MonoBehaviour
 		NGUITools.SetActive(upgradeChooseArmamentType, false);
 		NGUITools.SetActive(TaskUnitUI, false);
 		NGUITools.SetActive(TaskUnit, false);
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 }

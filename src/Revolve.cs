@@ -49,6 +49,5 @@ public class Revolve : MonoBehaviour {
 			}
 		
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 }

@@ -51,7 +51,6 @@ public class Roquette : Armament
 			updateParticle();
 			updateState();
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	/// <summary>
@@ -66,7 +65,6 @@ public class Roquette : Armament
 		dirVel = vector.normalized * dirVel.magnitude;
 		Vector3 vector2 = endExplositionPosition - position;
 		shootAllTime = vector2.magnitude / dirVel.magnitude + startVelTime;
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	/// <summary>
@@ -80,7 +78,6 @@ public class Roquette : Armament
 		armamentRigidbody.interpolation = RigidbodyInterpolation.Interpolate;
 		this.controler = controler;
 		base.gameObject.SetActiveRecursively(false);
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void roquetteShootGoal()
@@ -106,7 +103,6 @@ public class Roquette : Armament
 			}
 		}
 		commonBreakArmament();
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public override void shoot(Vector3 velDirection, Vector3 startPosition, Vector3 endPosition, Vector3 cureentVel, Base_AI baseAI, SO_Weapon ct_Weapon, bool isAiShotAI, bool isLeftShot, int count)
@@ -145,7 +141,6 @@ public class Roquette : Armament
 		shootStartTime = Time.time;
 		isDamage = false;
 		isGetShootTarget = false;
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void velocitySpeedUp()
@@ -168,6 +163,5 @@ public class Roquette : Armament
 		{
 			armamentRigidbody.velocity = dirVel;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 }

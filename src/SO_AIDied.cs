@@ -40,7 +40,6 @@ public class SO_AIDied : MonoBehaviour
 		}
 		SO_Task.instance.addAIDie(baseAI.aiTypeIndex, isFriendly);
 		SO_Task.instance.checkTask();
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -53,6 +52,5 @@ public class SO_AIDied : MonoBehaviour
 		SO_Result.instance.destroyedNum += 1;
 		SO_Result.instance.destroyedPrize += typeDetail.award;
 		UI_Play.instance.updateCalulateCoin(typeDetail.award);
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 }

@@ -47,7 +47,6 @@ public class SO_Accomplishment : MonoBehaviour
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -64,7 +63,6 @@ public class SO_Accomplishment : MonoBehaviour
 			DocFileData.haveCompleteAccom();
 			return true;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return false;
 	}
 }

@@ -68,7 +68,6 @@ public class SO_Aim : MonoBehaviour
 				DejectileAimCircleWidget.color = new Color(1f, 1f, 1f, 0.3921569f);
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	private void Start()
@@ -140,6 +139,5 @@ public class SO_Aim : MonoBehaviour
 			}
 			isInDejectileBounds1(flag, zero);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 }

@@ -56,7 +56,6 @@ public class SO_AimPlace : MonoBehaviour
             return false;
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
 
         if (obj.name.Contains("target") && checkReachThisAimImpact(obj.transform.parent.parent))
         {
@@ -129,7 +128,6 @@ public class SO_AimPlace : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
 
         return false;
     }
@@ -147,7 +145,6 @@ public class SO_AimPlace : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void handleGuangzhu(GameObject obj)
@@ -178,7 +175,6 @@ public class SO_AimPlace : MonoBehaviour
             tarAimP.initRadar(All_Powerful_Func.parseStrToInt(tran.GetChild(i).name), controler, tran.GetChild(i).gameObject);
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// <summary>
@@ -240,6 +236,5 @@ public class SO_AimPlace : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 }

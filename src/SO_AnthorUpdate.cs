@@ -12,6 +12,5 @@ public class SO_AnthorUpdate : MonoBehaviour {
         }
 
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 }

@@ -272,7 +272,6 @@ public class SO_Audio : MonoBehaviour
 		// Example: min 0.2, max 1, dis 800 gives 0.6, and with scale 0.5 the result is 0.3. Just
 		// below 1200 the result is minAudio*scale; at 1200 and beyond it is 0.
 		audio = (minAudio - maxAduio) * (dis - EXPLOSION_MIN_DISTANCE) / (EXPLOSION_MAX_DISTANCE - EXPLOSION_MIN_DISTANCE) + maxAduio;
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return audio * scale;
 	}
 
@@ -332,7 +331,6 @@ public class SO_Audio : MonoBehaviour
 				break;
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	//根据距离播放音效
@@ -719,7 +717,6 @@ public class SO_Audio : MonoBehaviour
 				break;
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	//以动态方式修改音效
@@ -738,7 +735,6 @@ public class SO_Audio : MonoBehaviour
 			planeSwingAllTime = 0.5f;
 			planeSwingAudio = volume;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	//设置音调
@@ -760,7 +756,6 @@ public class SO_Audio : MonoBehaviour
 				WARPLANE_SWING.audio.pitch = planeOrgPitch;
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	//更新背景音乐的状态
@@ -776,7 +771,6 @@ public class SO_Audio : MonoBehaviour
 		// Resets the fade baseline to the new sound setting; the swing source's current volume is
 		// not changed here.
 		planeSwingAudio = DocFileData.sound;
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	//停止对应音效
@@ -805,8 +799,6 @@ public class SO_Audio : MonoBehaviour
 				base.Invoke("invokePillStop", 0.3f - (Time.time - bulletStartTime));
 				isBulletStop = true;
 			}
-			// Every handled case except NUMBER_CHANGE returns early, so GameShowUpdate runs only
-			// for NUMBER_CHANGE and unhandled types.
 			return;
 		case AUDIO_TYPE.GAMING_BULLET_SHOT_STOP:
 			GAME_BULLET.audio.Stop();
@@ -818,7 +810,6 @@ public class SO_Audio : MonoBehaviour
 			UI_NUMBER_CHANGE.audio.Stop();
 			break;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void stopAll()
@@ -863,6 +854,5 @@ public class SO_Audio : MonoBehaviour
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 }

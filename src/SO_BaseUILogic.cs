@@ -51,7 +51,6 @@ public abstract class SO_BaseUILogic : MonoBehaviour
         baseButton.clickDelegate = new SO_BaseButton.clickButton(this.commonTapButton);
         baseButton.leaveDelegate = new SO_BaseButton.leaveButton(this.commonLeaveButton);
         baseButton.dragDelegate = new SO_BaseButton.dragButton(this.commonDragButton);
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void commonCubeButtonAnimationSet(SO_BaseButton baseButton)
@@ -69,7 +68,6 @@ public abstract class SO_BaseUILogic : MonoBehaviour
         // AddClip with an existing name replaces that clip, so calling this twice is harmless.
         baseButton.gameObject.animation.AddClip(this.cubePress, "CubeButtonPress");
         baseButton.gameObject.animation.AddClip(this.cubeUnpress, "CubeButtonUnpress");
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void commonPauseButtonAnimationSet(SO_BaseButton baseButton)
@@ -84,7 +82,6 @@ public abstract class SO_BaseUILogic : MonoBehaviour
         animation.playAutomatically = false;
         baseButton.gameObject.animation.AddClip(this.pausePress, "PauseButtonPressSmall");
         baseButton.gameObject.animation.AddClip(this.pauseUnpress, "PauseButtonUnpressBig");
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public abstract void commonDragButton(SO_BaseButton obj);

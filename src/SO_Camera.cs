@@ -103,7 +103,6 @@ public class SO_Camera : MonoBehaviour
         // The camera sits at the cameraInit anchor, which follows the parent rotation just
         // applied.
         this.target = this.cameraInit.transform.position;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void titlMoveCamera(float titlX, float titlY)
@@ -115,7 +114,6 @@ public class SO_Camera : MonoBehaviour
         // Look target follows titlX at a third of its rate, giving the lag used in
         // setCameraTarget.
         this.lookAtTitlX = Mathf.Lerp(this.lookAtTitlX, this.titlX, 1f * this.deltaTime);
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// <summary>
@@ -172,6 +170,5 @@ public class SO_Camera : MonoBehaviour
             GlobalDefineData.MAX_RADAR_DISTANCE = numArray4[8] + 300f;
             WarplaneMine.instance.scanDistance = GlobalDefineData.MAX_RADAR_DISTANCE;
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 }

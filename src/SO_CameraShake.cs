@@ -20,7 +20,6 @@ public class SO_CameraShake : MonoBehaviour
         {
             base.animation.Play("bulletShotShake");
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void diedShake()
@@ -39,7 +38,6 @@ public class SO_CameraShake : MonoBehaviour
         {
             base.animation.Play("missileShotShakeLeft");
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void missileShotShakeRight()
@@ -52,7 +50,6 @@ public class SO_CameraShake : MonoBehaviour
         {
             base.animation.Play("missileShotShakeRight");
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void veryBigMissileExplosionShake()
@@ -65,6 +62,5 @@ public class SO_CameraShake : MonoBehaviour
         {
             base.animation.Play("veryBigMissileExplosionShake");
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 }

@@ -76,7 +76,6 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
         {
             this.haveSwitch();
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void die()
@@ -99,7 +98,6 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
         {
             this.progressSpr.fillAmount = 1f;
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// <summary>
@@ -127,7 +125,6 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
             }
             this.display();
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// <summary>
@@ -152,7 +149,6 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
             UI_OneItem.instance.playState = UI_Play.STATE.play;
             SO_Teach.instance.teachPowerEnd();
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void init()
@@ -196,7 +192,6 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
         {
             NGUITools.SetActive(this.tweenScaleBtn, true);
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void over()
@@ -231,7 +226,6 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
                 WarplaneMine.instance.screwHorList[i].transform.GetChild(j).renderer.sharedMaterial.SetFloat("_Scale", 1f);
             }
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void reset()
@@ -245,7 +239,6 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
         this.isFar = this.isNear = false;
         // -1 differs from both minZ and maxZ, so the next startFar or startNear is never skipped.
         this.zCurrent = -1f;
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void setPercent(float percent)
@@ -263,7 +256,6 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
             }
             this.display();
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     private void Start()
@@ -288,7 +280,6 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
             this.startTime = Time.time;
             this.cameraViewStart = this.cameraViewNow;
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void startNear()
@@ -302,7 +293,6 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
             this.startTime = Time.time;
             this.cameraViewStart = this.cameraViewNow;
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// <summary>
@@ -345,7 +335,6 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
                 this.endSupplingPercent = 0f;
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void teachPowerStart()
@@ -357,7 +346,6 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
             SO_Teach.instance.teachPowerStart();
             NGUITools.SetActive(this.startSwitchBtn, true);
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void toFar()
@@ -464,6 +452,5 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
                 }
             }
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 }

@@ -53,7 +53,6 @@ public class SO_CameraUI : MonoBehaviour {
         // seconds; a zero distance gives zero time and the next Update snaps to the end.
         allPlaneCameraTime = Vector3.Distance(endPlaneCameraPos,startPlaneCameraPos)/7;
         isChangePlane = true;
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void leaveSliderCamera(Vector2 delta)
@@ -65,7 +64,6 @@ public class SO_CameraUI : MonoBehaviour {
         leaveSliderVec = delta;
         leaveSliderTime = Time.time;
         isPress = false;
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void pressCamera()
@@ -99,7 +97,6 @@ public class SO_CameraUI : MonoBehaviour {
         isSlider = true;
         isLeaveSlider = false;
         CancelInvoke("setSliderFlag");
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void toMain()
@@ -170,6 +167,5 @@ public class SO_CameraUI : MonoBehaviour {
             }
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 }

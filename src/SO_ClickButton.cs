@@ -95,7 +95,6 @@ public class SO_ClickButton: SO_BaseButton {
 				}
 			
 		}
-        GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 }

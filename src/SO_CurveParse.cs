@@ -16,7 +16,6 @@ public class SO_CurveParse : MonoBehaviour {
             // Samples cover keys 0 to 119/120; key 1.0 itself is never sampled.
             curveData[i] = curve.Evaluate(((float)i) / KEY_COUNT);
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public float getCurveData(float key)
@@ -32,7 +31,6 @@ public class SO_CurveParse : MonoBehaviour {
         {
             k = 0;
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
         return curveData[k];
     }
 }

@@ -125,7 +125,6 @@ public class SO_DailyTask : MonoBehaviour {
                 UI_Notify.instance.post(mission);
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
     /// <summary>
     /// Adds one to an unfinished task and returns true only on the call that reaches the target;
@@ -143,7 +142,6 @@ public class SO_DailyTask : MonoBehaviour {
                 return true;
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
         return false;
     }
 }

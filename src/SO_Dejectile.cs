@@ -45,7 +45,6 @@ public class SO_Dejectile : SO_Weapon {
             stopShootWeapon();
             SO_Audio.instance.play(SO_Audio.AUDIO_TYPE.GAMING_MISSION_NO_CLIP);
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 
@@ -57,7 +56,6 @@ public class SO_Dejectile : SO_Weapon {
             isStartToShot = false;
             SO_Pool.instance.endPlayMissileSmokeEffect();
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
 	// Update is called once per frame

@@ -80,6 +80,5 @@ public class SO_DragButton : SO_BaseButton {								//可拖动按钮
 			leave();
 			newState = SO_BaseButton.ButtonState.WAIT;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 }

@@ -26,6 +26,5 @@ public class SO_FPS : MonoBehaviour {
 			startTime = Time.time;
 			frameCount = 0;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 }

@@ -24,7 +24,6 @@ public class SO_Game : MonoBehaviour {
 		controler.uiEnd.init();
 		controler.uiStart.init();
 		PlatformCenter.levelDiff(0, GunshipGameData.level);
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	public void initMessage() {										//初始化消息
 		// The save data loads first; the check above reads it, and the later readers and
@@ -57,7 +56,6 @@ public class SO_Game : MonoBehaviour {
 		controler.hostileAI.init();	//敌方初始化
 		controler.friendlyAI.init();//友方初始化
 		controler.so_para.init(); //玩家属性的初始化，如子弹数量等
-        GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	/// <summary>
@@ -83,7 +81,6 @@ public class SO_Game : MonoBehaviour {
 			// In tutorial mode the target missile is turned off.
 			SO_Teach.instance.setTargetMissileFalse();
 		}
-        GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void preHandlePlane() {
@@ -127,7 +124,6 @@ public class SO_Game : MonoBehaviour {
 		controler.uiPause.init();
 		controler.uiEnd.init();
 		PlatformCenter.levelDiff(0, GunshipGameData.level);
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	public void resetPlane(bool isSucc) {
 		// Level 13 puts back the stored plane choice and its weapon load string.
@@ -141,7 +137,6 @@ public class SO_Game : MonoBehaviour {
 				GunshipGameData.isBuyPlaneWeaponCombine = true;
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}	
 	private void Start () {
 		init();

@@ -48,6 +48,5 @@ public class SO_GroupStateShow : MonoBehaviour {	//火炬AI的信息绘制
 				textList[i].gameObject.active = false;			//不在视野内浮窗失活
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 }

@@ -30,7 +30,6 @@ public class SO_GunshotDejectile : SO_Weapon {
 		}else if(isWeaponHaveNoClip()) {								//当当前武器没子弹时
 			SO_Audio.instance.play(SO_Audio.AUDIO_TYPE.GAMING_MISSION_NO_CLIP);							//无弹药音效播放
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
     public void shotAgain() {
         // Jitter adds to the stored fields, so the stored aim drifts by it.

@@ -32,7 +32,6 @@ public class SO_Health : MonoBehaviour {
 				}
 			}			
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public GUITexture cloneAllHealthBackground() {								//克隆血条

@@ -110,7 +110,6 @@ public class SO_HeightManager {							//地形类
 		heightPercentXTwo = 
 			heightArray[index].height[nowZIndex, nextXIndex] * percentZ +
 			heightArray[index].height[nextZIndex, nextXIndex] * (1 - percentZ);
-            GunshipGameLogShow.Instance.GameShowUpdate();
 		return heightPercentXOne * percentX + heightPercentXTwo * (1 - percentX);	//返回处于同一个array[][]参考线上地面线段中间某个位置的高度
 	}
 	/// <summary>
@@ -144,7 +143,6 @@ public class SO_HeightManager {							//地形类
 			}
 		}
 		heightList.Add(infoHeight);													//地形添加
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	#endregion
 	/// <summary>

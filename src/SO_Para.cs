@@ -43,7 +43,6 @@ public class SO_Para : MonoBehaviour {
 			return 109;
 		}
 		else {
-			GunshipGameLogShow.Instance.FuncShowLogic();
 			return 117;
 		}
 	}
@@ -204,7 +203,6 @@ public class SO_Para : MonoBehaviour {
 			RenderSettings.ambientLight = new Color(0.4627451f,0.4627451f,0.4627451f,1);
 		}
 
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -223,7 +221,6 @@ public class SO_Para : MonoBehaviour {
 		LightmapData[] myLightmapData = {new LightmapData()};
 		myLightmapData[0].lightmapFar = texture;
 		LightmapSettings.lightmaps = myLightmapData;
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -236,6 +233,5 @@ public class SO_Para : MonoBehaviour {
 			}
 		}
 		
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 }

@@ -14,14 +14,12 @@ public class SO_Particle : MonoBehaviour {
 		// does not stack onto the particles still alive.
 		addCoinPar.Clear();
 		addCoinPar.Play();
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void addHealth(){
 		addHealthPar.gameObject.active = true;
 		addHealthPar.Clear();
 		addHealthPar.Play();
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	void Awake(){

@@ -55,7 +55,6 @@ public class SO_PathTool : MonoBehaviour {
 			nameText1.transform.parent = pathObjet.transform;
 		}
 
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/**初始化路径*/

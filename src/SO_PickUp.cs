@@ -100,7 +100,6 @@ public class SO_PickUp : MonoBehaviour {
 			dropList.Add(temp.gameObject);
 		}
 
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/*
@@ -135,7 +134,6 @@ public class SO_PickUp : MonoBehaviour {
 		pickUpTaskObjList.Add(temp1);
 		temp1.pickUpType = type;
 		temp1.initRadar();
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void pickUp(GameObject obj){
@@ -154,7 +152,6 @@ public class SO_PickUp : MonoBehaviour {
 		}
 		pickUpTaskObjList.Clear();
 		dropList.Clear();
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 }

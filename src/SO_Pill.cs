@@ -41,7 +41,6 @@ public class SO_Pill : SO_Weapon {
 			WarplaneMine.instance.bulletEndShine();
 		}
 
-		GunshipGameLogShow.Instance.FuncShowLogic();
 
 	}
 
@@ -55,7 +54,6 @@ public class SO_Pill : SO_Weapon {
 			isStartShot = false;
 			SO_Pool.instance.endPlayBulletSmokeEffect();
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}		
 
 	void Update () {

@@ -180,7 +180,6 @@ public class SO_Plane : MonoBehaviour {
 			ct_teach.teachResumeHealthStart();
 			UI_OneItem.instance.playState = UI_Play.STATE.resumeHealthTeach;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();	
 	}
 	
 	//初始化飞机,包括设置动画等
@@ -196,7 +195,6 @@ public class SO_Plane : MonoBehaviour {
 		planeParent.transform.position = so_scene.startGo.transform.position;
 		upDownTitlStartTime = Time.time;
 		All_Powerful_Func.setLayer(planeParent, "Plane");
-		GunshipGameLogShow.Instance.GameShowUpdate();	
 	}
 	
 	//飞机自动反应状态
@@ -359,7 +357,6 @@ public class SO_Plane : MonoBehaviour {
 			isUpDown = false;
 		}
 		
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	
@@ -372,7 +369,6 @@ public class SO_Plane : MonoBehaviour {
 		isStartTitl = false;
 		isTitlLeft = false;
 		isTitlRight = false;
-		GunshipGameLogShow.Instance.GameShowUpdate();	
 	}
 	
 	
@@ -387,7 +383,6 @@ public class SO_Plane : MonoBehaviour {
 		planeBodyClone.transform.localRotation = Quaternion.identity;
 		warplane.warplaneBobySelf.active = false;
 		warplane.warplaneSwingSelf.active = false;
-		GunshipGameLogShow.Instance.GameShowUpdate();	
 	}
 	
 	//自由状态
@@ -418,7 +413,6 @@ public class SO_Plane : MonoBehaviour {
 		forwardBackPercent = leftRightPercent = planeSelfRotateAngleGoal_UpDown = planeSelfNowRotateAngle_UpDown = planeParentRotateSpeed = planeSelfRotateAngleGoal_LeftRight = planeSelfNowRotateAngle_LeftRight = titlLeftRightData = 0f;
 		titlUpDownData = SO_Operate.TITL_UP_DOWN_MIDDLE;
 		upDownTitlStartTime = Time.time;
-		GunshipGameLogShow.Instance.GameShowUpdate();	
 	}
 	
 	//重置飞机
@@ -439,7 +433,6 @@ public class SO_Plane : MonoBehaviour {
 		forwardBackPercent = leftRightPercent = planeSelfRotateAngleGoal_UpDown = planeSelfNowRotateAngle_UpDown = planeParentRotateSpeed = planeSelfRotateAngleGoal_LeftRight = planeSelfNowRotateAngle_LeftRight = titlLeftRightData = 0f;
 		titlUpDownData = SO_Operate.TITL_UP_DOWN_MIDDLE;
 		upDownTitlStartTime = Time.time;
-		GunshipGameLogShow.Instance.GameShowUpdate();	
 	}
 	
 	
@@ -475,7 +468,6 @@ public class SO_Plane : MonoBehaviour {
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	
@@ -495,7 +487,6 @@ public class SO_Plane : MonoBehaviour {
 		forwardBackPercent = Mathf.Lerp(forwardBackPercent,0f,percentMoveSpeed * Time.deltaTime);
 		reduceSpeedLineAlpha();
 		SO_Audio.instance.setPlaneSwingPitch(false);
-		GunshipGameLogShow.Instance.GameShowUpdate();	
 	}
 	
 	//按下前后左右键
@@ -574,7 +565,6 @@ public class SO_Plane : MonoBehaviour {
 			reduceSpeedLineAlpha();
 		}
 		planeDirection = dir;
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	//按当前方向和惯性移动飞机,并检查是否出界
@@ -591,7 +581,6 @@ public class SO_Plane : MonoBehaviour {
 		// Bounds are checked against the position from before this frame's key and inertia moves.
 		isOutOfBounds = so_scene.checkWarplaneOutOfBounds(_tempPos);
 		planeUpStoryMove();
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	//按键方向的移动
@@ -609,7 +598,6 @@ public class SO_Plane : MonoBehaviour {
 				speed = Mathf.Lerp(0f,warplane.forwardSpeed,planeAccCurve.Evaluate(_tempTime * warplane.accTime));
 			speedTwo = 0f;
 			planeParent.transform.position += planeMoveGoalDir.normalized * speed * Time.deltaTime;
-			GunshipGameLogShow.Instance.GameShowUpdate();
 			break;
 		case DIRECTION.DOWN:
 			speed = Mathf.Lerp(0f,warplane.backSpeed,planeAccCurve.Evaluate(_tempTime * warplane.accTime));
@@ -718,7 +706,6 @@ public class SO_Plane : MonoBehaviour {
 			planeParent.transform.position += (-planeMoveGoalDir.normalized + planeParent.transform.right) / 2f * (inertiaSpeed + inertiaSpeedTwo) * Time.deltaTime;
 			break;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	//移动速度
@@ -790,7 +777,6 @@ public class SO_Plane : MonoBehaviour {
 			// The summed key and inertia velocity is halved before it is reported.
 			warplane.currentSpeed = warplane.currentSpeed * 0.5f;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();	
 	}
 	
 	//飞机向前方运动
@@ -847,7 +833,6 @@ public class SO_Plane : MonoBehaviour {
 				vel = new Vector3(vel.x,vel.y / 2f,vel.z);
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 		return vel;
 	}
 	
@@ -870,7 +855,6 @@ public class SO_Plane : MonoBehaviour {
 			planeSelf.transform.Rotate(PLANE_LEFT_RIGHT_AXIS,-_tempRotateGoal);
 			planeSelfNowRotateAngle_LeftRight = planeSelfRotateAngleGoal_LeftRight;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void adjustUpDownTitl(){
@@ -890,7 +874,6 @@ public class SO_Plane : MonoBehaviour {
 			planeUpStroy.transform.Rotate(PLANE_UP_DOWN_AXIS,-_tempRotateGoal);
 			planeSelfNowRotateAngle_UpDown = planeSelfRotateAngleGoal_UpDown;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	//反艏对齐
@@ -911,7 +894,6 @@ public class SO_Plane : MonoBehaviour {
 				planeSelfNowRotateAngle_LeftRight = 0;
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	//翼对齐
@@ -936,7 +918,6 @@ public class SO_Plane : MonoBehaviour {
 				planeSelfNowRotateAngle_UpDown = 0;
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	//前后动作时飞机的前后位置偏移
@@ -958,7 +939,6 @@ public class SO_Plane : MonoBehaviour {
 				_tempVel += -planeRightMove.localPosition * leftRightPercent;
 		}
 		planeUpStroy.transform.localPosition = _tempVel;
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 
@@ -992,7 +972,6 @@ public class SO_Plane : MonoBehaviour {
 				speedLineMove.speed = _tempPercent * 0.8f;  
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	//缩小加速线
@@ -1012,7 +991,6 @@ public class SO_Plane : MonoBehaviour {
 			float _tempPercent = warplane.currentSpeed.magnitude * 2f / warplane.forwardSpeed;
 			speedLineMove.speed = _tempPercent * 0.8f;  
 			speedLineMaterial.SetColor("_TintColor",new Color(1f,1f,1f,speedLineAlpha * 0.3f));
-			GunshipGameLogShow.Instance.GameShowUpdate();
 		}
 	}
 	
@@ -1103,6 +1081,5 @@ public class SO_Plane : MonoBehaviour {
 			getPlaneNowSpeed();
 			so_camera.setCamera();
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 }

@@ -128,7 +128,6 @@ public class SO_Pool : MonoBehaviour
 			PanelBlackSetter returnNode = (PanelBlackSetter)listObj[index++].GetComponent(typeof(PanelBlackSetter));
 			if (index >= count) index = 0;
 			returnNode.gameObject.SetActiveRecursively(true);
-			GunshipGameLogShow.Instance.FuncShowLogic();
 			return returnNode;
 		}
 		public PanelFlash useShine()
@@ -136,7 +135,6 @@ public class SO_Pool : MonoBehaviour
 			PanelFlash returnNode = (PanelFlash)listObj[index++].GetComponent(typeof(PanelFlash));
 			if (index >= count) index = 0;
 			returnNode.gameObject.SetActiveRecursively(true);
-			GunshipGameLogShow.Instance.FuncShowLogic();
 			return returnNode;
 		}
 	}
@@ -154,7 +152,6 @@ public class SO_Pool : MonoBehaviour
 		{
 			GameObject returnNode = listObj[index++];
 			if (index >= count) index = 0;
-			GunshipGameLogShow.Instance.FuncShowLogic();
 			return returnNode;
 		}
 	}
@@ -170,7 +167,6 @@ public class SO_Pool : MonoBehaviour
 			Armament returnNode = listObj[index++];
 			if (index >= count) index = 0;
 			returnNode.gameObject.SetActiveRecursively(true);
-			GunshipGameLogShow.Instance.FuncShowLogic();
 			return returnNode;
 		}
 	}
@@ -187,7 +183,6 @@ public class SO_Pool : MonoBehaviour
 			GameObject returnNode = listObj[index++];
 			if (index >= count) index = 0;
 			returnNode.SetActiveRecursively(true);
-			GunshipGameLogShow.Instance.FuncShowLogic();
 			return returnNode;
 		}
 	}
@@ -211,7 +206,6 @@ public class SO_Pool : MonoBehaviour
 		{
 			armamentModelList[WEAPON_MODEL_MISSILE_SMOKE].listObj[i].gameObject.SetActiveRecursively(false);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -254,7 +248,6 @@ public class SO_Pool : MonoBehaviour
 		}
 		//call the other Pool
 		myAIPool.reset();
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 #region pool setter
@@ -347,7 +340,6 @@ public class SO_Pool : MonoBehaviour
 				trySelfBullet.shine.renderer.sharedMaterial = bulletLightSelfMaterial[level];        //this shine is lighting
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void setBulletGoldParticle(int level)
@@ -396,7 +388,6 @@ public class SO_Pool : MonoBehaviour
 				shine.transform.particleSystem.startSpeed = key;
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void setMissileParticle( int level ) {
@@ -443,7 +434,6 @@ public class SO_Pool : MonoBehaviour
 				tryMissile.renderer.sharedMaterial = missileShineGroundMaterial[level];
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void setMissileWaterParticle(int level)
@@ -479,7 +469,6 @@ public class SO_Pool : MonoBehaviour
 			key = (max - min) * x + min;
 			middle.transform.particleSystem.startSize = key;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -501,7 +490,6 @@ public class SO_Pool : MonoBehaviour
 					}
 				}
 			}
-			GunshipGameLogShow.Instance.GameShowUpdate();
 		}
 		else if (index == MISSILE_WATER || index == LINE_MISSILE_WATER || index == ROCKET_MISSILE_WATER || index == TARGET_MISSILE_WATER)
 		{
@@ -511,7 +499,6 @@ public class SO_Pool : MonoBehaviour
 				DestroyImmediate(bw.circle);
 				DestroyImmediate(bw.shu);
 			}
-			GunshipGameLogShow.Instance.GameShowUpdate();
 		}
 		else if (index == BULLET_AI_GROUND)
 		{
@@ -526,7 +513,6 @@ public class SO_Pool : MonoBehaviour
 					}
 				}
 			}
-			GunshipGameLogShow.Instance.GameShowUpdate();
 		}
 		else if (index == BULLET_GOLD)
 		{
@@ -557,7 +543,6 @@ public class SO_Pool : MonoBehaviour
 					}
 				}
 			}
-			GunshipGameLogShow.Instance.GameShowUpdate();
 		}
 		else if (index == BULLET_GROUND)
 		{
@@ -731,7 +716,6 @@ public class SO_Pool : MonoBehaviour
 				DestroyImmediate(panelTran.gameObject);
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void setWeaponMobileLayer_aiBullet(GameObject obj)
@@ -752,7 +736,6 @@ public class SO_Pool : MonoBehaviour
 				panelD.localScale *= 1.5f;
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 #endregion
@@ -771,7 +754,6 @@ public class SO_Pool : MonoBehaviour
 		{
 			if (ts[i].particleSystem != null) count++;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return count;
 	}
 
@@ -787,7 +769,6 @@ public class SO_Pool : MonoBehaviour
 				count += ps.particleCount;
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return count;
 	}
 #endregion
@@ -811,7 +792,6 @@ public class SO_Pool : MonoBehaviour
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 
@@ -846,7 +826,6 @@ public class SO_Pool : MonoBehaviour
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void startShootBullet(Vector3 vel, Vector3 startPosition, Vector3 endPosition, bool isShotSth, Base_AI baseAI, SO_Weapon ct_Weapon, bool isFlag)
@@ -882,7 +861,6 @@ public class SO_Pool : MonoBehaviour
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void startTrackMissileEffect(bool isSelfShot, Vector3 position, Transform shotTran, Vector3 normal, Armament weapon)
@@ -906,7 +884,6 @@ public class SO_Pool : MonoBehaviour
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void startShootTrackMissile(Vector3 vel, Vector3 startPosition, Vector3 endPositioin, Vector3 diff, GameObject target, bool isShootGoal, bool isShootGround, Base_AI baseAI, SO_Weapon ct_Weapon, bool isFlag)
@@ -940,7 +917,6 @@ public class SO_Pool : MonoBehaviour
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void shotBulletSmokeEffect(int freCount, Transform tran1, Transform tran2, Transform tran3)
@@ -975,7 +951,6 @@ public class SO_Pool : MonoBehaviour
 			p.transform.particleSystem.loop = true;
 			p.transform.particleSystem.Play();
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 
@@ -1006,7 +981,6 @@ public class SO_Pool : MonoBehaviour
 				p.transform.particleSystem.Play();
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void endPlayBulletSmokeEffect()
@@ -1020,7 +994,6 @@ public class SO_Pool : MonoBehaviour
 				armamentModelList[WEAPON_MODEL_BULLET_BACK].listObj[i].transform.particleSystem.Stop();
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 
@@ -1034,7 +1007,6 @@ public class SO_Pool : MonoBehaviour
 				armamentModelList[WEAPON_MODEL_MISSILE_SMOKE].listObj[i].transform.particleSystem.Stop();
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void shotBigMissileEffect(Vector3 pos, bool isMax)
@@ -1047,7 +1019,6 @@ public class SO_Pool : MonoBehaviour
 				ArmamentImpactArrayIndex = 0;
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void panelBlackAppear(Vector3 position, Vector3 normal, float scale)
@@ -1064,7 +1035,6 @@ public class SO_Pool : MonoBehaviour
 		newBlackPanel.transform.position = position;
 		newBlackPanel.transform.rotation = Quaternion.LookRotation(normal);
 		newBlackPanel.init(time);
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	public PanelFlash getPanelShine(bool isAI)
 	{
@@ -1074,7 +1044,6 @@ public class SO_Pool : MonoBehaviour
 		}
 		else
 		{
-			GunshipGameLogShow.Instance.FuncShowLogic();
 			return weaponFlyList[SHINE_AI_PANEL].useShine();
 		}
 	}
@@ -1121,7 +1090,6 @@ public class SO_Pool : MonoBehaviour
 		{
 			index = WEAPON_MODEL_ROCKET;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return armamentModelList[index].use();
 	}
 
@@ -1140,7 +1108,6 @@ public class SO_Pool : MonoBehaviour
 
 		//4.weapon level init
 		setWeaponLevelInit();
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 
@@ -1170,7 +1137,6 @@ public class SO_Pool : MonoBehaviour
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 
@@ -1436,7 +1402,6 @@ public class SO_Pool : MonoBehaviour
 				newObj.SetActiveRecursively(false);
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void weaponEffectInit()
@@ -1479,7 +1444,6 @@ public class SO_Pool : MonoBehaviour
 			newEffect.transform.parent = armamentImpactEmitParent;
 
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void setLineMissileParticle(int level)
@@ -1540,7 +1504,6 @@ public class SO_Pool : MonoBehaviour
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	public void setTargetMissileParticle(int level)
 	{
@@ -1594,7 +1557,6 @@ public class SO_Pool : MonoBehaviour
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void setRocketMissileParticle(int level)
@@ -1654,7 +1616,6 @@ public class SO_Pool : MonoBehaviour
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void setBulletWaterParticle(int level)
@@ -1688,7 +1649,6 @@ public class SO_Pool : MonoBehaviour
 			key = (max - min) * x + min;
 			circle.transform.particleSystem.startSpeed = key;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void setLineMissileWaterParticle(int level)
@@ -1724,7 +1684,6 @@ public class SO_Pool : MonoBehaviour
 			key = (max - min) * x + min;
 			middle.transform.particleSystem.startSize = key;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void setRocketMissileWaterParticle(int level)
@@ -1760,7 +1719,6 @@ public class SO_Pool : MonoBehaviour
 			key = (max - min) * x + min;
 			middle.transform.particleSystem.startSize = key;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	public void setTargetMissileWaterParticle(int level)
 	{
@@ -1795,7 +1753,6 @@ public class SO_Pool : MonoBehaviour
 			key = (max - min) * x + min;
 			middle.transform.particleSystem.startSize = key;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 #region Level bullet
@@ -1858,7 +1815,6 @@ public class SO_Pool : MonoBehaviour
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 #endregion

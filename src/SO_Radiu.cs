@@ -32,7 +32,6 @@ public class SO_Radiu : MonoBehaviour {
 
 		radarEnemyTarget.gameObject.active = false;
 
-		GunshipGameLogShow.Instance.FuncShowLogic();
 
 		return newEnemy;
 	}
@@ -46,7 +45,6 @@ public class SO_Radiu : MonoBehaviour {
 
 		radarFriendlyTarget.gameObject.active = false;
 
-		GunshipGameLogShow.Instance.GameShowUpdate();
 
 		return newFriendly;
 	}

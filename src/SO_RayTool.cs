@@ -44,7 +44,6 @@ public class SO_RayTool : MonoBehaviour {
 			xx = 0;
 		}
 
-		GunshipGameLogShow.Instance.FuncShowLogic ();
 		return xx;
 	}
 
@@ -80,7 +79,6 @@ public class SO_RayTool : MonoBehaviour {
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic ();
 	}
 
 	public void fileStorage(){
@@ -120,7 +118,6 @@ public class SO_RayTool : MonoBehaviour {
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic ();
 	}
 
 	// Use this for initialization
@@ -151,7 +148,6 @@ public class SO_RayTool : MonoBehaviour {
 
 		writer.Write (currentBoundsNumber);
 		writer.Close ();
-		GunshipGameLogShow.Instance.FuncShowLogic ();
 	}
 
 
@@ -173,7 +169,6 @@ public class SO_RayTool : MonoBehaviour {
 				fileStorage();
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic ();
 	}
 
 

@@ -40,6 +40,5 @@ public class SO_Result : MonoBehaviour {
 				SO_Task.instance.taskFail ();
 			}
 		}
-        GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 }

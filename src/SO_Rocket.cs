@@ -29,7 +29,6 @@ public class SO_Rocket : SO_Weapon {
 				SO_Audio.instance.play(SO_Audio.AUDIO_TYPE.GAMING_MISSION_NO_CLIP);
 			}
 		}
-        GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void shotAgain(){

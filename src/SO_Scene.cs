@@ -73,7 +73,6 @@ public class SO_Scene : MonoBehaviour {
         float f = Vector2.Angle(v1, v2);
         boundsObjChild.transform.localEulerAngles = new Vector3(0, f - 90, 0);
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// <summary>
@@ -167,7 +166,6 @@ public class SO_Scene : MonoBehaviour {
         //地形处理
         getTerrain();
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     //检测飞机是否处于Boss游戏状态下
@@ -198,7 +196,6 @@ public class SO_Scene : MonoBehaviour {
                 }
             }
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
         return false;
     }
 
@@ -270,7 +267,6 @@ public class SO_Scene : MonoBehaviour {
                 disappearBounds();
             }
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
         return true;
     }
 
@@ -297,7 +293,6 @@ public class SO_Scene : MonoBehaviour {
             return false;
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
 
         // The cells form a 3D grid of (width/scale+1) x (length/scale+1) x (height/scale+1)
         // points, with z varying fastest, then world x, then world y. For example, width=length=40
@@ -345,7 +340,6 @@ public class SO_Scene : MonoBehaviour {
             stageListNotStatic[i].transform.parent = stageParent.transform;
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     //障碍物消失
@@ -361,7 +355,6 @@ public class SO_Scene : MonoBehaviour {
         } else if ((tempLevel / 8) == 1) {
             return 109;
         } else {
-            GunshipGameLogShow.Instance.GameShowUpdate();
             return 117;
         }
     }
@@ -375,7 +368,6 @@ public class SO_Scene : MonoBehaviour {
         } else if ((tempLevel / 8) == 1) {
             return 43;
         } else {
-            GunshipGameLogShow.Instance.GameShowUpdate();
             return 44;
         }
     }
@@ -528,7 +520,6 @@ public class SO_Scene : MonoBehaviour {
             DestroyImmediate(levelGoTemp);
         }
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
         return levelObj;
 
     }
@@ -586,7 +577,6 @@ public class SO_Scene : MonoBehaviour {
         for (int i = 0; i < reduceObj.Count; ++i) {
             DestroyImmediate(reduceObj[i]);
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     //获取湖面的反射材质
@@ -606,7 +596,6 @@ public class SO_Scene : MonoBehaviour {
         if(waterObj != null && !SO_MobileLayer.checkUseEasyWaterShade()) {
             waterObj.renderer.sharedMaterial = Resources.Load("Scene/scene" + GunshipGameData.mapIndex + "_big") as Material;
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     //场景初始化
@@ -642,7 +631,6 @@ public class SO_Scene : MonoBehaviour {
             heightManager.toHeightArray();
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     //处理场景的Config（中心、高度、长度、宽度、比例）
@@ -658,7 +646,6 @@ public class SO_Scene : MonoBehaviour {
         length = All_Powerful_Func.parseStrToInt(strConfigs[2]);
         width = All_Powerful_Func.parseStrToInt(strConfigs[3]);
         scale = All_Powerful_Func.parseStrToInt(strConfigs[4]);
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     //解析场景边界字符串
@@ -670,7 +657,6 @@ public class SO_Scene : MonoBehaviour {
             boundSignArray[i] = All_Powerful_Func.parseStrToInt(strs[i]);
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     //场景的预制对象列表的初始化
@@ -788,7 +774,6 @@ public class SO_Scene : MonoBehaviour {
         boxColliderPrefabStr.Add("yuanyouguang1_other");
         boxColliderPrefabStr.Add("yuanyouguang1");
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     //场景重置
@@ -844,7 +829,6 @@ public class SO_Scene : MonoBehaviour {
             stageListNotStatic[i].transform.parent = stageParent.transform;
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     //获取路径
@@ -898,7 +882,6 @@ public class SO_Scene : MonoBehaviour {
             }
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     //处理stage子场景中的信息
@@ -954,7 +937,6 @@ public class SO_Scene : MonoBehaviour {
             }
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
     public static SO_Scene instance;//单例
 }

@@ -70,7 +70,5 @@ public class SO_SlotCvsReader : MonoBehaviour {
                 slotList.Add(tmp);
             }
         }
-        // The display refreshes on every call, even when the table was already read.
-        GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 }

@@ -36,6 +36,5 @@ public class SO_TargetTool : MonoBehaviour {
 			
 		}
 
-		GunshipGameLogShow.Instance.FuncShowLogic ();
 	}
 }

@@ -115,7 +115,6 @@ public class SO_Task : MonoBehaviour {
 				count++;
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	//统计目标任务队列中是第几个杀死指定目标任务
@@ -152,7 +151,6 @@ public class SO_Task : MonoBehaviour {
 			dieCount.dieIDList.Add (index);
 			dieCount.dieCountList.Add (1);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 
 	}
 
@@ -166,7 +164,6 @@ public class SO_Task : MonoBehaviour {
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return count;
 	}
 
@@ -179,7 +176,6 @@ public class SO_Task : MonoBehaviour {
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 		return count;
 	}
 
@@ -190,7 +186,6 @@ public class SO_Task : MonoBehaviour {
 				count += taskAllData.enemyDie.dieCountList [i];
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return count;
 	}
 
@@ -204,7 +199,6 @@ public class SO_Task : MonoBehaviour {
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return count;
 	}
 
@@ -223,7 +217,6 @@ public class SO_Task : MonoBehaviour {
 				count += taskAllData.friendlyDie.dieCountList [i];
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return count;
 	}
 
@@ -292,7 +285,6 @@ public class SO_Task : MonoBehaviour {
 				taskSuccess();
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	//检查单项任务是不是完成了
@@ -473,7 +465,6 @@ public class SO_Task : MonoBehaviour {
 			//尽然知道结果 后续显示 以下代码不可去除 因为出现了结果 需要计算后续才能显示
 			UI_Task.instance.postTaskTxt (false);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	//任务失败处理 设置完成状态为失败 游戏状态为完成 但是不显示结束界面
 	public void taskFail(){
@@ -483,7 +474,6 @@ public class SO_Task : MonoBehaviour {
 			isOver = true;
 			commonEnd (false);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	//任务完成处理 设置完成状态为成功 游戏状态为完成 并显示通关界面
 	public void taskSuccess(){
@@ -510,7 +500,6 @@ public class SO_Task : MonoBehaviour {
 			// taskFailTrue breaks this silently.
 			Invoke ("taskFailTrue",2f);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	//通用初始化任务处理 最终所有任务都调用本方法进行初期化
@@ -597,7 +586,6 @@ public class SO_Task : MonoBehaviour {
 		UI_Task.instance.init ();//初始化更新UI
 		taskObjLoad ();
 		postTaskObj ();
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	//任务物体创建 创建目标物体 以及任务物品
@@ -639,7 +627,6 @@ public class SO_Task : MonoBehaviour {
 				taskObj.SetActiveRecursively (false);
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	//抽取物体的出现
 	public void postTaskObj(){//如果为连续 显示所有任务物品的物体  如果为非连续 显示当前任务物品的物体
@@ -663,7 +650,6 @@ public class SO_Task : MonoBehaviour {
 				}
 			} 
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public GameObject arrow;
@@ -681,7 +667,6 @@ public class SO_Task : MonoBehaviour {
 			}
 
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	public static SO_Task instance;
 	void Awake(){
@@ -712,7 +697,6 @@ public class SO_Task : MonoBehaviour {
 		}
 		isOver = false;
 		init ();
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void printTask(){
@@ -749,7 +733,6 @@ public class SO_Task : MonoBehaviour {
 				taskFail ();
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	//大地图改变单一任务小地图进度之后 调用该方法进入查找流程
@@ -768,6 +751,5 @@ public class SO_Task : MonoBehaviour {
 			}
 		}
 		UI_Task.instance.postTaskTxt (false);
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 }

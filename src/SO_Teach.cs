@@ -225,7 +225,6 @@ public class SO_Teach : MonoBehaviour
         {
             teachTaskProgressEnd();
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// <summary>
@@ -241,7 +240,6 @@ public class SO_Teach : MonoBehaviour
 
         if (position.z <= 0.0f)
             return false;
-        GunshipGameLogShow.Instance.FuncShowLogic();
         return (position.x >= minX && position.x <= maxX && position.y >= minY && position.y <= maxY);
     }
 
@@ -257,7 +255,6 @@ public class SO_Teach : MonoBehaviour
 
         if (position.z <= 0.0f)
             return false;
-        GunshipGameLogShow.Instance.FuncShowLogic();
         return (position.x >= minX && position.x <= maxX && position.y >= minY && position.y <= maxY);
     }
 
@@ -273,7 +270,6 @@ public class SO_Teach : MonoBehaviour
 
         if (position.z <= 0.0f)
             return false;
-        GunshipGameLogShow.Instance.FuncShowLogic();
         return (position.x >= minX && position.x <= maxX && position.y >= minY && position.y <= maxY);
     }
 
@@ -314,7 +310,6 @@ public class SO_Teach : MonoBehaviour
                 return false;
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
         return true;
     }
 
@@ -328,7 +323,6 @@ public class SO_Teach : MonoBehaviour
         myState = STATE.wait;
         setTargetMissileFalse();
         Invoke("gravityTeachStart", 1.2f);
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void gravityTeachStart()
@@ -359,7 +353,6 @@ public class SO_Teach : MonoBehaviour
         // Clears any held fire and stops the gun sound so neither carries on through the pause.
         weaponShot.reset();
         SO_Audio.instance.stop(SO_Audio.AUDIO_TYPE.GAMING_BULLET_SHOT_STOP);
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void gravityTeachEnd()
@@ -394,7 +387,6 @@ public class SO_Teach : MonoBehaviour
             moveDragSpr.depth += depthAdd;
             moveBackgroundSpr.depth += depthAdd;
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// <summary>
@@ -427,7 +419,6 @@ public class SO_Teach : MonoBehaviour
         {
             taskTeachStart();
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
 
@@ -442,7 +433,6 @@ public class SO_Teach : MonoBehaviour
         shotBackgroundSpr3.depth += depthAdd;
         shotBackgroundSpr4.depth += depthAdd;
         shotBackgroundSpr5.depth += depthAdd;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void aimTargetEnd()
@@ -455,7 +445,6 @@ public class SO_Teach : MonoBehaviour
         shotBackgroundSpr3.depth -= depthAdd;
         shotBackgroundSpr4.depth -= depthAdd;
         shotBackgroundSpr5.depth -= depthAdd;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void taskTeachStart()//mission
@@ -468,7 +457,6 @@ public class SO_Teach : MonoBehaviour
         taskLabel.depth += depthAdd;
         taskLabel1.depth += depthAdd;
         taskBackground.depth += depthAdd;
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void taskOneComplete()
@@ -483,7 +471,6 @@ public class SO_Teach : MonoBehaviour
         taskLabel.depth -= depthAdd;
         taskLabel1.depth -= depthAdd;
         taskBackground.depth -= depthAdd;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// <summary>
@@ -500,7 +487,6 @@ public class SO_Teach : MonoBehaviour
             myState = STATE.radiu;
             commonTeachStart();
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
     public void radarTeachEnd()
     {
@@ -508,7 +494,6 @@ public class SO_Teach : MonoBehaviour
         NGUITools.SetActive(teachRadarGo, false);
         radarCamera.depth -= 4.0f;
         myState = STATE.radiuOver;
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// <summary>
@@ -521,7 +506,6 @@ public class SO_Teach : MonoBehaviour
         {
             lookAtTargetEnd();
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void lookAtTargetEnd()
@@ -537,7 +521,6 @@ public class SO_Teach : MonoBehaviour
         NGUITools.SetActive(shotBackground3_targetSpr.gameObject, true);
         NGUITools.SetActive(shotBackground4_targetSpr.gameObject, true);
         NGUITools.SetActive(shotBackground5_targetSpr.gameObject, true);
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// <summary>
@@ -553,7 +536,6 @@ public class SO_Teach : MonoBehaviour
             NGUITools.SetActive(shotBackground4_targetSpr.gameObject, false);
             NGUITools.SetActive(shotBackground5_targetSpr.gameObject, false);
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void checkTargetShotUpdate()
@@ -574,7 +556,6 @@ public class SO_Teach : MonoBehaviour
         shotBackground3_targetSpr.depth += depthAdd;
         shotBackground4_targetSpr.depth += depthAdd;
         shotBackground5_targetSpr.depth += depthAdd;
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void targetMissileShotAimEnd()
@@ -586,7 +567,6 @@ public class SO_Teach : MonoBehaviour
         shotBackground3_targetSpr.depth -= depthAdd;
         shotBackground4_targetSpr.depth -= depthAdd;
         shotBackground5_targetSpr.depth -= depthAdd;
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// <summary>
@@ -599,7 +579,6 @@ public class SO_Teach : MonoBehaviour
         float distance = o.x * o.x + o.y * o.y + o.z * o.z;
         if (distance < 670.0f * 670.0f)
         {
-            GunshipGameLogShow.Instance.GameShowUpdate();
             return true;
         }
         else
@@ -630,7 +609,6 @@ public class SO_Teach : MonoBehaviour
         {
             setLookAtTargetGravityFalse();
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void moveDirTeachEnd()
@@ -643,7 +621,6 @@ public class SO_Teach : MonoBehaviour
         // Invoke uses scaled time, and commonTeachEnd has just set timeScale back to 1, so the
         // mission step follows 2 s of play.
         Invoke("taskTeachStart", 2);
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void teachResumeHealthStart()
@@ -656,7 +633,6 @@ public class SO_Teach : MonoBehaviour
         resumeHealthBackground1Spr.depth += depthAdd + 5;
         resumeHealthSpriteLab.depth += depthAdd + 5;
         teachCamera.active = true;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void teachResumeHealthEnd()
@@ -666,7 +642,6 @@ public class SO_Teach : MonoBehaviour
         resumeHealthBackground1Spr.depth -= depthAdd;
         resumeHealthSpriteLab.depth -= depthAdd;
         teachCamera.active = false;
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void teachResumeWeaponStart()
@@ -680,7 +655,6 @@ public class SO_Teach : MonoBehaviour
         teachCamera.active = true;
         // Forces the root panel to rebuild so the new depths show while time is stopped.
         rootPanel.Refresh();
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void teachResumeWeaponEnd()
@@ -690,7 +664,6 @@ public class SO_Teach : MonoBehaviour
         resumeWeaponBackground1Spr.depth -= depthAdd;
         resumeWeaponSpriteLab.depth -= depthAdd;
         teachCamera.active = false;
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void teachPowerStart()
@@ -703,7 +676,6 @@ public class SO_Teach : MonoBehaviour
         // One above the other power widgets so this sprite stays on top and takes the taps.
         teachPowerColliderSpr.depth += depthAdd + 1;
         teachCamera.active = true;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void teachPowerEnd()
@@ -715,7 +687,6 @@ public class SO_Teach : MonoBehaviour
         teachPowerAlphaSpr.depth -= depthAdd;
         teachPowerColliderSpr.depth -= depthAdd + 1;
         teachCamera.active = false;
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void teachTaskProgressStart()
@@ -726,7 +697,6 @@ public class SO_Teach : MonoBehaviour
         progressDownSpr.depth += depthAdd;
         teachCamera.active = true;
         isTeachProgressMission = true;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void teachTaskProgressEnd()
@@ -739,7 +709,6 @@ public class SO_Teach : MonoBehaviour
         isTeachProgressMission = false;
         // Records that the progress-task step has been shown.
         DocFileData.haveTaskProgress();
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void teachHealthStart()
@@ -749,7 +718,6 @@ public class SO_Teach : MonoBehaviour
         endUpgradeGo.depth += depthAdd;
         teachCamera.active = true;
         GunshipGameData.isUpgradeHealth = true;
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void teachHealthEnd()
@@ -758,7 +726,6 @@ public class SO_Teach : MonoBehaviour
         NGUITools.SetActive(teachUpgradeGo, false);
         endUpgradeGo.depth -= depthAdd;
         teachCamera.active = false;
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
 
@@ -784,6 +751,5 @@ public class SO_Teach : MonoBehaviour
         {
             checkAngle();
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 }

@@ -64,7 +64,6 @@ public class SO_TrackDejectile : SO_Weapon
             }
             isOldShow = isShow;
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     void Update()
@@ -78,7 +77,6 @@ public class SO_TrackDejectile : SO_Weapon
                 countShow(weaponProperty.resumeAllTime, Time.time - resumeStartTime);
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public override void nguiClickShotWeapon(float x, float y)
@@ -103,7 +101,6 @@ public class SO_TrackDejectile : SO_Weapon
                 SO_Audio.instance.play(SO_Audio.AUDIO_TYPE.GAMING_MISSION_NO_CLIP);
             }
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// <summary>
@@ -138,6 +135,5 @@ public class SO_TrackDejectile : SO_Weapon
             }
             this.targetObjArray[1] = otherTarget;
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 }

@@ -22,7 +22,6 @@ public class SO_WarplaneMove : SO_BaseUILogic
         avoidButton = avoidPic.gameObject.AddComponent<SO_ListButtonAcross>();
         avoidButton.sign = (int)SO_BASE_BUTTON_SIGN.nguiDodgeButton;
         commonClickButtonDelegateSet(avoidButton);
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public override void commonTapButton(SO_BaseButton obj)

@@ -88,7 +88,6 @@ public class SO_Weapon : MonoBehaviour
                 this.countShow(this.weaponProperty.capacityCount, this.allCapcity - this.useCount);
             }
         }
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     private void Awake()
@@ -202,7 +201,6 @@ public class SO_Weapon : MonoBehaviour
                 this.soWeaponList[j].weaponTypeSprite.spriteName = this.baseWeaponTypeSpriteStr + (int)this.soWeaponList[j].weaponProperty.type;
             }
         }
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public virtual void init(ArmamentPropertyCvsReader.ArmamentProperty perperty, SO_Controler controler)
@@ -240,7 +238,6 @@ public class SO_Weapon : MonoBehaviour
         {
             this.canUseCount = this.allCapcity;
         }
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public bool isWeaponHaveNoClip()
@@ -284,7 +281,6 @@ public class SO_Weapon : MonoBehaviour
                 }
             }
         }
-		GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public virtual void nguiClickShotWeapon(float percentX, float percentY)
@@ -304,7 +300,6 @@ public class SO_Weapon : MonoBehaviour
         {
             return false;
         }
-		GunshipGameLogShow.Instance.GameShowUpdate();
         return true;
     }
 
@@ -322,7 +317,6 @@ public class SO_Weapon : MonoBehaviour
                 DocFileData.setWeaponAddClip(this.weaponProperty.arrayIndex, -this.useCount);
             }
         }
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void reset()
@@ -334,7 +328,6 @@ public class SO_Weapon : MonoBehaviour
             UnityEngine.Object.DestroyImmediate(array[i].gameObject);
         }
         this.soWeaponList.Clear();
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void resumePlay()
@@ -353,7 +346,6 @@ public class SO_Weapon : MonoBehaviour
                 }
             }
         }
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void reAffordWeapon()
@@ -382,7 +374,6 @@ public class SO_Weapon : MonoBehaviour
                 this.weaponCircleSprite.fillAmount = (float)this.canUseCount / (float)this.allUseCount;
             }
         }
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void reAffordWeapon(int missileCount, int lineMissileCount, int targetMissileCount, int rocketMissileCount)
@@ -421,7 +412,6 @@ public class SO_Weapon : MonoBehaviour
             }
         }
         this.controler.uiWeaponShoot.addClipAnimation(array[0], array[1], array[2], array[3]);
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void spriteInit(GameObject obj)
@@ -446,7 +436,6 @@ public class SO_Weapon : MonoBehaviour
             }
         }
         this.weaponTypeSprite = obj.GetComponent<UISprite>();
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 	
 	public void startShootMissile(Vector3 bulletVelDir, Vector3 startPosition, Vector3 endPosition, Vector3 planeSpeed, bool isShootSth)

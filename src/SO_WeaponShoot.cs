@@ -39,12 +39,10 @@ public class SO_WeaponShoot : SO_BaseUILogic
         base.commonClickButtonDelegateSet(this.missileShootButton);
         this.trackMissileShootButton = this.trackMissileShootPic.gameObject.AddComponent<SO_ClickButton>();
         base.commonClickButtonDelegateSet(this.trackMissileShootButton);
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 	
 	private void Update()
     {
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void weaponShootinit()

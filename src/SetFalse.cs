@@ -24,8 +24,6 @@ public class SetFalse : MonoBehaviour
 			System.GC.Collect();
 
 		}
-        // OnGUI runs several times per frame, so this refresh repeats per GUI event.
-        GunshipGameLogShow.Instance.GameShowUpdate();
 
     }
 }

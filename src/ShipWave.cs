@@ -58,7 +58,6 @@ public class ShipWave : MonoBehaviour
             this.isStart = true;
             this.startTime = Time.time;
         }
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void setColor()
@@ -88,7 +87,6 @@ public class ShipWave : MonoBehaviour
         // Material is only fetched in Start or startStatic, so calling setColor earlier hits a
         // null material.
         this.material.SetColor("_Color", this.mapColor);
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     private void Start()
@@ -97,7 +95,6 @@ public class ShipWave : MonoBehaviour
         {
             this.material = base.gameObject.renderer.material;
         }
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void startToMove()
@@ -114,7 +111,6 @@ public class ShipWave : MonoBehaviour
             this.isStart = true;
             this.startTime = Time.time;
         }
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void startStatic()
@@ -135,7 +131,6 @@ public class ShipWave : MonoBehaviour
             this.isStart = true;
             this.startTime = Time.time;
         }
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     private void Update()
@@ -168,6 +163,5 @@ public class ShipWave : MonoBehaviour
                 this.speed = this.speedTarget;
             }
         }
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 }

@@ -46,7 +46,6 @@ public class StateAI
             this.waitStateCheckCount = 1;
         }
         this.waitStateCheckCount++;
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /// <summary>
@@ -58,7 +57,6 @@ public class StateAI
         this.waitStateAI.stateAI = this;
         this.prepareStateAI.stateAI = this;
         this.attackStateAI.stateAI = this;
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public bool isAllAsleep()
@@ -78,7 +76,6 @@ public class StateAI
         this.waitStateAI.end();
         this.prepareStateAI.end();
         this.attackStateAI.end();
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public enum WAIT_PREPARE_STATE

@@ -17,6 +17,5 @@ public class StretchNoEffect : MonoBehaviour
         {
             component.enabled = false;
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 }

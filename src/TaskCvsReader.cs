@@ -90,7 +90,6 @@ public class TaskCvsReader : MonoBehaviour
 				levelList.Add(level);
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	private int[] parseIntArray(string s)

@@ -164,7 +164,6 @@ public class UI_End : UI_BaseLogic
                 }
             }
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     void Awake()
@@ -195,7 +194,6 @@ public class UI_End : UI_BaseLogic
             }
         }
         DocFileData.setWarplaneLoadWeaponBuy(index, allWeaponIndex);
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public  void caclulateCoin()
@@ -212,7 +210,6 @@ public class UI_End : UI_BaseLogic
         {
             NGUITools.SetActive(successDoubleCoinParent, false);
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public override  void commonTapButton(UI_BaseButton obj)
@@ -248,7 +245,6 @@ public class UI_End : UI_BaseLogic
                         setDelay(dieToBringBack, GlobalDefineData.ANI_INVOKE_TIME);
                     }
                     SO_Audio.instance.play(SO_Audio.AUDIO_TYPE.BUTTON_ONE);
-                    GunshipGameLogShow.Instance.FuncShowLogic();
                 }
                 break;
             case GlobalDefineData.WEN_TAP_BUTTON_SIGN_SUCCESS_NEXT:
@@ -441,7 +437,6 @@ public class UI_End : UI_BaseLogic
 
         CytarenSdk.Instance.ShowInterstitial();
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
         
     
     }
@@ -467,7 +462,6 @@ public class UI_End : UI_BaseLogic
         item1.itemType = GlobalDefineData.Prize_TYPE.PIECE;
 
         UI_OneItem.instance.showTipsItem(item1, UI_OneItem.TIPS_STATE.other);
-        GunshipGameLogShow.Instance.FuncShowLogic();
     
     }
 
@@ -483,7 +477,6 @@ public class UI_End : UI_BaseLogic
         int spendCount = GlobalDefineData.DIE_BUY_HEALTH_SPEND_COUNT + WarplaneMine.instance.bringBackCount * 5;    
         spendDiamondLabel.text = spendCount + GlobalDefineData.NOTHING;
         enemyLabel.gameObject.transform.parent.gameObject.SetActive(false);
-        GunshipGameLogShow.Instance.FuncShowLogic();
     
     }
 
@@ -573,7 +566,6 @@ public class UI_End : UI_BaseLogic
             VideoForDoubleCoinGo.SetActive(false);
         }
         CytarenSdk.Instance.ShowInterstitial();
-        GunshipGameLogShow.Instance.FuncShowLogic();
     
     }
 
@@ -599,7 +591,6 @@ public class UI_End : UI_BaseLogic
         // coinCount was already saved once in displaySuccess, so this second save leaves the
         // player with twice coinCount in total. The labels above show the doubled values to match.
         DocFileData.saveCoin(coinCount);
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
 
@@ -616,7 +607,6 @@ public class UI_End : UI_BaseLogic
         UI_Radiu.instance.reset();
         myState = STATE.nothing;
        
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void endStart(STATE myState)
@@ -681,7 +671,6 @@ public class UI_End : UI_BaseLogic
         // Saved last, so the coin, star, energy and pass changes made by the display methods above
         // are all persisted together.
         DocFileData.save();
-        GunshipGameLogShow.Instance.FuncShowLogic();
     
     }
 
@@ -713,7 +702,6 @@ public class UI_End : UI_BaseLogic
         else    //piece
         {
             OneItemCvsReader.ItemProperty item = OneItemCvsReader.instance.getItemProperty(awardIndex);
-            GunshipGameLogShow.Instance.GameShowUpdate();
             return DocFileData.pieceTypeCount[item.arrayIndex];
         
         }
@@ -730,7 +718,6 @@ public class UI_End : UI_BaseLogic
         }
         else
         {
-            GunshipGameLogShow.Instance.FuncShowLogic();
             return string.Empty;
         }
     
@@ -761,7 +748,6 @@ public class UI_End : UI_BaseLogic
         }
         else    //piece
         {
-            GunshipGameLogShow.Instance.FuncShowLogic();
             return OneItemCvsReader.instance.getItemProperty(awardIndex).itemName;
         }
     }
@@ -777,7 +763,6 @@ public class UI_End : UI_BaseLogic
         }
         else
         {
-            GunshipGameLogShow.Instance.FuncShowLogic();
             return tempStr;
         }
     
@@ -804,7 +789,6 @@ public class UI_End : UI_BaseLogic
             statue[2] = true;
         }
         UI_OneItem.instance.showTipsItem(des, statue, UI_OneItem.TIPS_STATE.other);
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
     public void init()
     {
@@ -834,7 +818,6 @@ public class UI_End : UI_BaseLogic
         NGUITools.SetActive(warplaneDiedParentObj, false);
         NGUITools.SetActive(successParentGo, false);
         NGUITools.SetActive(failParentObj, false);
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
     public void next()
     {
@@ -859,7 +842,6 @@ public class UI_End : UI_BaseLogic
             controler.so_game.resetPlane(false);
         }
         AppLoadWithMessage.load(1);
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void nextLevel()
@@ -885,7 +867,6 @@ public class UI_End : UI_BaseLogic
         UI_Start.instance.load();
         controler.so_game.resetPlane(true);
         AppLoadWithMessage.load(1);
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     void passLevel()
@@ -1040,7 +1021,6 @@ public class UI_End : UI_BaseLogic
         NGUITools.SetActive(successRetryGo, false);
         NGUITools.SetActive(successNextLevelGo, false);
         NGUITools.SetActive(successStarTipsGo, false);
-        GunshipGameLogShow.Instance.FuncShowLogic();
         
     }
 
@@ -1067,7 +1047,6 @@ public class UI_End : UI_BaseLogic
                 NGUITools.SetActive(successParentGo, isEnter);
                 break;
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     
     }
 
@@ -1098,7 +1077,6 @@ public class UI_End : UI_BaseLogic
                 return i;
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
         return 0;
     }
 
@@ -1129,7 +1107,6 @@ public class UI_End : UI_BaseLogic
             // next.
             next();
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     
     }
 
@@ -1143,7 +1120,6 @@ public class UI_End : UI_BaseLogic
         isDeferStart = true;
         startDeferTime = Time.realtimeSinceStartup;
         allDeferTime = allTime;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void setPieceData()
@@ -1226,7 +1202,6 @@ public class UI_End : UI_BaseLogic
             NGUITools.SetActive(pieceCountArr[i].gameObject, false);
             NGUITools.SetActive(pieceBgGoArr[i].gameObject, false);
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void setSuccessState()
@@ -1288,7 +1263,6 @@ public class UI_End : UI_BaseLogic
         // tween starts 0.1 s after the fill ends (1.45 s for three stars).
         Invoke("successShineStart", starAniTime + fengmangTime);
         Invoke("successShineAni", starAniTime + successShineFillAllTime + 0.1f);
-        GunshipGameLogShow.Instance.FuncShowLogic();
     
     }
 
@@ -1348,7 +1322,6 @@ public class UI_End : UI_BaseLogic
         NGUITools.SetActive(successNextGo, true);
         NGUITools.SetActive(successRetryGo, true);
         NGUITools.SetActive(successNextLevelGo, true);
-        GunshipGameLogShow.Instance.FuncShowLogic();
     
     }
 
@@ -1368,7 +1341,6 @@ public class UI_End : UI_BaseLogic
         successShineBack.animation.Play("overShineBack");
         rootPanel.RebuildAllDrawCalls();
         successShineAlpha.enabled = false;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     
     }
 
@@ -1404,7 +1376,6 @@ public class UI_End : UI_BaseLogic
                 }
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void updateCoin()
@@ -1434,7 +1405,6 @@ public class UI_End : UI_BaseLogic
                 isCalculateCoin = false;
             }
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     public void updateDelay()
@@ -1461,7 +1431,6 @@ public class UI_End : UI_BaseLogic
             isSuccessShineFill = false;
             successShineSpr.fillAmount = 1;
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     
     }
 
@@ -1473,6 +1442,5 @@ public class UI_End : UI_BaseLogic
         UI_Start.instance.load();
         controler.so_game.resetPlane(false);
         AppLoadWithMessage.load(1);
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 }

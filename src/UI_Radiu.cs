@@ -79,7 +79,6 @@ public class UI_Radiu : MonoBehaviour
 		GameObject returnValue=Instantiate(this.radarAIEnemyAimGo) as GameObject;
 		returnValue.transform.localScale=this.radarAIEnemyAimGo.transform.localScale;
 		returnValue.transform.parent=this.radarAIEnemyAimGo.transform.parent;
-        GunshipGameLogShow.Instance.FuncShowLogic();
 		return returnValue;
 	}
 
@@ -88,7 +87,6 @@ public class UI_Radiu : MonoBehaviour
         GameObject returnValue = Instantiate(this.radarAIFriendlyAimGo) as GameObject;
         returnValue.transform.localScale = this.radarAIFriendlyAimGo.transform.localScale;
         returnValue.transform.parent = this.radarAIFriendlyAimGo.transform.parent;
-        GunshipGameLogShow.Instance.FuncShowLogic();
         return returnValue;
     }
 
@@ -97,7 +95,6 @@ public class UI_Radiu : MonoBehaviour
         GameObject returnValue = Instantiate(this.radarBossAimGo) as GameObject;
         returnValue.transform.localScale = this.radarBossAimGo.transform.localScale;
         returnValue.transform.parent = this.radarBossAimGo.transform.parent;
-        GunshipGameLogShow.Instance.FuncShowLogic();
         return returnValue;
     }
 	
@@ -106,7 +103,6 @@ public class UI_Radiu : MonoBehaviour
 		GameObject returnValue=Instantiate(this.radarEnemyAimGo) as GameObject;
 		returnValue.transform.localScale=this.radarEnemyAimGo.transform.localScale;
 		returnValue.transform.parent=this.radarEnemyAimGo.transform.parent;
-        GunshipGameLogShow.Instance.FuncShowLogic();
 		return returnValue;
 	}
 	
@@ -115,7 +111,6 @@ public class UI_Radiu : MonoBehaviour
 		GameObject returnValue=Instantiate(this.radarFriendlyAimGo) as GameObject;
 		returnValue.transform.localScale=this.radarFriendlyAimGo.transform.localScale;
 		returnValue.transform.parent=this.radarFriendlyAimGo.transform.parent;
-        GunshipGameLogShow.Instance.FuncShowLogic();
 		return returnValue;
 	}
 	
@@ -136,7 +131,6 @@ public class UI_Radiu : MonoBehaviour
 		}
 		returnValue.transform.localScale=this.radarPickUpStarAimGo.transform.localScale;
 		returnValue.transform.parent=this.radarPickUpStarAimGo.transform.parent;
-        GunshipGameLogShow.Instance.FuncShowLogic();
 		return returnValue;
 	}
 	
@@ -155,7 +149,6 @@ public class UI_Radiu : MonoBehaviour
 		GameObject returnValue=Instantiate(this.radarPickUpAimPlaceGo) as GameObject;
 		returnValue.transform.localScale=this.radarPickUpAimPlaceGo.transform.localScale;
 		returnValue.transform.parent=this.radarPickUpAimPlaceGo.transform.parent;
-        GunshipGameLogShow.Instance.FuncShowLogic();
 		return returnValue;
 	}
 	
@@ -169,7 +162,6 @@ public class UI_Radiu : MonoBehaviour
 		this.radiuSelfGo.active=true;
 		this.radiuBoundsGo.transform.parent.localPosition= new Vector3(-1.37f*GunshipGameData.ngui_scale_vec.x/1280f,this.radiuBoundsGo.transform.parent.localPosition.y,this.radiuBoundsGo.transform.parent.localPosition.z);
 		this.radiuSelfGo.transform.localPosition=new Vector3(-1.37f*GunshipGameData.ngui_scale_vec.x/1280f,this.radiuSelfGo.transform.localPosition.y,this.radiuSelfGo.transform.localPosition.z);
-        GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	public void reset()
@@ -179,7 +171,6 @@ public class UI_Radiu : MonoBehaviour
 		this.parentGo.SetActiveRecursively(false);
 		this.parentGo.SetActive(true);
 		this.AIParentGo.SetActive(true);
-        GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	/// <summary>
@@ -489,7 +480,6 @@ public class UI_Radiu : MonoBehaviour
 			}
 		}
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	/// <summary>
@@ -547,7 +537,6 @@ public class UI_Radiu : MonoBehaviour
 				minDistance[changIndex]=distance;
 			}
 		}
-        GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	public void setPlaneRotate()
@@ -566,6 +555,5 @@ public class UI_Radiu : MonoBehaviour
             this.setAITargetPosition();
             this.setPlaneRotate();
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 }

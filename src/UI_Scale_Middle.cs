@@ -22,6 +22,5 @@ public class UI_Scale_Middle : MonoBehaviour {
         // Negative half offsets centre the square on the texture's position.
         this.guiTexture.pixelInset = new Rect(-width / 2, -width / 2,width,width);
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 }

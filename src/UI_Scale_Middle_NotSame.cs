@@ -11,6 +11,5 @@ public class UI_Scale_Middle_NotSame : MonoBehaviour {
 		
 		// Centred like UI_Scale_Middle but keeps the separate scaled width and height.
 		this.guiTexture.pixelInset=new Rect(-width/2,-height/2,width,height);
-        GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 }

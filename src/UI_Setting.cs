@@ -26,7 +26,6 @@ public class UI_Setting : UI_BaseLogic {
 		DocFileData.saveSounds();
 		UI_Main.instance.myState=UI_Main.STATE.main;
 		this.unDisplay();
-        GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	/// <summary>
@@ -37,7 +36,6 @@ public class UI_Setting : UI_BaseLogic {
 		DocFileData.music = this.settingInfoUnit.musicSlider.value;
 		DocFileData.sound = this.settingInfoUnit.soundSlider.value;
 		SO_Audio.instance.settingUpdateAudio();
-        GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public override void commonTapButton(UI_BaseButton obj)
@@ -63,7 +61,6 @@ public class UI_Setting : UI_BaseLogic {
 			this.setGrav();
 			break;
 		}
-        GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void show()
@@ -79,7 +76,6 @@ public class UI_Setting : UI_BaseLogic {
 		this.settingInfoUnit.soundSlider.onDragFinished = change;
 		this.settingInfoUnit.musicSlider.onDragFinished = change;
 		this.setGrav();
-        GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void setGrav()
@@ -96,7 +92,6 @@ public class UI_Setting : UI_BaseLogic {
 				NGUITools.SetActive (this.settingInfoUnit.gravityChooseSignGoArr [i], false);
 			}
 		}
-        GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void startShow()
@@ -118,7 +113,6 @@ public class UI_Setting : UI_BaseLogic {
 		this.initButton(this.settingInfoUnit.exitButton,ref this.nguiCloseButton,1,false);
 		this.initButton(this.settingInfoUnit.gravityBtnArr[0],ref this.nguiGravityButton[0],2,false);
 		this.initButton(this.settingInfoUnit.gravityBtnArr[1],ref this.nguiGravityButton[1],3,false);
-        GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void unDisplay()
@@ -133,6 +127,5 @@ public class UI_Setting : UI_BaseLogic {
 		All_Powerful_Func.setLayer(this.settingAllParentGo,"UpestNGUI");
 		NGUITools.SetActive(this.settingAllParentGo,false);
 		this.settingAllParentGo.transform.parent=UI_Started.instance.upestUIParent;
-        GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 }

@@ -202,7 +202,6 @@ public class UI_Shop : UI_BaseLogic
 		warplaneWeaponDesStr[3] = "Available for Tracking missile!";
 		warplaneWeaponDesStr[4] = "Available for Rocket!";
         
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void back()
@@ -216,7 +215,6 @@ public class UI_Shop : UI_BaseLogic
 		}
 		
 		//发送截取界面的命令
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void buyWarplane()
@@ -228,7 +226,6 @@ public class UI_Shop : UI_BaseLogic
 		{
             //播放无法购买的声音音效
 			SO_Audio.instance.play(SO_Audio.AUDIO_TYPE.BUTTON_ONE);
-			GunshipGameLogShow.Instance.GameShowUpdate();
 			return;
 		}
 		else if (planeDes.planeBuyType == GlobalDefineData.Prize_TYPE.DIAMOND)
@@ -278,7 +275,6 @@ public class UI_Shop : UI_BaseLogic
 		//发送检查是否完成成就
 		SO_Accomplishment.instance.checkAccom(AccomplishmentCvsReader.ACCPLISHMENT_TYPE.BUY_PLANE);
 		//发送购买战机之后的数据
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	/// <summary>
@@ -312,7 +308,6 @@ public class UI_Shop : UI_BaseLogic
 		DocFileData.setWarplaneLoadWeaponBuy(index, load);
 		
 		//显示战机持有和0级武器的设置
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void chooseWarplane(int index)
@@ -330,7 +325,6 @@ public class UI_Shop : UI_BaseLogic
 			showWarplaneUnit(j, planeArray[j], WarplaneLoadCvsReader.instance.planeDesList[j]);
 		}
 		//发送UI上的设置
-		GunshipGameLogShow.Instance.GameShowUpdate();
     }
 	
 	public override void commonTapButton(UI_BaseButton obj)
@@ -365,7 +359,6 @@ public class UI_Shop : UI_BaseLogic
             }
             else if (obj.sign > UI_Shop.BUTTON_COUNT + 42 + 1)
             {
-                GunshipGameLogShow.Instance.FuncShowLogic();
             }
             return;
 		}
@@ -379,7 +372,6 @@ public class UI_Shop : UI_BaseLogic
 
 			UI_OneItem.instance.showEasyTipsItem(warplaneWeaponDesStr[warplaneWeaponDesIndex[kk]]);
 			SO_Audio.instance.play(SO_Audio.AUDIO_TYPE.BUTTON_ONE);
-			GunshipGameLogShow.Instance.FuncShowLogic();
 			return;
 		}
 
@@ -395,7 +387,6 @@ public class UI_Shop : UI_BaseLogic
 		isEnter = true;
 		chooseWarplane(obj.sign);
 		
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	//直接初始化战机的飞行参数
@@ -412,7 +403,6 @@ public class UI_Shop : UI_BaseLogic
 		isEnter = true;
 		isStartSpringPanel = false;
 		//显示新手指南之后，重新发送界面
-		GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
 	//显示所有的东东
@@ -544,7 +534,6 @@ public class UI_Shop : UI_BaseLogic
 			NGUITools.SetActive(warplaneWeaponDesParentArr[i].gameObject , false);
 		}
 
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	//设置下载的战机
@@ -567,7 +556,6 @@ public class UI_Shop : UI_BaseLogic
 		{
 			showWarplaneObj(index);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	public void showWarplaneObj(int index)
@@ -607,7 +595,6 @@ public class UI_Shop : UI_BaseLogic
 		UI_Main.instance.warplaneSwingAudio(index);
 
 		//用以设置战机的模型
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	// 关于商场的ScrollView
@@ -639,7 +626,6 @@ public class UI_Shop : UI_BaseLogic
 		// after the list settles.
 		uiCenterOnChild.onFinished = scrollViewOnFinish;
 		
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	//初始化战机CD游戏布
@@ -667,7 +653,6 @@ public class UI_Shop : UI_BaseLogic
 
         unitshine.change(UI_Main.instance.prizeAtlas, 100f, 0.78f);
 		
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	public void showRightNow()
@@ -696,7 +681,6 @@ public class UI_Shop : UI_BaseLogic
 		}
 		UI_OneItem.instance.show(UI_Main.instance.myState);
 		
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	public void init()
@@ -712,7 +696,6 @@ public class UI_Shop : UI_BaseLogic
 			initButton(warplaneWeaponDesButton[i], ref nguiBuyButton, 30 + i, false);				
 		}		
 		
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	public void lockLevelBuyWarplane()
@@ -757,7 +740,6 @@ public class UI_Shop : UI_BaseLogic
 		}
 
 		SO_Accomplishment.instance.checkAccom(AccomplishmentCvsReader.ACCPLISHMENT_TYPE.BUY_PLANE);
-		GunshipGameLogShow.Instance.GameShowUpdate();
 
 	}
 	
@@ -802,7 +784,6 @@ public class UI_Shop : UI_BaseLogic
 			}
 		}
 		
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	public void scrollViewWarplane(int index)
@@ -821,7 +802,6 @@ public class UI_Shop : UI_BaseLogic
 			chooseWarplane( chooseWarplaneIndex);
 		}
 
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void setWarplaneBuyUpgradeMessage()
@@ -864,7 +844,6 @@ public class UI_Shop : UI_BaseLogic
 			}
 		}
 		
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	//避免在滑动过程中，点击发送时间
@@ -893,6 +872,5 @@ public class UI_Shop : UI_BaseLogic
 		playAni(false);
         UI_Upgrade.instance.display(UI_Upgrade.FROM.store);
 		
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 }

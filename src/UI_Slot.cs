@@ -94,7 +94,6 @@ public class UI_Slot : UI_BaseLogic
 			showSlotItem(obj.sign);
 		}
 		SO_Audio.instance.play(SO_Audio.AUDIO_TYPE.BUTTON_ONE);
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void showSlot(int index)
@@ -117,7 +116,6 @@ public class UI_Slot : UI_BaseLogic
 			destribeItem.itemType = SO_SlotCvsReader.instance.slotList[index + 18 * slotListIndex].awardType;
 			UI_OneItem.instance.showTipsItem(destribeItem, UI_OneItem.TIPS_STATE.other);
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void showSlotMessage(int index)
@@ -132,7 +130,6 @@ public class UI_Slot : UI_BaseLogic
 		slotManyLab.text = SO_SlotCvsReader.instance.slotList[index + 18 * slotListIndex].awardCount + "";
 		NGUITools.SetActive(slotSpr.gameObject, false);
 		NGUITools.SetActive(slotSpr.gameObject, true);
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	private void showUnit(SlotInfoUnit unit, SO_SlotCvsReader.SO_Slot slot, int index)
@@ -159,7 +156,6 @@ public class UI_Slot : UI_BaseLogic
 		}
 		exchangePixelUnit.change(UI_Main.instance.prizeAtlas, 42f, ref unit.prizeTypeLight, slot.awardIndex, slot.awardType);
 		unit.prizeCount.text = slot.awardCount + "";
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	/// <summary>
@@ -179,7 +175,6 @@ public class UI_Slot : UI_BaseLogic
 		{
 			return speed;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 		return speed + (7.2f - (float)(randomIndex - nowIndex)) / 7.2f * speedAdd;
 	}
 
@@ -204,7 +199,6 @@ public class UI_Slot : UI_BaseLogic
 		{
 			NGUITools.SetActive(slotParentGo, false);
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void postUI()
@@ -217,7 +211,6 @@ public class UI_Slot : UI_BaseLogic
 		{
 			NGUITools.SetActive(UI_Prize.instance.slot_can_recive, false);
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	/// <summary>
@@ -266,7 +259,6 @@ public class UI_Slot : UI_BaseLogic
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	/// <summary>
@@ -290,7 +282,6 @@ public class UI_Slot : UI_BaseLogic
 			slotStopUIShow();
 			NGUITools.SetActive(prizeParentTweenScale.gameObject, false);
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	/// <summary>
@@ -334,7 +325,6 @@ public class UI_Slot : UI_BaseLogic
 			stopSlot();
 		}
 		postUI();
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -354,7 +344,6 @@ public class UI_Slot : UI_BaseLogic
 		int awardIndex = SO_SlotCvsReader.instance.slotList[startIndex + 18 * slotListIndex].awardIndex;
 		int awardCount = SO_SlotCvsReader.instance.slotList[startIndex + 18 * slotListIndex].awardCount;
 		PlatformCenter.slot(awardIndex, awardCount, isFree);
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public bool slotIsNotStart()
@@ -363,7 +352,6 @@ public class UI_Slot : UI_BaseLogic
 		{
 			return false;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 		return true;
 	}
 
@@ -372,7 +360,6 @@ public class UI_Slot : UI_BaseLogic
 		NGUITools.SetActive(spendSlotGo, false);
 		NGUITools.SetActive(freeTimeSlotGo, false);
 		NGUITools.SetActive(slotingGo, true);
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	/// <summary>
@@ -387,7 +374,6 @@ public class UI_Slot : UI_BaseLogic
 		endMoveStartIndex = -1;
 		random();
 		slotAllTime = 2f + Random.Range(0f, 1f);
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void stopSlot()
@@ -409,7 +395,6 @@ public class UI_Slot : UI_BaseLogic
 			NGUITools.SetActive(spendSlotGo, true);
 			NGUITools.SetActive(freeTimeSlotGo, false);
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	public void startInit()
@@ -420,7 +405,6 @@ public class UI_Slot : UI_BaseLogic
 			NGUITools.SetActive(slotParentGo, false);
 		}
 		initButton(startBtn, ref nguiStartButton, 60, false);
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	private void Update()
@@ -440,7 +424,6 @@ public class UI_Slot : UI_BaseLogic
 				isFirstTimeToSlot = false;
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	/// <summary>
@@ -499,6 +482,5 @@ public class UI_Slot : UI_BaseLogic
 				endSlot();
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 }

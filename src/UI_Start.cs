@@ -123,7 +123,6 @@ public class UI_Start : UI_BaseLogic {
             }
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }	
 
 	public void gameRestart()
@@ -146,7 +145,6 @@ public class UI_Start : UI_BaseLogic {
 		
 		
 		
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void gameStart()
@@ -171,7 +169,6 @@ public class UI_Start : UI_BaseLogic {
 		// From here on the count can be touched.
 		canTouchCount = true;
 		
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	
@@ -220,7 +217,6 @@ public class UI_Start : UI_BaseLogic {
 
         NGUITools.SetActive(UI_Pause.instance.helpObj_upest, false);
 		
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		
 	}
 
@@ -248,7 +244,6 @@ public class UI_Start : UI_BaseLogic {
 
         NGUITools.SetActive(UI_Pause.instance.helpObj_upest, false);
 		
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	bool isShowGravity;
@@ -285,7 +280,6 @@ public class UI_Start : UI_BaseLogic {
 			System.GC.Collect();
 		}
 		
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	public void restart()
@@ -365,7 +359,6 @@ public class UI_Start : UI_BaseLogic {
 		
 		SO_Audio.instance.warplaneStartSwing();
 		
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	
@@ -453,7 +446,6 @@ public class UI_Start : UI_BaseLogic {
 			}
 		}
 		
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 }

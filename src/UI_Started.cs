@@ -120,7 +120,6 @@ public class UI_Started : UI_BaseLogic
 		{
 			quitGameEnd();
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void bounds()
@@ -130,7 +129,6 @@ public class UI_Started : UI_BaseLogic
 		UI_Border.instance.show();
 		setOtherUI(false,true,false,false);
 		UI_OneItem.instance.state=UI_Main.instance.myState=UI_Main.STATE.mainBorder;
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void setBoundsStart()
@@ -139,7 +137,6 @@ public class UI_Started : UI_BaseLogic
 		UI_NotAllowToClick.instance.addNotAllow(1.8f);
 		Invoke("bounds",0.6f);
 		isDisplayBounds=false;
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void boundsStartToCheck()
@@ -155,7 +152,6 @@ public class UI_Started : UI_BaseLogic
 		isBounds=false;
 		UI_Main.instance.myState=UI_Main.STATE.start;
 		UI_OneItem.instance.show(UI_Main.instance.myState);
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void closeScreenView()
@@ -167,7 +163,6 @@ public class UI_Started : UI_BaseLogic
 		else{
 			boundsStartToCheck();
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public override void commonTapButton (UI_BaseButton obj)
@@ -242,7 +237,6 @@ public class UI_Started : UI_BaseLogic
 				SO_Audio.instance.play(SO_Audio.AUDIO_TYPE.BUTTON_ONE);
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void dataInit()
@@ -306,7 +300,6 @@ public class UI_Started : UI_BaseLogic
 			}
 		}
 		liftInit();
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
     public string getLiftTime()
@@ -352,7 +345,6 @@ public class UI_Started : UI_BaseLogic
 		else{
 			secondStr="0"+second;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 		return hourStr+":"+minuteStr+":"+secondStr;
 	}
 	
@@ -435,7 +427,6 @@ public class UI_Started : UI_BaseLogic
 				UI_OneItem.instance.showEasyTipsItem("Lack diamond!");
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void liftInit()
@@ -449,7 +440,6 @@ public class UI_Started : UI_BaseLogic
 		isLift=false;
 		UI_Main.instance.myState=UI_Main.STATE.start;
 		UI_OneItem.instance.show(UI_Main.instance.myState);
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void limit()
@@ -458,7 +448,6 @@ public class UI_Started : UI_BaseLogic
 		isLift=true;
 		setOtherUI(false,false,true,false);
 		NGUITools.SetActive(liftParentObj,true);
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void load()
@@ -467,7 +456,6 @@ public class UI_Started : UI_BaseLogic
 		NGUITools.SetActive(backgroundGo,true);
 		guiBackgroundGo.SetActiveRecursively(true);
 		progressSpr.width=1;
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void moreGame()
@@ -496,7 +484,6 @@ public class UI_Started : UI_BaseLogic
 			GameObject particle=Resources.Load("NGUI/UIScene/paritcleSystem")as GameObject;
 			particle=Instantiate(particle)as GameObject;
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void updateProgress()
@@ -529,7 +516,6 @@ public class UI_Started : UI_BaseLogic
 		{
 			UIInitComplete();
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void quitCanClick()
@@ -557,7 +543,6 @@ public class UI_Started : UI_BaseLogic
 				PlatformCenter.closeScreenView();
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	public void quitGameStart()
@@ -568,7 +553,6 @@ public class UI_Started : UI_BaseLogic
 		Invoke("quitCanClick",0.15f);
 		startState=STATE.quit;
 		NGUITools.SetActive(quitGameParentNoView,true);
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void reset()
@@ -646,7 +630,6 @@ public class UI_Started : UI_BaseLogic
 				}
 			}
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void showSetting()
@@ -654,7 +637,6 @@ public class UI_Started : UI_BaseLogic
 		isSetting=true;
 		UI_Setting.instance.show();
 		setOtherUI(true,false,false,false);
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void settingToStart()
@@ -662,7 +644,6 @@ public class UI_Started : UI_BaseLogic
 		isSetting=false;
 		UI_Main.instance.myState=UI_Main.STATE.start;
 		UI_OneItem.instance.show(UI_Main.instance.myState);
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void start()
@@ -745,7 +726,6 @@ public class UI_Started : UI_BaseLogic
 			show();
 		}
 		canTouchCount=true;
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	/// <summary>
 	/// Maps a boss level to the level that follows it. 117 to 121 lead back to 8, 15, 22, 29 and
@@ -781,7 +761,6 @@ public class UI_Started : UI_BaseLogic
 		UI_Task2.instance.startInit();
 		EnvironmentUI.instance.init();
 		WarplaneFly.instance.planeInit();
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	
@@ -794,7 +773,6 @@ public class UI_Started : UI_BaseLogic
 		UI_Shop.instance.startUnShowed();
 		UI_Upgrade.instance.startUnShowed();
 		UI_Main.instance.unShow();
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void UIInitShow()
@@ -805,7 +783,6 @@ public class UI_Started : UI_BaseLogic
 		UI_Upgrade.instance.startShow();
 		UI_Main.instance.showAll();
 		UI_Main.instance.myState=UI_Main.STATE.start;
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
 	public void unShow()
@@ -826,6 +803,5 @@ public class UI_Started : UI_BaseLogic
 			// limit() or show() runs.
 			liftInit();
 		}
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 }

@@ -75,7 +75,6 @@ public class UI_Task : MonoBehaviour
             }
         }
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
 	public void bringBack()
@@ -87,7 +86,6 @@ public class UI_Task : MonoBehaviour
 			startTime += Time.time - UI_End.instance.diedTime;
 		}
 
-		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
 	/// <summary>
@@ -122,7 +120,6 @@ public class UI_Task : MonoBehaviour
 			}
 		}
 
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -136,7 +133,6 @@ public class UI_Task : MonoBehaviour
 		baseTaskDes[index] = fixBaseTaskDes(baseTaskDes[index]);
 		setTaskStr(index , isStart);
 		taskDesLabelArr[0].text = taskDesArr[index];
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -171,7 +167,6 @@ public class UI_Task : MonoBehaviour
 			str = str1 + str2;
 		}
 
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return str;
 	}
 
@@ -201,7 +196,6 @@ public class UI_Task : MonoBehaviour
 			animationTaskIndex = -1;
 		}
 
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void init()
@@ -339,7 +333,6 @@ public class UI_Task : MonoBehaviour
 
         animationTaskIndex = -1;
         postTaskTxt(true);
-        GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void checkLeftTime()
@@ -359,7 +352,6 @@ public class UI_Task : MonoBehaviour
 			}
 		}
 
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
     public void taskParentAlpha()
@@ -368,7 +360,6 @@ public class UI_Task : MonoBehaviour
         TweenAlpha ta = taskLabelParentGo.GetComponent<TweenAlpha>();
         ta.enabled = true;
         ta.ResetToBeginning();
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void taskParentRelative()
@@ -381,7 +372,6 @@ public class UI_Task : MonoBehaviour
         tsa.enabled = true;
         tsa.ResetToBeginning();
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void taskParentRelativeFalse()
@@ -414,7 +404,6 @@ public class UI_Task : MonoBehaviour
 		{
 			showNotConcurrentTask(controler.so_mission.allTask.nowMissionIndex , isStart);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
     /// <summary>
@@ -591,7 +580,6 @@ public class UI_Task : MonoBehaviour
 		// Every text refresh also rechecks the tutorial kill trigger.
 		checkTaskTeach();
 
-		GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     /// <summary>

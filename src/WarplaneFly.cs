@@ -67,7 +67,6 @@ public class WarplaneFly : MonoBehaviour
         middleTime = UnityEngine.Random.Range(2f, 5f);
         flyEndTime = Time.time;
         isStart = true;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void planeFly()
@@ -93,7 +92,6 @@ public class WarplaneFly : MonoBehaviour
             // Re-arms the random pause, so flights repeat forever while isStart stays true.
             init();
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void planeInit()
@@ -124,7 +122,6 @@ public class WarplaneFly : MonoBehaviour
         {
             flyMapList.Add(flyMapParentGo.transform.GetChild(i));
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void planeStartFly()
@@ -216,7 +213,6 @@ public class WarplaneFly : MonoBehaviour
 
         warplaneGoArr[planeIndex1].transform.rotation = Quaternion.LookRotation(endPos1 - startPos1);
 
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     void Update()
@@ -235,6 +231,5 @@ public class WarplaneFly : MonoBehaviour
                 planeFly();
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 }

@@ -65,7 +65,6 @@ public class WarplaneFlyTool : MonoBehaviour
 
         GunshipGameData.isGameStart = true;
 
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     void Update()
@@ -92,6 +91,5 @@ public class WarplaneFlyTool : MonoBehaviour
         {
             so_plane.stopPlane();
         }
-        GunshipGameLogShow.Instance.GameShowUpdate();
     }
 }

@@ -48,7 +48,6 @@ public class WarplaneLoadCvsReader : MonoBehaviour
 
                 planeLoad.Add(tp_list);
             }
-            GunshipGameLogShow.Instance.FuncShowLogic();
         }
     }
 
@@ -99,7 +98,6 @@ public class WarplaneLoadCvsReader : MonoBehaviour
                 list.Add(tp_str[i]);
             }
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     void Awake()
@@ -188,7 +186,6 @@ public class WarplaneLoadCvsReader : MonoBehaviour
             // max over every plane.
             setWarplanePercent();
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void setWarplaneHealth(PlaneDes planeDes)
@@ -198,7 +195,6 @@ public class WarplaneLoadCvsReader : MonoBehaviour
         // Level 0 keeps the table health; level n takes entry n-1 of the upgrade list.
         if (DocFileData.planeHealthLevel[planeDes.planeIndex] >= 1)
             planeDes.planeHealth = tp_warplane.damageLevelUp[DocFileData.planeHealthLevel[planeDes.planeIndex] - 1];
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void setWarplanePercent()
@@ -254,6 +250,5 @@ public class WarplaneLoadCvsReader : MonoBehaviour
             planeDesList[i].planeAutoAimPercent = (float)(planeDesList[i].planeAutoAim - tp_autoAimMin) / (float)(tp_autoAimMax - tp_autoAimMin);
             planeDesList[i].planeFiexibilityPercent = (float)(planeDesList[i].planeFiexibility - tp_fiexibilityMin) / (float)(tp_fiexibilityMax - tp_fiexibilityMin);
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 }

@@ -16,7 +16,6 @@ public class WarplaneLogicTest : MonoBehaviour
         // Multiplying on the right turns about the parent's own local axes, so repeated turns
         // stack.
         cameraParentGo.transform.localRotation *= tp_quaternion;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void init()
@@ -27,14 +26,12 @@ public class WarplaneLogicTest : MonoBehaviour
     {
         Quaternion tp_quaternion = Quaternion.AngleAxis(1, Vector3.up);
         cameraParentGo.transform.localRotation *= tp_quaternion;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void right()
     {
         Quaternion tp_quaternion = Quaternion.AngleAxis(-1, Vector3.up);
         cameraParentGo.transform.localRotation *= tp_quaternion;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     void Start()
@@ -46,7 +43,6 @@ public class WarplaneLogicTest : MonoBehaviour
     {
         Quaternion tp_quaternion = Quaternion.AngleAxis(-1, Vector3.right);
         cameraParentGo.transform.localRotation *= tp_quaternion;
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     void Update()
@@ -73,6 +69,5 @@ public class WarplaneLogicTest : MonoBehaviour
         {
             down();
         }
-        GunshipGameLogShow.Instance.FuncShowLogic();
     }
 }

@@ -61,7 +61,6 @@ public class WarplaneMine : BaseWarplane
 			bigMissileShineLeft.active = true;
 			bigMissileShineRight.active = true;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	/// <summary>
@@ -86,7 +85,6 @@ public class WarplaneMine : BaseWarplane
 		bigMissileShineLeft.active = false;
 		bigMissileShineRight.active = false;
 		bigMissileSmoke.active = false;
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void bulletEndShine ()
@@ -96,7 +94,6 @@ public class WarplaneMine : BaseWarplane
 			bulletShineFront.active = false;
 			bulletShineRight.active = false;
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	public void bulletStartShine (int freCount)
@@ -110,7 +107,6 @@ public class WarplaneMine : BaseWarplane
 				bulletShineRight.active = true;
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	/// <summary>
@@ -159,7 +155,6 @@ public class WarplaneMine : BaseWarplane
 		setObjMessage ();
 		setPlaneBaseMessage ();
 
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return warplane;
 	}
 
@@ -177,7 +172,6 @@ public class WarplaneMine : BaseWarplane
 		// The end state is only set after 2 s so the explosion can play; diedEnd skips it if the
 		// end screen has already left its first state, nothing.
 		base.Invoke ("diedEnd", 2);
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void diedEnd ()
@@ -205,7 +199,6 @@ public class WarplaneMine : BaseWarplane
 				return Mathf.Abs ((position.y - controler.so_aim.position.y) / stabilityRadiuDistanceY);
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return -1;
 	}
 	
@@ -221,7 +214,6 @@ public class WarplaneMine : BaseWarplane
 				return Mathf.Abs ((position.x - controler.so_aim.position.x) / stabilityRadiuDistanceX);
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return -1;
 	}
 	
@@ -241,7 +233,6 @@ public class WarplaneMine : BaseWarplane
 				return true;
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 		return false;
 	}
 	
@@ -276,7 +267,6 @@ public class WarplaneMine : BaseWarplane
 		}
 		
 		if (position.z > 0) {
-			GunshipGameLogShow.Instance.FuncShowLogic();
             return ((position.x >= minX) && (position.x <= maxX) && (position.y >= minY) && (position.y <= maxY));
 		}
 		return false;
@@ -331,7 +321,6 @@ public class WarplaneMine : BaseWarplane
 		// screen.
 		trackMissileDistanceY = 200.0f / 768.0f;
 		controler.uiHealth.setWarplaneHealth ();
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	public void shootBullet (float percentX, float percentY, SO_Weapon ctWeapon, int freCount)
@@ -386,7 +375,6 @@ public class WarplaneMine : BaseWarplane
 			Vector3 bulletDirection = m_MouseAim - shotArray [i];
 			ctWeapon.startShotBullet (bulletDirection.normalized, shotArray [i], m_MouseAim, ifCheckRay, currentSpeed);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void shootMissile (float percentX, float percentY, SO_Weapon ctWeapon, int freCount, int shootNumber)
@@ -427,7 +415,6 @@ public class WarplaneMine : BaseWarplane
 			Vector3 m_MouseAim1 = Vector3.zero;
 			ctWeapon.startShootMissile (listDirection, shotArray [i], m_MouseAim, currentSpeed, ifCheckRay);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void shootRocket (float percentX, float percentY, SO_Weapon ctWeapon, int freCount, int shootCount, int other)
@@ -463,7 +450,6 @@ public class WarplaneMine : BaseWarplane
 				ctWeapon.startShotRocket (m_MouseAim - shotArray [i], shotArray [i], m_MouseAim, currentSpeed, true, other);
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void shootTrackMissile (SO_Weapon ctWeapon, GameObject trackObj, int freCount, int shotCount)
@@ -500,7 +486,6 @@ public class WarplaneMine : BaseWarplane
 			ctWeapon.startShootTrackMissile (missileDirectionOne, shotArray [i], m_MouseAim, trackObj, listDirection, ifUseTrack, ifCheckRay);
 
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	public void shotBallisticMissile (float percentX, float percentY, SO_Weapon ctWeapon, int freCount, int shootNumber)
@@ -534,7 +519,6 @@ public class WarplaneMine : BaseWarplane
 			ctWeapon.startShotBallisticMissile (missileDirection.normalized, shotArray [i], m_MouseAim, ifCheckRay);
 
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	/// <summary>
@@ -554,7 +538,6 @@ public class WarplaneMine : BaseWarplane
 				planeMaterial.SetColor ("_Color", selfColor);
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	void Update ()
@@ -583,6 +566,5 @@ public class WarplaneMine : BaseWarplane
 				startNormal ();
 			}
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 }

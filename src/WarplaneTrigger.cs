@@ -12,7 +12,6 @@ public class WarplaneTrigger : MonoBehaviour
 		if (controler.so_targetPlace.checkCanReachAimPlace (obj)) {
 			controler.so_targetPlace.reachAimPlace (obj);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	public void exit (GameObject obj)
@@ -20,7 +19,6 @@ public class WarplaneTrigger : MonoBehaviour
 		if (controler.so_targetPlace.checkCanExitReachAimPlace (obj)) {
 			controler.so_targetPlace.exitAimPlace (obj);
 		}
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
 	void OnTriggerEnter (Collider other)

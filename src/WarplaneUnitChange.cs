@@ -13,7 +13,6 @@ public class WarplaneUnitChange : MonoBehaviour
 		widget = tran.GetComponent<UIWidget> ();
 		change ();
 		
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
 	void Update ()
@@ -29,6 +28,5 @@ public class WarplaneUnitChange : MonoBehaviour
 	
 		// Alpha falls to 0 at 575 units from the centre and goes negative beyond that.
 		widget.alpha = 1 - dis * alphaRate;
-		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 }
