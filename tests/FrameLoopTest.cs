@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 2: a first-commit script runs on the engine stand-in through frames.
+// A first-commit script runs on the engine stand-in through frames.
 public class FrameLoopTest
 {
 	[Fact]

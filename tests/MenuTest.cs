@@ -4,7 +4,7 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-// Issue 4: the jobs of the start and the menu scene, played through the host as a player would.
+// The jobs of the start and the menu scene, played through the host as a player would.
 public class MenuTest : IDisposable
 {
 	readonly string file = Path.Combine(Path.GetTempPath(), "menutest-" + Guid.NewGuid().ToString("N") + ".json");

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Host;
 using Xunit;
 
-// Issue 3: each new reader parses its shipped table, and a lookup returns the row its caller expects.
+// Each new reader parses its shipped table, and a lookup returns the row its caller expects.
 public class ReadersTest
 {
 	// A new start: scene 0 makes the persistent readers, which parse once into their instance.

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Issue 3: the saved player state (DocFileData) over PlayerPrefs.
+// The saved player state (DocFileData) over PlayerPrefs.
 public class SaveDataTest
 {
 	// A new start: PlayerPrefs read from the file, DocFileData loaded again.

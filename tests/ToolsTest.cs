@@ -4,7 +4,7 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-// Issue 8: the level-design tools run in the host (`tool ...`) and write files the game reads back as it does in a level.
+// The level-design tools run in the host (`tool ...`) and write files the game reads back as it does in a level.
 public class ToolsTest : IDisposable
 {
 	readonly string dir = Path.Combine(Path.GetTempPath(), "toolstest-" + Guid.NewGuid().ToString("N"));

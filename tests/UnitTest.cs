@@ -5,7 +5,7 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-// Issue 5: a level's squads in the host's scene 2 (levels 20-24 hold one squad of each unit kind): they spawn, move,
+// A level's squads in the host's scene 2 (levels 20-24 hold one squad of each unit kind): they spawn, move,
 // fire, take damage, die with their effect, count for the mission and give their pool slot back.
 public class UnitTest : IDisposable
 {

@@ -5,7 +5,7 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-// Issue 6: the player's weapons, lock-on, pickups and tilt steering in the host's scene 2, fired and flown from the HUD.
+// The player's weapons, lock-on, pickups and tilt steering in the host's scene 2, fired and flown from the HUD.
 public class WeaponTest : IDisposable
 {
 	readonly string file = Path.Combine(Path.GetTempPath(), "weapontest-" + Guid.NewGuid().ToString("N") + ".json");
