@@ -39,7 +39,7 @@ public class BossOfEnemyUI : UI_BaseLogic
     /// Level id of boss type 0 at difficulty 0. Each boss type spans 8 consecutive level ids, so
     /// type 1 at difficulty 3 is 101 + 8 + 3 = 112.
     /// </summary>
-    int bossStartLevelIndex = 101;
+    int bossStartLevelIndex = GlobalDefineData.BOSS_START_LEVEL;
 
     int bossLastTimes;
 

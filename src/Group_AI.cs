@@ -391,7 +391,7 @@ public class Group_AI : MonoBehaviour
 				group.myGroup.grounpMember = new List_AI.MEMBER();
 				group.listAI.initMember(group.myGroup.grounpMember);
 				group.myGroup.grounpMember.planeEveryListCount[reducePlaneType] = 1;
-				if (GunshipGameData.level < 101)
+				if (GunshipGameData.level < GlobalDefineData.BOSS_START_LEVEL)
 				{
 					group.myGroup.speed = 120f;
 				}

@@ -483,7 +483,7 @@ public class List_AI : MonoBehaviour {
 						planeAIList[j].list[grounpMember.planeEveryListCount[j]].transform.rotation = Quaternion.identity;
 						planeAIList[j].list[grounpMember.planeEveryListCount[j]].name = loadGrounpMessage.transform.GetChild(i).name;
 						grounpMember.planeEveryListCount[j]++;
-					}else if(GunshipGameData.level >= 101){ 
+					}else if(GunshipGameData.level >= GlobalDefineData.BOSS_START_LEVEL){ 
 						float positionY = All_Powerful_Func.setPositionY(loadGrounpMessage.transform.GetChild(i).position);
 						planeAIList[j].list[grounpMember.planeEveryListCount[j]].transform.position = new Vector3(loadGrounpMessage.transform.GetChild(i).position.x, positionY, loadGrounpMessage.transform.GetChild(i).position.z);
 						planeAIList[j].list[grounpMember.planeEveryListCount[j]].transform.rotation = Quaternion.identity;

@@ -162,7 +162,7 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
     public void initUI()
     {
         // The meter stays hidden until levelPass reaches 4 or the power tutorial has been done.
-        if ((DocFileData.isStartPower == 0) && (DocFileData.levelPass < 4))
+        if ((DocFileData.isStartPower == 0) && (DocFileData.levelPass < GlobalDefineData.POWER_START_LEVEL))
         {
             this.isStartPower = false;
         }
@@ -171,7 +171,7 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
             this.isStartPower = true;
         }
         // On the tutorial level the bar is filled to 500 and the tutorial starts after 3 seconds.
-        if ((DocFileData.isStartPower == 0) && (DocFileData.levelPass == 4))
+        if ((DocFileData.isStartPower == 0) && (DocFileData.levelPass == GlobalDefineData.POWER_START_LEVEL))
         {
             this.isTriggerPower = true;
             DocFileData.powerCount = 500;

@@ -127,7 +127,7 @@ public class SO_Game : MonoBehaviour {
 	}
 	public void resetPlane(bool isSucc) {
 		// Level 13 puts back the stored plane choice and its weapon load string.
-		if(GunshipGameData.level == 13) {
+		if(GunshipGameData.level == GlobalDefineData.GIVE_PLANE_TRACKING_MISSILE) {
 			DocFileData.choosePlaneIndex = oldWarplaneIndex;
 			DocFileData.planeLoadWeaponStr[DocFileData.choosePlaneIndex] = oldStr;
 			// After a win on level 13, the combine purchase flag is raised only when warplane 2 is

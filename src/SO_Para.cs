@@ -20,7 +20,7 @@ public class SO_Para : MonoBehaviour {
 	/// Levels from 101 upward are treated as boss levels.
 	/// </summary>
 	public bool checkIsBossLevel(){
-		if(GunshipGameData.level >= 101){
+		if(GunshipGameData.level >= GlobalDefineData.BOSS_START_LEVEL){
 			return true;
 		}
 		else {
@@ -35,7 +35,7 @@ public class SO_Para : MonoBehaviour {
 	/// </summary>
 	public int getBossIndex(){
 		int tempLevel = GunshipGameData.level;
-		tempLevel -= 101;
+		tempLevel -= GlobalDefineData.BOSS_START_LEVEL;
 		if(tempLevel / 8 == 0){
 			return 101;
 		}

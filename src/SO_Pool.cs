@@ -1151,7 +1151,7 @@ public class SO_Pool : MonoBehaviour
 
 		// Levels from 101 up count in blocks of 8. Only the third block (levels 117 to 124) shifts
 		// the budget toward missiles; it lowers the bullet cap and raises the other caps by 1.2.
-		if (GunshipGameData.level >= 101 && (GunshipGameData.level - 101) / 8 == 2)
+		if (GunshipGameData.level >= GlobalDefineData.BOSS_START_LEVEL && (GunshipGameData.level - GlobalDefineData.BOSS_START_LEVEL) / 8 == 2)
 		{
 			bulletMaxModel = (int)(bulletMaxModel * 0.7f);
 			missileMaxModel = (int)(missileMaxModel * 1.2f);
@@ -1252,7 +1252,7 @@ public class SO_Pool : MonoBehaviour
 					// A weapon is sized only when the lock check passes, or on level 13 or in the
 					// tutorial. setWeaponLevelInit uses the same test, so a weapon gets level data
 					// only when it also has a pool.
-					if ((DocFileData.checkThisWeaponIsLocked(wp.arrayIndex) || GunshipGameData.level == 13 || GunshipGameData.isTeach))
+					if ((DocFileData.checkThisWeaponIsLocked(wp.arrayIndex) || GunshipGameData.level == GlobalDefineData.GIVE_PLANE_TRACKING_MISSILE || GunshipGameData.isTeach))
 					{
 						switch (wp.type) {
 
@@ -1773,7 +1773,7 @@ public class SO_Pool : MonoBehaviour
 			{
 				ArmamentPropertyCvsReader.ArmamentProperty wp = ArmamentPropertyCvsReader.instance.getWeaponProperty(All_Powerful_Func.parseStrToInt(groundAIs[i]));
 				{
-					if ((DocFileData.checkThisWeaponIsLocked(wp.arrayIndex) || GunshipGameData.level == 13 || GunshipGameData.isTeach))
+					if ((DocFileData.checkThisWeaponIsLocked(wp.arrayIndex) || GunshipGameData.level == GlobalDefineData.GIVE_PLANE_TRACKING_MISSILE || GunshipGameData.isTeach))
 					{
 						switch (wp.type)
 						{

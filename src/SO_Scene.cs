@@ -173,7 +173,7 @@ public class SO_Scene : MonoBehaviour {
     public bool checkIsBossLevel() {
         // Levels 101 and above are boss levels. getBossIndex groups them by eight: 101-108 map to
         // 101, 109-116 map to 109, and everything higher maps to 117.
-        if (GunshipGameData.level >= 101) {
+        if (GunshipGameData.level >= GlobalDefineData.BOSS_START_LEVEL) {
             return true;
         }
         return false;
@@ -349,7 +349,7 @@ public class SO_Scene : MonoBehaviour {
 
     //获取Boss的场景索引
     public int getBossIndex() {
-        int tempLevel = GunshipGameData.level - 101;
+        int tempLevel = GunshipGameData.level - GlobalDefineData.BOSS_START_LEVEL;
         if ((tempLevel / 8) == 0) {
             return 101;
         } else if ((tempLevel / 8) == 1) {
@@ -362,7 +362,7 @@ public class SO_Scene : MonoBehaviour {
     //获取Boss的场景索引的文件Index
     public int getBossLineIndex() {
 
-        int tempLevel = GunshipGameData.level - 101;
+        int tempLevel = GunshipGameData.level - GlobalDefineData.BOSS_START_LEVEL;
         if ((tempLevel / 8) == 0) {
             return 42;
         } else if ((tempLevel / 8) == 1) {

@@ -148,7 +148,7 @@ public class SO_Weapon : MonoBehaviour
                 ArmamentPropertyCvsReader.ArmamentProperty weaponProperty = ArmamentPropertyCvsReader.instance.getWeaponProperty(All_Powerful_Func.parseStrToInt(array[i]));
                 // Only weapons passing the lock check are built, except on level 13 or in the
                 // tutorial where every listed weapon is built.
-                if (DocFileData.checkThisWeaponIsLocked(weaponProperty.arrayIndex) || GunshipGameData.level == 13 || GunshipGameData.isTeach)
+                if (DocFileData.checkThisWeaponIsLocked(weaponProperty.arrayIndex) || GunshipGameData.level == GlobalDefineData.GIVE_PLANE_TRACKING_MISSILE || GunshipGameData.isTeach)
                 {
                     GameObject gameObject = UnityEngine.Object.Instantiate(this.weaponControler) as GameObject;
                     switch (weaponProperty.type)
@@ -210,7 +210,7 @@ public class SO_Weapon : MonoBehaviour
         // tutorial (if the lock check fails), and the tutorial then forces 8.
         if (perperty.nowClip <= 32 && perperty.type == Armament.TYPE.targetMissile)
         {
-            if (GunshipGameData.level == 13 || GunshipGameData.isTeach)
+            if (GunshipGameData.level == GlobalDefineData.GIVE_PLANE_TRACKING_MISSILE || GunshipGameData.isTeach)
             {
                 if (!DocFileData.checkThisWeaponIsLocked(perperty.arrayIndex))
                 {

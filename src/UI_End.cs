@@ -642,7 +642,7 @@ public class UI_End : UI_BaseLogic
             
             // Levels from 101 up are boss stages and cost BOSS_ENERGY_COUNT instead of
             // ENERGY_COUNT.
-            if (GunshipGameData.level < 101)
+            if (GunshipGameData.level < GlobalDefineData.BOSS_START_LEVEL)
             {
                 DocFileData.saveEnemy(-GlobalDefineData.ENERGY_COUNT, false);
             }
@@ -899,7 +899,7 @@ public class UI_End : UI_BaseLogic
             // Boss stages are cleared in a fixed order derived from the pass counter p: 101 +
             // (p-1)/3 + (p-1)%3*8. p=1 gives 101, p=2 gives 109, p=3 gives 117, p=4 gives 102.
             // Only clearing the stage the counter points at advances it.
-            int BossLevelIndex = 101 + (DocFileData.BosslevelPass_xt - 1) / 3 + (DocFileData.BosslevelPass_xt - 1) % 3 * 8;
+            int BossLevelIndex = GlobalDefineData.BOSS_START_LEVEL + (DocFileData.BosslevelPass_xt - 1) / 3 + (DocFileData.BosslevelPass_xt - 1) % 3 * 8;
             if (BossLevelIndex == GunshipGameData.level)
             {
                 DocFileData.BosslevelPass_xt++;
@@ -981,7 +981,7 @@ public class UI_End : UI_BaseLogic
         }
 
         //任务
-        if (GunshipGameData.level >= 101)
+        if (GunshipGameData.level >= GlobalDefineData.BOSS_START_LEVEL)
         {
             SO_DailyTask.instance.checkDailyTaskComplete(DailyTaskCvsReader.Task_TYPE.CHALLENGE_IN_BOSS);
             SO_Accomplishment.instance.checkAccom(AccomplishmentCvsReader.ACCPLISHMENT_TYPE.KILL_BOSS);
@@ -999,7 +999,7 @@ public class UI_End : UI_BaseLogic
         }
 
 
-        if (DocFileData.levelPass > 7 && DocFileData.isPlayBoss == 0)
+        if (DocFileData.levelPass > GlobalDefineData.CAN_PLAY_BOSS_PASS_MIN_LEVEL && DocFileData.isPlayBoss == 0)
         {
             // The server weekly day index is used when the server time is known (non-zero);
             // otherwise the phone's day is used.

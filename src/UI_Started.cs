@@ -687,7 +687,7 @@ public class UI_Started : UI_BaseLogic
 			UI_OneItem.instance.show(UI_Main.instance.myState);
 			// Levels 1 to 100 that are not a multiple of 7 step forward by one and are capped at
 			// 42. Levels from 101 up are boss levels and take their follow-up from bossNextlevel.
-			if(GunshipGameData.level<101&&GunshipGameData.level%7!=0)
+			if(GunshipGameData.level<GlobalDefineData.BOSS_START_LEVEL&&GunshipGameData.level%7!=0)
 			{
 				GunshipGameData.level++;
 				if(GunshipGameData.level>42)
@@ -695,14 +695,14 @@ public class UI_Started : UI_BaseLogic
 					GunshipGameData.level=42;
 				}
 			}
-			else if(GunshipGameData.level>=101)
+			else if(GunshipGameData.level>=GlobalDefineData.BOSS_START_LEVEL)
 			{
 				GunshipGameData.level=bossNextlevel(GunshipGameData.level);
 			}
 			else{
 				// A multiple of 7 below 101 maps to the first of its group's three boss levels; the
 				// other two follow through bossNextlevel. Example: level 14 gives 101+(2-1) = 102.
-				GunshipGameData.level=101+(GunshipGameData.level/7-1);
+				GunshipGameData.level=GlobalDefineData.BOSS_START_LEVEL+(GunshipGameData.level/7-1);
 			}	
 			
 			
