@@ -119,7 +119,7 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
                 if (this.isEndSupplyed)
                 {
                     DocFileData.powerCount -= (int) Mathf.Round(this.endSupplingPercent * 500f);
-                    this.percentCurrent = ((float) DocFileData.powerCount) / 500f;
+                    this.percentCurrent = DocFileData.powerCount / 500f;
                     this.supplyPercent(this.endSupplingPercent);
                 }
             }
@@ -154,7 +154,7 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
     public void init()
     {
         // Example: powerCount 250 gives 0.5.
-        this.percentCurrent = ((float) DocFileData.powerCount) / 500f;
+        this.percentCurrent = DocFileData.powerCount / 500f;
         this.display();
         this.initUI();
     }
@@ -179,7 +179,7 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
             this.display();
             base.Invoke("teachPowerStart", 3f);
         }
-        this.percentCurrent = ((float) DocFileData.powerCount) / 500f;
+        this.percentCurrent = DocFileData.powerCount / 500f;
         if (!this.isStartPower)
         {
             NGUITools.SetActive(this.switchParentGo, false);
@@ -233,7 +233,7 @@ public class SO_CameraShotFarAndNear : UI_BaseLogic
         // Clears pending supply so a refill queued before reset is not replayed.
         this.isSwitched = this.isSupplyed = this.isEndSupplyed = false;
         this.endSupplingPercent = 0f;
-        this.percentCurrent = ((float) DocFileData.powerCount) / 500f;
+        this.percentCurrent = DocFileData.powerCount / 500f;
         this.display();
         this.initUI();
         this.isFar = this.isNear = false;
