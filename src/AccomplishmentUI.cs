@@ -29,11 +29,11 @@ public class AccomplishmentUI : UI_BaseLogic
 		for (int i = 0; i < 14; i++)
 		{
 			List<AccomplishmentCvsReader.Accplishment> accomList = AccomplishmentCvsReader.instance.getAccomList(i);
-			int num = i;
-			if (DocFileData.accomplishmentStage[num] < accomList.Count)
+			int typeIndex = i;
+			if (DocFileData.accomplishmentStage[typeIndex] < accomList.Count)
 			{
-				AccomplishmentCvsReader.Accplishment accplishment = accomList[DocFileData.accomplishmentStage[num]];
-				if (DocFileData.accomplishmentProgressData[num] >= accplishment.typePara)
+				AccomplishmentCvsReader.Accplishment accplishment = accomList[DocFileData.accomplishmentStage[typeIndex]];
+				if (DocFileData.accomplishmentProgressData[typeIndex] >= accplishment.typePara)
 				{
 					return true;
 				}
@@ -168,8 +168,8 @@ public class AccomplishmentUI : UI_BaseLogic
 		else
 		{
 			recivedCount++;
-			AccomplishmentCvsReader.Accplishment accplishment2 = achList[achList.Count - 1];
-			unit.description.text = accplishment2.destribe;
+			AccomplishmentCvsReader.Accplishment lastAccplishment = achList[achList.Count - 1];
+			unit.description.text = lastAccplishment.destribe;
 			NGUITools.SetActive(unit.backgroundReadyReceived, false);
 			NGUITools.SetActive(unit.receive, false);
 			NGUITools.SetActive(unit.receiveLabel, false);
@@ -182,19 +182,19 @@ public class AccomplishmentUI : UI_BaseLogic
 			unit.progressLabel.text = string.Concat(new object[]
 			{
 				"[FFFF00]",
-				accplishment2.typePara,
+				lastAccplishment.typePara,
 				"[-]/",
-				accplishment2.typePara
+				lastAccplishment.typePara
 			});
-			unit.description.text = accplishment2.destribe;
-			unit.prizeStyle.spriteName = UI_Main.instance.getPrizeSpringName(accplishment2.awardIndex, accplishment2.awardType);
-			ExchangePixelUnit exchangePixelUnit2 = unit.prizeStyle.GetComponent<ExchangePixelUnit>();
-			if (exchangePixelUnit2 == null)
+			unit.description.text = lastAccplishment.destribe;
+			unit.prizeStyle.spriteName = UI_Main.instance.getPrizeSpringName(lastAccplishment.awardIndex, lastAccplishment.awardType);
+			ExchangePixelUnit prizeExchangePixelUnit = unit.prizeStyle.GetComponent<ExchangePixelUnit>();
+			if (prizeExchangePixelUnit == null)
 			{
-				exchangePixelUnit2 = unit.prizeStyle.gameObject.AddComponent<ExchangePixelUnit>();
+				prizeExchangePixelUnit = unit.prizeStyle.gameObject.AddComponent<ExchangePixelUnit>();
 			}
-			exchangePixelUnit2.change(UI_Main.instance.prizeAtlas, 30f, 0.5f, ref unit.prizeStyleLight, accplishment2.awardIndex, accplishment2.awardType);
-			unit.prizeCount.text = string.Concat(accplishment2.awardCount, string.Empty);
+			prizeExchangePixelUnit.change(UI_Main.instance.prizeAtlas, 30f, 0.5f, ref unit.prizeStyleLight, lastAccplishment.awardIndex, lastAccplishment.awardType);
+			unit.prizeCount.text = string.Concat(lastAccplishment.awardCount, string.Empty);
 			unit.progressSuface.width = (int)(236f * GunshipGameData.ngui_scale_vec.x / 1280f);
 			unit.pro = -1f;
 		}
@@ -320,8 +320,8 @@ public class AccomplishmentUI : UI_BaseLogic
 		UIAnchor component = obj.GetComponent<UIAnchor>();
 		if (component != null && component.enabled)
 		{
-			float num = scrollView.transform.localPosition.y + accomplishmentParentObj.transform.localPosition.y;
-			component.relativeOffset.y = component.relativeOffset.y + num / 480f;
+			float parentOffsetY = scrollView.transform.localPosition.y + accomplishmentParentObj.transform.localPosition.y;
+			component.relativeOffset.y = component.relativeOffset.y + parentOffsetY / 480f;
 		}
 	}
 
@@ -344,39 +344,39 @@ public class AccomplishmentUI : UI_BaseLogic
 		AccomplishmentUnit accomplishmentUnit = a;
 		a = b;
 		b = accomplishmentUnit;
-		Vector3 localPosition = a.transform.localPosition;
-		Vector3 localPosition2 = b.transform.localPosition;
-		Transform[] array = new Transform[a.transform.GetChild(0).childCount];
-		Transform[] array2 = new Transform[b.transform.GetChild(0).childCount];
-		for (int i = 0; i < array.Length; i++)
+		Vector3 aLocalPosition = a.transform.localPosition;
+		Vector3 bLocalPosition = b.transform.localPosition;
+		Transform[] aChildren = new Transform[a.transform.GetChild(0).childCount];
+		Transform[] bChildren = new Transform[b.transform.GetChild(0).childCount];
+		for (int i = 0; i < aChildren.Length; i++)
 		{
-			array[i] = a.transform.GetChild(0).GetChild(i);
+			aChildren[i] = a.transform.GetChild(0).GetChild(i);
 		}
-		for (int j = 0; j < array2.Length; j++)
+		for (int j = 0; j < bChildren.Length; j++)
 		{
-			array2[j] = b.transform.GetChild(0).GetChild(j);
+			bChildren[j] = b.transform.GetChild(0).GetChild(j);
 		}
-		for (int k = 0; k < array.Length; k++)
+		for (int k = 0; k < aChildren.Length; k++)
 		{
-			UIAnchor component = array[k].GetComponent<UIAnchor>();
-			if (component != null)
+			UIAnchor aAnchor = aChildren[k].GetComponent<UIAnchor>();
+			if (aAnchor != null)
 			{
-				float num = array[k].localPosition.y + localPosition2.y + a.transform.GetChild(0).transform.localPosition.y + scrollView.transform.localPosition.y + accomplishmentParentObj.transform.localPosition.y;
-				component.relativeOffset.y = num / 480f;
-				component.enabled = true;
+				float aOffsetY = aChildren[k].localPosition.y + bLocalPosition.y + a.transform.GetChild(0).transform.localPosition.y + scrollView.transform.localPosition.y + accomplishmentParentObj.transform.localPosition.y;
+				aAnchor.relativeOffset.y = aOffsetY / 480f;
+				aAnchor.enabled = true;
 			}
 		}
-		for (int l = 0; l < array2.Length; l++)
+		for (int l = 0; l < bChildren.Length; l++)
 		{
-			UIAnchor component2 = array2[l].GetComponent<UIAnchor>();
-			if (component2 != null)
+			UIAnchor bAnchor = bChildren[l].GetComponent<UIAnchor>();
+			if (bAnchor != null)
 			{
-				float num2 = array2[l].localPosition.y + localPosition.y + b.transform.GetChild(0).transform.localPosition.y + scrollView.transform.localPosition.y + accomplishmentParentObj.transform.localPosition.y;
-				component2.relativeOffset.y = num2 / 480f;
-				component2.enabled = true;
+				float bOffsetY = bChildren[l].localPosition.y + aLocalPosition.y + b.transform.GetChild(0).transform.localPosition.y + scrollView.transform.localPosition.y + accomplishmentParentObj.transform.localPosition.y;
+				bAnchor.relativeOffset.y = bOffsetY / 480f;
+				bAnchor.enabled = true;
 			}
 		}
-		a.transform.localPosition = localPosition2;
-		b.transform.localPosition = localPosition;
+		a.transform.localPosition = bLocalPosition;
+		b.transform.localPosition = aLocalPosition;
 	}
 }

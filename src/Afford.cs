@@ -141,21 +141,21 @@ public class Afford : MonoBehaviour
 
 	public void affordSuccess(string sign)
 	{
-		bool flag = false;
-		int num = 0;
+		bool isFound = false;
+		int signIndex = 0;
 		for (int i = 0; i < this.COIN_SIGN.Length; i++)
 		{
 			if (sign.Contains(this.COIN_SIGN[i]))
 			{
-				flag = true;
-				num = i;
+				isFound = true;
+				signIndex = i;
 				break;
 			}
 		}
-		Debug.Log("unity purchaseSuccess sign " + num);
-		if (flag)
+		Debug.Log("unity purchaseSuccess sign " + signIndex);
+		if (isFound)
 		{
-			this.doAddCoin(num);
+			this.doAddCoin(signIndex);
 		}
 	}
 

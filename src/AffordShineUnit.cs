@@ -19,14 +19,14 @@ public class AffordShineUnit : MonoBehaviour
 
 	public void change()
 	{
-		float num = 0f;
+		float percent = 0f;
 		if (Time.time - this.startTime <= this.allTime / 2f)
 		{
-			num = (Time.time - this.startTime) / (this.allTime / 2f);
+			percent = (Time.time - this.startTime) / (this.allTime / 2f);
 		}
 		else if (Time.time - this.startTime <= this.allTime)
 		{
-			num = 1f - (Time.time - this.startTime - this.allTime / 2f) / (this.allTime / 2f);
+			percent = 1f - (Time.time - this.startTime - this.allTime / 2f) / (this.allTime / 2f);
 		}
 		else
 		{
@@ -34,7 +34,7 @@ public class AffordShineUnit : MonoBehaviour
 		}
 		if (this.isAlpha && this.isChange)
 		{
-			this.changeAlpha(num);
+			this.changeAlpha(percent);
 		}
 		if (this.isRotate && this.isChange)
 		{
@@ -42,7 +42,7 @@ public class AffordShineUnit : MonoBehaviour
 		}
 		if (this.isScale && this.isChange)
 		{
-			this.changeScale(num);
+			this.changeScale(percent);
 		}
 		if (!this.isChange)
 		{

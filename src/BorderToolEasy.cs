@@ -507,7 +507,7 @@ public class BorderToolEasy : MonoBehaviour
         // Run-length encoding in i, j, k order, starting with the value of cell [0,0,0]. Runs
         // alternate from there, so a reader must know the first cell's value, which is not
         // written. For example, TTTFF gives "3|2" if the separator is "|".
-        bool flag = boundsFlag[0, 0, 0];
+        bool nowFlag = boundsFlag[0, 0, 0];
         int boundsCount = 0;
         for (int i = 0; i <= height / scale; i++)
         {
@@ -515,7 +515,7 @@ public class BorderToolEasy : MonoBehaviour
             {
                 for (int k = 0; k <= width / scale; k++)
                 {
-                    if (flag == boundsFlag[i, j, k])
+                    if (nowFlag == boundsFlag[i, j, k])
                     {
                         boundsCount++;
                     }
@@ -525,7 +525,7 @@ public class BorderToolEasy : MonoBehaviour
                         // quadratic time.
                         allMessage += boundsCount + GlobalDefineData.VERTICAL_SPERTATE_STR;
                         boundsCount = 1;
-                        flag = boundsFlag[i, j, k];
+                        nowFlag = boundsFlag[i, j, k];
                     }
                 }
             }

@@ -496,24 +496,24 @@ public class Group_AI : MonoBehaviour
 						groupAIList[i].movingTime = UnityEngine.Random.Range(2f, 4f);
 						groupAIList[i].movingSpeed = UnityEngine.Random.Range(4f, 8f);
 						groupAIList[i].moveStartPosition = groupAIList[i].gameObject.transform.position;
-						float num = 0f;
+						float angle = 0f;
 						// The escape turn alternates sides on each call: even counts turn 0 to 180
 						// degrees, odd counts turn -180 to 0, so repeated escapes do not drift the
 						// same way.
 						if (groupAIList[i].movingCount++ % 2 == 0)
 						{
-							num = UnityEngine.Random.Range(0f, 180f);
+							angle = UnityEngine.Random.Range(0f, 180f);
 						}
 						else
 						{
-							num = UnityEngine.Random.Range(-180f, 0f);
+							angle = UnityEngine.Random.Range(-180f, 0f);
 						}
 						// 0.0174532924 converts degrees to radians. The two lines rotate
 						// oldMovingDirection about the vertical axis in the x/z plane.
-						float num2 = Mathf.Cos(num * 0.0174532924f);
-						float num3 = Mathf.Sin(num * 0.0174532924f);
-						Vector2 vector = new Vector2(groupAIList[i].oldMovingDirection.x * num2 - groupAIList[i].oldMovingDirection.z * num3, groupAIList[i].oldMovingDirection.x * num3 + groupAIList[i].oldMovingDirection.z * num2);
-						groupAIList[i].newMovingDirection = new Vector3(vector.x, 0f, vector.y);
+						float cosAngle = Mathf.Cos(angle * 0.0174532924f);
+						float sinAngle = Mathf.Sin(angle * 0.0174532924f);
+						Vector2 tmpDirection = new Vector2(groupAIList[i].oldMovingDirection.x * cosAngle - groupAIList[i].oldMovingDirection.z * sinAngle, groupAIList[i].oldMovingDirection.x * sinAngle + groupAIList[i].oldMovingDirection.z * cosAngle);
+						groupAIList[i].newMovingDirection = new Vector3(tmpDirection.x, 0f, tmpDirection.y);
 					}
 				}
 			}
@@ -583,15 +583,15 @@ public class Group_AI : MonoBehaviour
 			// more than destroying enemies: collect, reach a place, or convoy/protect.
 			if (Hostile_AI.instance.grounpAIList.Count == 0)
 			{
-				bool flag = true;
+				bool isOnlyDestroyTask = true;
 				for (int k = 0; k < SO_Task.instance.allTask.missionType.Count; k++)
 				{
 					if (SO_Task.instance.allTask.missionType[k] == SO_Task.TASK_TYPE.COLLECT || SO_Task.instance.allTask.missionType[k] == SO_Task.TASK_TYPE.TARGET_PLACE || SO_Task.instance.allTask.missionType[k] == SO_Task.TASK_TYPE.CONVOY_PROTECT_GROUNP)
 					{
-						flag = false;
+						isOnlyDestroyTask = false;
 					}
 				}
-				if (flag)
+				if (isOnlyDestroyTask)
 				{
 					SO_Task.instance.taskSuccess();
 					SO_Task.instance.autoSuccess();
@@ -718,10 +718,10 @@ public class Group_AI : MonoBehaviour
 
 	public void groupShotTargetAim(bool isUnderAttack)
 	{
-		bool flag = checkIsShipGroup();
+		bool isShip = checkIsShipGroup();
 		if (isUnderAttack)
 		{
-			if (flag)
+			if (isShip)
 			{
 				for (int i = 0; i < groupAIList.Count; i++)
 				{
@@ -739,7 +739,7 @@ public class Group_AI : MonoBehaviour
 				}
 			}
 		}
-		else if (flag)
+		else if (isShip)
 		{
 			for (int k = 0; k < groupAIList.Count; k++)
 			{
@@ -861,15 +861,15 @@ public class Group_AI : MonoBehaviour
 	public void memeberInit(Vector3 position)
 	{
 		int count = -1;
-		int num = 0;
+		int personCount = 0;
 		loadGroupMessage = new GameObject("grounp");
 		loadGroupMessage.transform.eulerAngles = new Vector3(0f, myGroup.directionAngle, 0f);
 		loadGroupMessage.transform.position = position;
 		loadGroupMessage.transform.parent = base.transform;
 		for (int i = 0; i < myGroup.grounpMemberDetail.Count; i++)
 		{
-			string[] array = myGroup.grounpMemberDetail[i].Split(GlobalDefineData.VERTICAL_SPERTATE_CHAR);
-			string modelName = AI_StyleCvsReader.instance.getModelName(array[0]);
+			string[] memberDetail = myGroup.grounpMemberDetail[i].Split(GlobalDefineData.VERTICAL_SPERTATE_CHAR);
+			string modelName = AI_StyleCvsReader.instance.getModelName(memberDetail[0]);
 			if (modelName.Contains("ship"))
 			{
 				count = All_Powerful_Func.parseStrToInt(modelName.Substring(modelName.Length - 1, 1));
@@ -877,19 +877,19 @@ public class Group_AI : MonoBehaviour
 			// On devices where persons may be dropped, every second person entry is skipped.
 			if (SO_MobileLayer.checkCanDeletePerson() && modelName.Contains("person"))
 			{
-				num++;
-				if (num % 2 == 0)
+				personCount++;
+				if (personCount % 2 == 0)
 				{
 					continue;
 				}
 			}
-			GameObject obj = new GameObject(modelName + "|" + array[0]);
+			GameObject obj = new GameObject(modelName + "|" + memberDetail[0]);
 			obj.transform.parent = loadGroupMessage.transform;
-			float f = All_Powerful_Func.parseStrToFloat(array[1]) + myGroup.directionAngle;
-			float num2 = All_Powerful_Func.parseStrToFloat(array[2]);
-			// Places each member at polar offset (distance array[2], angle array[1] plus group
+			float f = All_Powerful_Func.parseStrToFloat(memberDetail[1]) + myGroup.directionAngle;
+			float distance = All_Powerful_Func.parseStrToFloat(memberDetail[2]);
+			// Places each member at polar offset (distance memberDetail[2], angle memberDetail[1] plus group
 			// direction) around the group centre. The zero terms keep the standard rotation form.
-			obj.transform.localPosition = new Vector3(num2 * Mathf.Cos(0.0174532924f * f) - 0f * Mathf.Sin(0.0174532924f * f), 0f, num2 * Mathf.Sin(0.0174532924f * f) + 0f * Mathf.Cos(0.0174532924f * f));
+			obj.transform.localPosition = new Vector3(distance * Mathf.Cos(0.0174532924f * f) - 0f * Mathf.Sin(0.0174532924f * f), 0f, distance * Mathf.Sin(0.0174532924f * f) + 0f * Mathf.Cos(0.0174532924f * f));
 			obj.transform.rotation = loadGroupMessage.transform.rotation;
 		}
 		List_AI.MEMBER mEMBER = new List_AI.MEMBER();
@@ -934,36 +934,36 @@ public class Group_AI : MonoBehaviour
 		listAI.postionInit(loadGroupMessage);
 		for (int i = 0; i < groupAIList.Count; i++)
 		{
-			Vector3 vector = groupAIList[i].transform.position - loadGroupMessage.transform.position;
-			vector = new Vector3(vector.x, 0f, vector.z);
-			autoPathDistanceCenterList.Add(vector);
+			Vector3 offset = groupAIList[i].transform.position - loadGroupMessage.transform.position;
+			offset = new Vector3(offset.x, 0f, offset.z);
+			autoPathDistanceCenterList.Add(offset);
 		}
 	}
 
 	public void radarInit()
 	{
-		bool flag = false;
-		bool flag2 = false;
+		bool isHaveTarget = false;
+		bool isHaveBoss = false;
 		for (int i = 0; i < groupAIList.Count; i++)
 		{
 			if (!groupAIList[i].checkIsAim())
 			{
 				continue;
 			}
-			flag = true;
+			isHaveTarget = true;
 			if (groupAIList[i].AIData.isBoss)
 			{
-				flag2 = true;
+				isHaveBoss = true;
 			}
 			break;
 		}
-		if (flag)
+		if (isHaveTarget)
 		{
 			if (isFriend)
 			{
 				radarObj = UI_Radiu.instance.getAIFriendlyTargetRadarTarget();
 			}
-			else if (flag2 && groupAIList[0].showType != Base_AI.SHOW_TYPE.plane)
+			else if (isHaveBoss && groupAIList[0].showType != Base_AI.SHOW_TYPE.plane)
 			{
 				radarObj = UI_Radiu.instance.getBossTarget();
 			}
@@ -980,8 +980,8 @@ public class Group_AI : MonoBehaviour
 		{
 			radarObj = UI_Radiu.instance.getEnemyRadarTarget();
 		}
-		isTarget = flag;
-		isBoss = flag2;
+		isTarget = isHaveTarget;
+		isBoss = isHaveBoss;
 		radarObj.name = base.gameObject.name + "_radar";
 		radarObj.active = false;
 	}
@@ -1221,16 +1221,16 @@ public class Group_AI : MonoBehaviour
 			}
 			if (Time.time - baseAI.moveStartTime <= baseAI.movingTime)
 			{
-				Vector3 vector = baseAI.moveStartPosition + (Time.time - baseAI.moveStartTime) * baseAI.movingSpeed * baseAI.newMovingDirection;
-				float heightPosition = controler.so_scene.heightManager.getHeightPosition(vector);
+				Vector3 nowPosition = baseAI.moveStartPosition + (Time.time - baseAI.moveStartTime) * baseAI.movingSpeed * baseAI.newMovingDirection;
+				float heightPosition = controler.so_scene.heightManager.getHeightPosition(nowPosition);
 				float x = 0f;
 				if (heightPosition != SO_HeightManager.notInReach)
 				{
-					Vector3 vector2 = new Vector3(vector.x, heightPosition, vector.z) - baseAI.transform.position;
+					Vector3 moveDirection = new Vector3(nowPosition.x, heightPosition, nowPosition.z) - baseAI.transform.position;
 					Quaternion quaternion = Quaternion.identity;
-					if (vector2 != Vector3.zero)
+					if (moveDirection != Vector3.zero)
 					{
-						quaternion = Quaternion.Lerp(baseAI.transform.rotation, Quaternion.LookRotation(vector2), 50f * Time.deltaTime);
+						quaternion = Quaternion.Lerp(baseAI.transform.rotation, Quaternion.LookRotation(moveDirection), 50f * Time.deltaTime);
 					}
 					if (baseAI.isRightDirection())
 					{
@@ -1240,7 +1240,7 @@ public class Group_AI : MonoBehaviour
 					{
 						baseAI.transform.eulerAngles = new Vector3(0f - quaternion.eulerAngles.x, baseAI.transform.eulerAngles.y, 0f - quaternion.eulerAngles.z);
 					}
-					baseAI.transform.position = new Vector3(vector.x, heightPosition, vector.z);
+					baseAI.transform.position = new Vector3(nowPosition.x, heightPosition, nowPosition.z);
 				}
 				// x stays 0, so the member turns only horizontally toward its escape direction.
 				baseAI.escapeRotate(Quaternion.LookRotation(new Vector3(baseAI.newMovingDirection.x, x, baseAI.newMovingDirection.z)), 4f);
@@ -1250,17 +1250,17 @@ public class Group_AI : MonoBehaviour
 				baseAI.isMoving = false;
 			}
 		}
-		bool flag = false;
+		bool isAnyMoving = false;
 		for (int j = 0; j < groupAIList.Count; j++)
 		{
 			if (groupAIList[j].isMoving)
 			{
-				flag = true;
+				isAnyMoving = true;
 			}
 		}
 		// The escape state stays on while any member is still moving, and clears itself when the
 		// last timed move ends.
-		isEscaped = flag;
+		isEscaped = isAnyMoving;
 	}
 
 	public void updateGroupLookAround()

@@ -44,18 +44,18 @@ public class RandomPath_AI : MonoBehaviour
 	/// </summary>
 	public bool checkRandomMoveOver()
 	{
-		bool flag = true;
+		bool isAllOver = true;
 		int i = 0;
 		while (i < groupRandomMoveOver.Count)
 		{
 			if (!groupRandomMoveOver[i])
 			{
-				flag = false;
+				isAllOver = false;
 				return false;
 			}
 			i++;
 		}
-		if (flag)
+		if (isAllOver)
 		{
 			if (checkGrounpIsAllRight)
 			{
@@ -170,67 +170,67 @@ public class RandomPath_AI : MonoBehaviour
 			}
 			else
 			{
-				Vector3 vector = baseAI.transform.position + tmp.normalized * speed * timeDelta;
-				float num = SO_Scene.instance.heightManager.getHeightPosition(vector);
+				Vector3 nextPosition = baseAI.transform.position + tmp.normalized * speed * timeDelta;
+				float groundHeight = SO_Scene.instance.heightManager.getHeightPosition(nextPosition);
 				// With no terrain height or an unseen unit, the flat step is used as is, skipping
 				// the slope tilt.
-				if (num == SO_HeightManager.notInReach || !baseAI.checkIsVisiable())
+				if (groundHeight == SO_HeightManager.notInReach || !baseAI.checkIsVisiable())
 				{
-					baseAI.transform.position = vector;
+					baseAI.transform.position = nextPosition;
 				}
 				else
 				{
-					Vector3 a = new Vector3(vector.x, num, vector.z) - baseAI.transform.position;
-					Quaternion quaternion = Quaternion.identity;
-					if (a != Vector3.zero)
+					Vector3 slopeDir = new Vector3(nextPosition.x, groundHeight, nextPosition.z) - baseAI.transform.position;
+					Quaternion tiltRotation = Quaternion.identity;
+					if (slopeDir != Vector3.zero)
 					{
 						// Tilts toward the slope with a blend factor of 50*deltaTime, which is 1
 						// at 0.02 s per frame, so it reaches the full slope within about a frame.
-						quaternion = Quaternion.Lerp(baseAI.transform.rotation, Quaternion.LookRotation(a), 50f * timeDelta);
+						tiltRotation = Quaternion.Lerp(baseAI.transform.rotation, Quaternion.LookRotation(slopeDir), 50f * timeDelta);
 					}
 					if (baseAI.isRightDirection())
 					{
-						baseAI.transform.eulerAngles = new Vector3(quaternion.eulerAngles.x, baseAI.transform.eulerAngles.y, quaternion.eulerAngles.z);
+						baseAI.transform.eulerAngles = new Vector3(tiltRotation.eulerAngles.x, baseAI.transform.eulerAngles.y, tiltRotation.eulerAngles.z);
 					}
 					else
 					{
 						// Units that are not facing the right way get the tilt negated and yaw
 						// reset to 0.
-						baseAI.transform.eulerAngles = new Vector3(-quaternion.eulerAngles.x, 0f, -quaternion.eulerAngles.z);
+						baseAI.transform.eulerAngles = new Vector3(-tiltRotation.eulerAngles.x, 0f, -tiltRotation.eulerAngles.z);
 					}
-					baseAI.transform.position = new Vector3(vector.x, num, vector.z);
+					baseAI.transform.position = new Vector3(nextPosition.x, groundHeight, nextPosition.z);
 				}
 			}
 			baseAI.move();
 			return false;
 		}
-		Vector3 position2 = target;
+		Vector3 arrivePosition = target;
 		if (isCarry)
 		{
-			baseAI.transform.position = new Vector3(position2.x, baseAI.transform.position.y, position2.z);
+			baseAI.transform.position = new Vector3(arrivePosition.x, baseAI.transform.position.y, arrivePosition.z);
 		}
 		else
 		{
-			float num2 = SO_Scene.instance.heightManager.getHeightPosition(position2);
-			if (num2 != SO_HeightManager.notInReach && baseAI.checkIsVisiable())
+			float arriveHeight = SO_Scene.instance.heightManager.getHeightPosition(arrivePosition);
+			if (arriveHeight != SO_HeightManager.notInReach && baseAI.checkIsVisiable())
 			{
 				
 			}
-			Vector3 forward = position2 - baseAI.transform.position;
-			Quaternion quaternion2 = Quaternion.identity;
+			Vector3 forward = arrivePosition - baseAI.transform.position;
+			Quaternion arriveRotation = Quaternion.identity;
 			if (forward != Vector3.zero)
 			{
-				quaternion2 = Quaternion.Lerp(baseAI.transform.rotation, Quaternion.LookRotation(forward), 50f * timeDelta);
+				arriveRotation = Quaternion.Lerp(baseAI.transform.rotation, Quaternion.LookRotation(forward), 50f * timeDelta);
 			}
 			if (baseAI.isRightDirection())
 			{
-				baseAI.transform.eulerAngles = new Vector3(quaternion2.eulerAngles.x, baseAI.transform.eulerAngles.y, quaternion2.eulerAngles.z);
+				baseAI.transform.eulerAngles = new Vector3(arriveRotation.eulerAngles.x, baseAI.transform.eulerAngles.y, arriveRotation.eulerAngles.z);
 			}
 			else
 			{
-				baseAI.transform.eulerAngles = new Vector3(-quaternion2.eulerAngles.x, 0f, -quaternion2.eulerAngles.z);
+				baseAI.transform.eulerAngles = new Vector3(-arriveRotation.eulerAngles.x, 0f, -arriveRotation.eulerAngles.z);
 			}
-			baseAI.transform.position = position2;
+			baseAI.transform.position = arrivePosition;
 		}
 		baseAI.stop();
 		return true;
@@ -243,20 +243,20 @@ public class RandomPath_AI : MonoBehaviour
 	public Vector3 seekCanStandPosition()
 	{
 		int count = groupPosList.Count;
-		Vector3 vector = Vector3.zero;
-		bool flag = false;
-		int num = 0;
-		while (!flag)
+		Vector3 standPosition = Vector3.zero;
+		bool isFound = false;
+		int randomIndex = 0;
+		while (!isFound)
 		{
-			num = UnityEngine.Random.Range(0, count);
-			if (groupPosCanStandList[num])
+			randomIndex = UnityEngine.Random.Range(0, count);
+			if (groupPosCanStandList[randomIndex])
 			{
-				flag = true;
-				groupPosCanStandList[num] = false;
-				vector = groupPosList[num];
+				isFound = true;
+				groupPosCanStandList[randomIndex] = false;
+				standPosition = groupPosList[randomIndex];
 			}
 		}
-		return vector;
+		return standPosition;
 	}
 
 	/// <summary>
@@ -328,22 +328,22 @@ public class RandomPath_AI : MonoBehaviour
 		isRotateOk = true;
 		for (int i = 0; i < listRandomPos.Count; i++)
 		{
-			Vector3 a = listRandomPos[i] - groupAI.groupAIList[i].transform.position;
-			a = new Vector3(a.x, 0f, a.z);
-			bool flag = true;
+			Vector3 flatDir = listRandomPos[i] - groupAI.groupAIList[i].transform.position;
+			flatDir = new Vector3(flatDir.x, 0f, flatDir.z);
+			bool isRotateDone = true;
 			// A unit already on its spot turns to the identity heading, because LookRotation needs
 			// a non-zero vector.
-			if (a == Vector3.zero)
+			if (flatDir == Vector3.zero)
 			{
-				flag = groupAI.groupAIList[i].rotate(Quaternion.Euler(Vector3.zero));
+				isRotateDone = groupAI.groupAIList[i].rotate(Quaternion.Euler(Vector3.zero));
 			}
 			else
 			{
-				flag = groupAI.groupAIList[i].rotate(Quaternion.LookRotation(a));
+				isRotateDone = groupAI.groupAIList[i].rotate(Quaternion.LookRotation(flatDir));
 			}
-			if (!flag)
+			if (!isRotateDone)
 			{
-				isRotateOk = flag;
+				isRotateOk = isRotateDone;
 			}
 		}
 	}

@@ -61,10 +61,10 @@ public class Roquette : Armament
 	{
 		isGetShootTarget = true;
 		Vector3 position = armamentRigidbody.transform.position;
-		Vector3 vector = endExplositionPosition - position;
-		dirVel = vector.normalized * dirVel.magnitude;
-		Vector3 vector2 = endExplositionPosition - position;
-		shootAllTime = vector2.magnitude / dirVel.magnitude + startVelTime;
+		Vector3 targetDir = endExplositionPosition - position;
+		dirVel = targetDir.normalized * dirVel.magnitude;
+		Vector3 targetOffset = endExplositionPosition - position;
+		shootAllTime = targetOffset.magnitude / dirVel.magnitude + startVelTime;
 	}
 
 	/// <summary>
@@ -115,19 +115,19 @@ public class Roquette : Armament
 		dirVel = velDirection;
 		// Forward launch scale maps the plane's pitch goal linearly, e.g. -16 gives 5 and 20 gives
 		// 13. The sideways scale is 8 for a single rocket and 2.5 otherwise.
-		float num = (controler.so_plane.planeSelfRotateAngleGoal_UpDown + 16f) / 36f * 8f + 5f;
-		float num2 = 2.5f;
+		float forwardScale = (controler.so_plane.planeSelfRotateAngleGoal_UpDown + 16f) / 36f * 8f + 5f;
+		float sideScale = 2.5f;
 		if (count == 1)
 		{
-			num2 = 8f;
+			sideScale = 8f;
 		}
 		if (isLeftShot)
 		{
-			dirVelBefore = controler.so_plane.planeUpStroy.transform.right * velDirection.magnitude * num2 + controler.so_plane.planeUpStroy.transform.forward * velDirection.magnitude * num;
+			dirVelBefore = controler.so_plane.planeUpStroy.transform.right * velDirection.magnitude * sideScale + controler.so_plane.planeUpStroy.transform.forward * velDirection.magnitude * forwardScale;
 		}
 		else
 		{
-			dirVelBefore = -controler.so_plane.planeUpStroy.transform.right * velDirection.magnitude * num2 + controler.so_plane.planeUpStroy.transform.forward * velDirection.magnitude * num;
+			dirVelBefore = -controler.so_plane.planeUpStroy.transform.right * velDirection.magnitude * sideScale + controler.so_plane.planeUpStroy.transform.forward * velDirection.magnitude * forwardScale;
 		}
 		endExplositionPosition = endPosition;
 		planeVel = cureentVel;
@@ -151,8 +151,8 @@ public class Roquette : Armament
 			{
 				// During the launch phase the inherited plane velocity fades out; the Lerp t is
 				// elapsed seconds, so it only reaches 25% by the end of the phase.
-				Vector3 vector = Vector3.Lerp(planeVel, Vector3.zero, Time.time - shootStartTime);
-				armamentRigidbody.velocity = dirVelBefore * startVelScale - controler.so_plane.planeUpStroy.transform.up * downVelScale + vector;
+				Vector3 nowPlaneVel = Vector3.Lerp(planeVel, Vector3.zero, Time.time - shootStartTime);
+				armamentRigidbody.velocity = dirVelBefore * startVelScale - controler.so_plane.planeUpStroy.transform.up * downVelScale + nowPlaneVel;
 			}
 			else
 			{

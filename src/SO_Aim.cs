@@ -80,22 +80,22 @@ public class SO_Aim : MonoBehaviour
 	{
 		if (!GunshipGameData.isGameEnd && !GunshipGameData.isGamePause && GunshipGameData.isGameStart)
 		{
-			bool flag = false;
+			bool isInAim = false;
 			isInStabilityY = false;
 			isInstabilityX = false;
 			percentStabilityY = 1f;
 			percentStabilityX = 1f;
-			Vector3 zero = Vector3.zero;
-			Vector3 zero2 = Vector3.zero;
-			float num = 0f;
+			Vector3 aimPos = Vector3.zero;
+			Vector3 nowCameraView = Vector3.zero;
+			float nowDistance = 0f;
 			// The auto-aim range gains 700 when the camera is switched and is squared for the
 			// comparison, so distanceToPlane is treated as a squared distance.
-			float num2 = controler.warplane.autoAim;
+			float autoAimDistance = controler.warplane.autoAim;
 			if (SO_CameraShotFarAndNear.instance.isSwitched)
 			{
-				num2 += 700f;
+				autoAimDistance += 700f;
 			}
-			num2 *= num2;
+			autoAimDistance *= autoAimDistance;
 			// Takes the lowest X and Y stability percentages over all live enemies in display
 			// range, where -1 means out of bounds. tran follows the enemy with the lowest X
 			// percentage.
@@ -103,41 +103,41 @@ public class SO_Aim : MonoBehaviour
 			{
 				if (controler.hostileAI.baseAIList[i].gameObject.active && !controler.hostileAI.baseAIList[i].isDied && !controler.hostileAI.baseAIList[i].grounp_AI.isFriend)
 				{
-					num = controler.hostileAI.baseAIList[i].distanceToPlane;
-					zero2 = controler.hostileAI.baseAIList[i].cameraView;
-					if (num <= GlobalDefineData.AI_DISPLAY_DOUBLE_DISTANCE)
+					nowDistance = controler.hostileAI.baseAIList[i].distanceToPlane;
+					nowCameraView = controler.hostileAI.baseAIList[i].cameraView;
+					if (nowDistance <= GlobalDefineData.AI_DISPLAY_DOUBLE_DISTANCE)
 					{
-						float num3 = controler.warplane.getInStabilityBoundsPercentY(zero2);
-						if (num3 != -1f)
+						float nowPercent = controler.warplane.getInStabilityBoundsPercentY(nowCameraView);
+						if (nowPercent != -1f)
 						{
-							if (num3 < percentStabilityY)
+							if (nowPercent < percentStabilityY)
 							{
-								percentStabilityY = num3;
+								percentStabilityY = nowPercent;
 							}
 							isInStabilityY = true;
 						}
-						num3 = controler.warplane.getInStabilityBoundsPercentX(zero2);
-						if (num3 != -1f)
+						nowPercent = controler.warplane.getInStabilityBoundsPercentX(nowCameraView);
+						if (nowPercent != -1f)
 						{
-							if (num3 < percentStabilityX)
+							if (nowPercent < percentStabilityX)
 							{
-								percentStabilityX = num3;
+								percentStabilityX = nowPercent;
 								tran = controler.hostileAI.baseAIList[i].transform;
 							}
 							isInstabilityX = true;
 						}
 					}
-					// If several enemies qualify for lock-on, the last one in the list sets zero.
+					// If several enemies qualify for lock-on, the last one in the list sets aimPos.
 					// Each of them notifies the tutorial.
-					if (num < GlobalDefineData.AI_DISPLAY_DOUBLE_DISTANCE && num < num2 && controler.warplane.isInMissileShotBounds(zero2))
+					if (nowDistance < GlobalDefineData.AI_DISPLAY_DOUBLE_DISTANCE && nowDistance < autoAimDistance && controler.warplane.isInMissileShotBounds(nowCameraView))
 					{
-						flag = true;
-						zero = zero2;
+						isInAim = true;
+						aimPos = nowCameraView;
 						SO_Teach.instance.targetInAim();
 					}
 				}
 			}
-			isInDejectileBounds1(flag, zero);
+			isInDejectileBounds1(isInAim, aimPos);
 		}
 	}
 }

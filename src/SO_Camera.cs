@@ -68,37 +68,37 @@ public class SO_Camera : MonoBehaviour
     /// </summary>
     public void setCameraTarget()
     {
-        float num = SO_Operate.TITL_UP_DOWN_MIDDLE - SO_Operate.TITL_UP_DOWN_BOUNDS;
-        float num2 = SO_Operate.TITL_UP_DOWN_MIDDLE + SO_Operate.TITL_UP_DOWN_BOUNDS;
+        float downBounds = SO_Operate.TITL_UP_DOWN_MIDDLE - SO_Operate.TITL_UP_DOWN_BOUNDS;
+        float upBounds = SO_Operate.TITL_UP_DOWN_MIDDLE + SO_Operate.TITL_UP_DOWN_BOUNDS;
         this.lookAtTarget = this.so_warplane.planeMiddle.transform.position;
-        float num3 = 0f;
-        if (this.lookAtTitlX >= num2)
+        float pitchFraction = 0f;
+        if (this.lookAtTitlX >= upBounds)
         {
             // The pitch fraction uses the fast titlX while the look offset uses the slower
             // lookAtTitlX, so the rig tilts before the aim point catches up.
-            num3 = (this.titlX - num2) / (SO_Operate.TITL_UP_DOWN_MAX - num2);
-            Vector3 position = this.so_warplane.planeMiddleLow.transform.position;
-            position -= this.so_warplane.planeMiddle.transform.position;
-            position *= (this.lookAtTitlX - num2) / (SO_Operate.TITL_UP_DOWN_MAX - num2);
-            this.lookAtTarget = position + this.so_warplane.planeMiddle.transform.position;
+            pitchFraction = (this.titlX - upBounds) / (SO_Operate.TITL_UP_DOWN_MAX - upBounds);
+            Vector3 lowOffset = this.so_warplane.planeMiddleLow.transform.position;
+            lowOffset -= this.so_warplane.planeMiddle.transform.position;
+            lowOffset *= (this.lookAtTitlX - upBounds) / (SO_Operate.TITL_UP_DOWN_MAX - upBounds);
+            this.lookAtTarget = lowOffset + this.so_warplane.planeMiddle.transform.position;
         }
-        else if (this.lookAtTitlX <= num)
+        else if (this.lookAtTitlX <= downBounds)
         {
-            num3 = -(this.titlX - num) / (SO_Operate.TITL_UP_DOWN_MIN - num);
-            Vector3 vector2 = this.so_warplane.planeMiddleUp.transform.position;
-            vector2 -= this.so_warplane.planeMiddle.transform.position;
-            vector2 *= (this.lookAtTitlX - num) / (SO_Operate.TITL_UP_DOWN_MIN - num);
-            this.lookAtTarget = vector2 + this.so_warplane.planeMiddle.transform.position;
+            pitchFraction = -(this.titlX - downBounds) / (SO_Operate.TITL_UP_DOWN_MIN - downBounds);
+            Vector3 upOffset = this.so_warplane.planeMiddleUp.transform.position;
+            upOffset -= this.so_warplane.planeMiddle.transform.position;
+            upOffset *= (this.lookAtTitlX - downBounds) / (SO_Operate.TITL_UP_DOWN_MIN - downBounds);
+            this.lookAtTarget = upOffset + this.so_warplane.planeMiddle.transform.position;
         }
         // Positive fractions pitch by upMaxAngle, negative by downMaxAngle; at fraction 1 the rig
         // is tilted 35 degrees.
-        if (num3 >= 0f)
+        if (pitchFraction >= 0f)
         {
-            this.cameraParent.transform.localEulerAngles = new Vector3(num3 * this.upMaxAngle, this.cameraParent.transform.localEulerAngles.y, this.cameraParent.transform.localEulerAngles.z);
+            this.cameraParent.transform.localEulerAngles = new Vector3(pitchFraction * this.upMaxAngle, this.cameraParent.transform.localEulerAngles.y, this.cameraParent.transform.localEulerAngles.z);
         }
         else
         {
-            this.cameraParent.transform.localEulerAngles = new Vector3(num3 * this.downMaxAngle, this.cameraParent.transform.localEulerAngles.y, this.cameraParent.transform.localEulerAngles.z);
+            this.cameraParent.transform.localEulerAngles = new Vector3(pitchFraction * this.downMaxAngle, this.cameraParent.transform.localEulerAngles.y, this.cameraParent.transform.localEulerAngles.z);
         }
         // The camera sits at the cameraInit anchor, which follows the parent rotation just
         // applied.
@@ -124,50 +124,50 @@ public class SO_Camera : MonoBehaviour
     {
         if (GunshipGameData.mapIndex == 6)
         {
-            float[] numArray = new float[] { 
+            float[] map6CullDistances = new float[] { 
             1760f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 889.0001f, 889.0001f, 889.0001f, 889.0001f, 0f, 0f, 0f, 0f, 
             0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f
              };
-            this.myCamera.layerCullDistances = numArray;
+            this.myCamera.layerCullDistances = map6CullDistances;
             // Stored squared so distance checks can compare squared lengths; e.g. 745 gives
             // 555025.
-            GlobalDefineData.AI_DISPLAY_DOUBLE_DISTANCE = numArray[8] * numArray[8];
+            GlobalDefineData.AI_DISPLAY_DOUBLE_DISTANCE = map6CullDistances[8] * map6CullDistances[8];
             // Radar reaches 300 units past the layer-8 cull distance, e.g. 745 + 300 = 1045 on the
             // default maps.
-            GlobalDefineData.MAX_RADAR_DISTANCE = numArray[8] + 300f;
+            GlobalDefineData.MAX_RADAR_DISTANCE = map6CullDistances[8] + 300f;
             WarplaneMine.instance.scanDistance = GlobalDefineData.MAX_RADAR_DISTANCE;
         }
         else if (GunshipGameData.mapIndex == 5)
         {
-            float[] numArray2 = new float[] { 
+            float[] map5CullDistances = new float[] { 
             1760f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 889.0001f, 889.0001f, 889.0001f, 889.0001f, 0f, 0f, 0f, 0f, 
             0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f
              };
-            this.myCamera.layerCullDistances = numArray2;
-            GlobalDefineData.AI_DISPLAY_DOUBLE_DISTANCE = numArray2[8] * numArray2[8];
-            GlobalDefineData.MAX_RADAR_DISTANCE = numArray2[8] + 300f;
+            this.myCamera.layerCullDistances = map5CullDistances;
+            GlobalDefineData.AI_DISPLAY_DOUBLE_DISTANCE = map5CullDistances[8] * map5CullDistances[8];
+            GlobalDefineData.MAX_RADAR_DISTANCE = map5CullDistances[8] + 300f;
             WarplaneMine.instance.scanDistance = GlobalDefineData.MAX_RADAR_DISTANCE;
         }
         else if (GunshipGameData.mapIndex == 3)
         {
-            float[] numArray3 = new float[] { 
+            float[] map3CullDistances = new float[] { 
             1540f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 853f, 853f, 853f, 853f, 0f, 0f, 0f, 0f, 
             0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f
              };
-            this.myCamera.layerCullDistances = numArray3;
-            GlobalDefineData.AI_DISPLAY_DOUBLE_DISTANCE = numArray3[8] * numArray3[8];
-            GlobalDefineData.MAX_RADAR_DISTANCE = numArray3[8] + 300f;
+            this.myCamera.layerCullDistances = map3CullDistances;
+            GlobalDefineData.AI_DISPLAY_DOUBLE_DISTANCE = map3CullDistances[8] * map3CullDistances[8];
+            GlobalDefineData.MAX_RADAR_DISTANCE = map3CullDistances[8] + 300f;
             WarplaneMine.instance.scanDistance = GlobalDefineData.MAX_RADAR_DISTANCE;
         }
         else
         {
-            float[] numArray4 = new float[] { 
+            float[] defaultCullDistances = new float[] { 
             1100f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 745f, 745f, 745f, 745f, 0f, 0f, 0f, 0f, 
             0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f
              };
-            this.myCamera.layerCullDistances = numArray4;
-            GlobalDefineData.AI_DISPLAY_DOUBLE_DISTANCE = numArray4[8] * numArray4[8];
-            GlobalDefineData.MAX_RADAR_DISTANCE = numArray4[8] + 300f;
+            this.myCamera.layerCullDistances = defaultCullDistances;
+            GlobalDefineData.AI_DISPLAY_DOUBLE_DISTANCE = defaultCullDistances[8] * defaultCullDistances[8];
+            GlobalDefineData.MAX_RADAR_DISTANCE = defaultCullDistances[8] + 300f;
             WarplaneMine.instance.scanDistance = GlobalDefineData.MAX_RADAR_DISTANCE;
         }
     }

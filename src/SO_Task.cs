@@ -556,18 +556,18 @@ public class SO_Task : MonoBehaviour {
 					dieAimTaskList.Add (dieTargetMission);
 					break;
 				case TASK_TYPE.DIE_ALL_NUMBER://杀死指定的类型个数
-					char[] strArr1=new char[1]{'|'};
-					string[] arr1=parOne.Split (strArr1);
-					for (int j = 0; j < arr1.Length; j++) {
-						dieAllTask.idList.Add (All_Powerful_Func.parseStrToInt( arr1[j]));
+					char[] dieSplitArr=new char[1]{'|'};
+					string[] dieIdArr=parOne.Split (dieSplitArr);
+					for (int j = 0; j < dieIdArr.Length; j++) {
+						dieAllTask.idList.Add (All_Powerful_Func.parseStrToInt( dieIdArr[j]));
 					}
 					dieAllTask.number = parTwo;
 					break;
 				case TASK_TYPE.PROTECT:
-					char[] strArr2=new char[1]{'|'};//保护目标存活
-					string[] arr2=parOne.Split (strArr2);
-					for (int j = 0; j < arr2.Length; j++) {
-						protectAimTask.idList.Add (All_Powerful_Func.parseStrToInt( arr2[j]));
+					char[] protectSplitArr=new char[1]{'|'};//保护目标存活
+					string[] protectIdArr=parOne.Split (protectSplitArr);
+					for (int j = 0; j < protectIdArr.Length; j++) {
+						protectAimTask.idList.Add (All_Powerful_Func.parseStrToInt( protectIdArr[j]));
 					}
 					protectAimTask.number = parTwo;
 					protectAimTask.time = parThree;

@@ -125,9 +125,9 @@ public class SO_Weapon : MonoBehaviour
 
     public virtual void getShotPercent(ref float x, ref float y)
     {
-        Vector3 vector = this.controler.warplane.targetAimPosition - this.controler.so_aim.aimParentGo.transform.position;
-        x = vector.x / this.controler.warplane.bulletDiffDistanceX;
-        y = vector.y / this.controler.warplane.bulletDiffDistanceY;
+        Vector3 aimOffset = this.controler.warplane.targetAimPosition - this.controler.so_aim.aimParentGo.transform.position;
+        x = aimOffset.x / this.controler.warplane.bulletDiffDistanceX;
+        y = aimOffset.y / this.controler.warplane.bulletDiffDistanceY;
     }
 
     public virtual void init()
@@ -139,13 +139,13 @@ public class SO_Weapon : MonoBehaviour
         {
             text = "101|201||404||";
         }
-        string[] array = text.Split(GlobalDefineData.VERTICAL_SPERTATE_CHAR);
-        for (int i = 0; i < array.Length; i++)
+        string[] weaponIdArr = text.Split(GlobalDefineData.VERTICAL_SPERTATE_CHAR);
+        for (int i = 0; i < weaponIdArr.Length; i++)
         {
             SO_Weapon weapon = null;
-            if (!array[i].Equals(string.Empty))
+            if (!weaponIdArr[i].Equals(string.Empty))
             {
-                ArmamentPropertyCvsReader.ArmamentProperty weaponProperty = ArmamentPropertyCvsReader.instance.getWeaponProperty(All_Powerful_Func.parseStrToInt(array[i]));
+                ArmamentPropertyCvsReader.ArmamentProperty weaponProperty = ArmamentPropertyCvsReader.instance.getWeaponProperty(All_Powerful_Func.parseStrToInt(weaponIdArr[i]));
                 // Only weapons passing the lock check are built, except on level 13 or in the
                 // tutorial where every listed weapon is built.
                 if (DocFileData.checkThisWeaponIsLocked(weaponProperty.arrayIndex) || GunshipGameData.level == GlobalDefineData.GIVE_PLANE_TRACKING_MISSILE || GunshipGameData.isTeach)
@@ -322,10 +322,10 @@ public class SO_Weapon : MonoBehaviour
     public void reset()
     {
         // Copied to an array because the list is cleared after the objects are destroyed.
-        SO_Weapon[] array = soWeaponList.ToArray();
-        for (int i = 0; i < array.Length; i++)
+        SO_Weapon[] weaponArr = soWeaponList.ToArray();
+        for (int i = 0; i < weaponArr.Length; i++)
         {
-            UnityEngine.Object.DestroyImmediate(array[i].gameObject);
+            UnityEngine.Object.DestroyImmediate(weaponArr[i].gameObject);
         }
         this.soWeaponList.Clear();
     }
@@ -379,7 +379,7 @@ public class SO_Weapon : MonoBehaviour
     public void reAffordWeapon(int missileCount, int lineMissileCount, int targetMissileCount, int rocketMissileCount)
     {
         // One entry per UI slot after the first; -1 means nothing added to that slot.
-        int[] array = new int[]
+        int[] addCountArr = new int[]
         {
             -1,
             -1,
@@ -393,46 +393,46 @@ public class SO_Weapon : MonoBehaviour
                 this.soWeaponList[i].reAffordWeapon(missileCount);
                 // Slot i maps to entry i-1, so slot 0 must never be a limited missile type or the
                 // index is -1.
-                array[i - 1] = missileCount;
+                addCountArr[i - 1] = missileCount;
             }
             else if (this.soWeaponList[i].weaponProperty.type == Armament.TYPE.ballisticMissile && this.soWeaponList[i].weaponProperty.nowClip != -1)
             {
                 this.soWeaponList[i].reAffordWeapon(lineMissileCount);
-                array[i - 1] = lineMissileCount;
+                addCountArr[i - 1] = lineMissileCount;
             }
             else if (this.soWeaponList[i].weaponProperty.type == Armament.TYPE.targetMissile && this.soWeaponList[i].weaponProperty.nowClip != -1)
             {
                 this.soWeaponList[i].reAffordWeapon(targetMissileCount);
-                array[i - 1] = targetMissileCount;
+                addCountArr[i - 1] = targetMissileCount;
             }
             else if (this.soWeaponList[i].weaponProperty.type == Armament.TYPE.rocket && this.soWeaponList[i].weaponProperty.nowClip != -1)
             {
                 this.soWeaponList[i].reAffordWeapon(rocketMissileCount);
-                array[i - 1] = rocketMissileCount;
+                addCountArr[i - 1] = rocketMissileCount;
             }
         }
-        this.controler.uiWeaponShoot.addClipAnimation(array[0], array[1], array[2], array[3]);
+        this.controler.uiWeaponShoot.addClipAnimation(addCountArr[0], addCountArr[1], addCountArr[2], addCountArr[3]);
     }
 
     public void spriteInit(GameObject obj)
     {
         // UI parts are found by sibling names containing these substrings; the "weaponcount" test
         // also matches "weaponclipcount" objects, and the last match wins.
-        for (int num = 0; num < obj.transform.parent.childCount; num++)
+        for (int childIndex = 0; childIndex < obj.transform.parent.childCount; childIndex++)
         {
-            if (obj.transform.parent.GetChild(num).name.ToLower().Contains("weaponcount"))
+            if (obj.transform.parent.GetChild(childIndex).name.ToLower().Contains("weaponcount"))
             {
-                this.weaponCircleSprite = obj.transform.parent.GetChild(num).gameObject.GetComponent<UISprite>();
+                this.weaponCircleSprite = obj.transform.parent.GetChild(childIndex).gameObject.GetComponent<UISprite>();
                 this.weaponCircleSprite.fillAmount = (float)this.canUseCount / (float)this.allUseCount;
                 this.weaponCircleSprite.spriteName = this.normalStr;
             }
-            if (obj.transform.parent.GetChild(num).name.ToLower().Contains("weaponclipcount"))
+            if (obj.transform.parent.GetChild(childIndex).name.ToLower().Contains("weaponclipcount"))
             {
-                this.weaponClipLabel = obj.transform.parent.GetChild(num).gameObject.GetComponent<UILabel>();
+                this.weaponClipLabel = obj.transform.parent.GetChild(childIndex).gameObject.GetComponent<UILabel>();
             }
-            if (obj.transform.parent.GetChild(num).name.ToLower().Contains("countbounds"))
+            if (obj.transform.parent.GetChild(childIndex).name.ToLower().Contains("countbounds"))
             {
-                this.weaponClipCountBackground = obj.transform.parent.GetChild(num).gameObject;
+                this.weaponClipCountBackground = obj.transform.parent.GetChild(childIndex).gameObject;
             }
         }
         this.weaponTypeSprite = obj.GetComponent<UISprite>();

@@ -149,9 +149,9 @@ public class ShipWave : MonoBehaviour
             if (Time.time - this.startTime <= this.allTime)
             {
                 // Linear ease, e.g. at 1.5 s of 3 s from 0 to -0.7 the speed is -0.35.
-                float num = (Time.time - this.startTime) / this.allTime;
-                this.speed = (this.speedTarget - this.speedStart) * num + this.speedStart;
-                this.alpha = (this.alphaTarget - this.alphaStart) * num + this.alphaStart;
+                float progress = (Time.time - this.startTime) / this.allTime;
+                this.speed = (this.speedTarget - this.speedStart) * progress + this.speedStart;
+                this.alpha = (this.alphaTarget - this.alphaStart) * progress + this.alphaStart;
                 // Alpha is computed but the color is always written with 0.8 alpha.
                 this.material.SetColor("_Color", new Color(this.mapColor.r, this.mapColor.g, this.mapColor.b, 0.8f));
             }

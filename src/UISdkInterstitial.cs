@@ -134,9 +134,9 @@ public class UISdkInterstitial : MonoBehaviour
     /// </summary>
     private string GetPinglunNum()
     {
-        int num1 = Random.Range(1000, 5000);
-        int numL = num1 / 1000;
-        int numR = num1 % 1000;
+        int pinglunCount = Random.Range(1000, 5000);
+        int numL = pinglunCount / 1000;
+        int numR = pinglunCount % 1000;
         string result = "(" + numL + "," + numR + ")";
         return result;
     }

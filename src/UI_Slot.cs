@@ -189,8 +189,8 @@ public class UI_Slot : UI_BaseLogic
 	/// </summary>
 	public int getSlotIndex(float time, float speed)
 	{
-		int num = (int)((time - startSlotTime) / speed);
-		return (num + startIndex) % 18;
+		int stepCount = (int)((time - startSlotTime) / speed);
+		return (stepCount + startIndex) % 18;
 	}
 
 	public void setNative()
@@ -223,17 +223,17 @@ public class UI_Slot : UI_BaseLogic
 	{
 		if (isFree)
 		{
-			float num = 0f;
+			float totalFreeRate = 0f;
 			for (int i = 0; i < 18; i++)
 			{
-				num += SO_SlotCvsReader.instance.slotList[i + 18 * slotListIndex].freeRate;
+				totalFreeRate += SO_SlotCvsReader.instance.slotList[i + 18 * slotListIndex].freeRate;
 			}
-			float num2 = Random.Range(0f, num);
-			float num3 = 0f;
+			float randomFreeRate = Random.Range(0f, totalFreeRate);
+			float nowFreeRate = 0f;
 			for (int j = 0; j < 18; j++)
 			{
-				num3 += SO_SlotCvsReader.instance.slotList[j + 18 * slotListIndex].freeRate;
-				if (num2 < num3)
+				nowFreeRate += SO_SlotCvsReader.instance.slotList[j + 18 * slotListIndex].freeRate;
+				if (randomFreeRate < nowFreeRate)
 				{
 					randomIndex = j;
 					break;
@@ -242,17 +242,17 @@ public class UI_Slot : UI_BaseLogic
 		}
 		else
 		{
-			float num4 = 0f;
+			float totalSpendRate = 0f;
 			for (int k = 0; k < 18; k++)
 			{
-				num4 += SO_SlotCvsReader.instance.slotList[k + 18 * slotListIndex].spendRate;
+				totalSpendRate += SO_SlotCvsReader.instance.slotList[k + 18 * slotListIndex].spendRate;
 			}
-			float num5 = Random.Range(0f, num4);
-			float num6 = 0f;
+			float randomSpendRate = Random.Range(0f, totalSpendRate);
+			float nowSpendRate = 0f;
 			for (int l = 0; l < 18; l++)
 			{
-				num6 += SO_SlotCvsReader.instance.slotList[l + 18 * slotListIndex].spendRate;
-				if (num5 < num6)
+				nowSpendRate += SO_SlotCvsReader.instance.slotList[l + 18 * slotListIndex].spendRate;
+				if (randomSpendRate < nowSpendRate)
 				{
 					randomIndex = l;
 					break;
