@@ -510,8 +510,8 @@ public class Group_AI : MonoBehaviour
 						}
 						// 0.0174532924 converts degrees to radians. The two lines rotate
 						// oldMovingDirection about the vertical axis in the x/z plane.
-						float cosAngle = Mathf.Cos(angle * 0.0174532924f);
-						float sinAngle = Mathf.Sin(angle * 0.0174532924f);
+						float cosAngle = Mathf.Cos(angle * Mathf.Deg2Rad);
+						float sinAngle = Mathf.Sin(angle * Mathf.Deg2Rad);
 						Vector2 tmpDirection = new Vector2(groupAIList[i].oldMovingDirection.x * cosAngle - groupAIList[i].oldMovingDirection.z * sinAngle, groupAIList[i].oldMovingDirection.x * sinAngle + groupAIList[i].oldMovingDirection.z * cosAngle);
 						groupAIList[i].newMovingDirection = new Vector3(tmpDirection.x, 0f, tmpDirection.y);
 					}
@@ -889,7 +889,7 @@ public class Group_AI : MonoBehaviour
 			float distance = All_Powerful_Func.parseStrToFloat(memberDetail[2]);
 			// Places each member at polar offset (distance memberDetail[2], angle memberDetail[1] plus group
 			// direction) around the group centre. The zero terms keep the standard rotation form.
-			obj.transform.localPosition = new Vector3(distance * Mathf.Cos(0.0174532924f * f) - 0f * Mathf.Sin(0.0174532924f * f), 0f, distance * Mathf.Sin(0.0174532924f * f) + 0f * Mathf.Cos(0.0174532924f * f));
+			obj.transform.localPosition = new Vector3(distance * Mathf.Cos(Mathf.Deg2Rad * f) - 0f * Mathf.Sin(Mathf.Deg2Rad * f), 0f, distance * Mathf.Sin(Mathf.Deg2Rad * f) + 0f * Mathf.Cos(Mathf.Deg2Rad * f));
 			obj.transform.rotation = loadGroupMessage.transform.rotation;
 		}
 		List_AI.MEMBER mEMBER = new List_AI.MEMBER();
