@@ -28,6 +28,9 @@ public class ExchangeWeaponPixelUnit : MonoBehaviour {
         {
  
             UISpriteData data = atlas.GetSprite(sprite.spriteName);
+            // A missing sprite is left as it is.
+            if (data == null)
+                return;
 
 
             float spriteHeight = data.height * scale;
