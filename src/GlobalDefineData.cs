@@ -26,13 +26,13 @@ public class GlobalDefineData : MonoBehaviour
 		GIVE_PLANE_TRACKING_MISSILE = 13;
 
 	public const string
-		GREEN_LABEL_END = "[-]";
+		YELLOW_LABEL_END = "[-]";
 
 	/// <summary>
-	/// NGUI colour tag; despite the name, FFFF00 gives yellow text, closed by GREEN_LABEL_END.
+	/// NGUI colour tag for yellow text, closed by YELLOW_LABEL_END.
 	/// </summary>
 	public const string
-		GREEN_LABEL_START = "[FFFF00]";
+		YELLOW_LABEL_START = "[FFFF00]";
 
 	public const int
 		LIFT_APPEAR = 5;

@@ -347,7 +347,7 @@ public class UI_OneItem : UI_BaseLogic
 		string tmpDes = string.Empty;
 		for (int i = 0; i < des.Length; i++)
 		{
-			tmpDes += (isDone[i] ? GlobalDefineData.GREEN_LABEL_START : GlobalDefineData.RED_LABEL_START) + des[i] + GlobalDefineData.GREEN_LABEL_END + GlobalDefineData.NEW_LINE_SPERTATE_STR;
+			tmpDes += (isDone[i] ? GlobalDefineData.YELLOW_LABEL_START : GlobalDefineData.RED_LABEL_START) + des[i] + GlobalDefineData.YELLOW_LABEL_END + GlobalDefineData.NEW_LINE_SPERTATE_STR;
 		}
 		showTips(string.Empty, string.Empty, string.Empty, tmpDes, tipsState);
 	}
