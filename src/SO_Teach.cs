@@ -333,8 +333,9 @@ public class SO_Teach : MonoBehaviour
     }
 
     /// <summary>
-    /// Freezes the game with timeScale 0, so waits inside a step must use real time. The first step
-    /// only gets a 1.5 s real-time guard so an early tap does not dismiss it at once.
+    /// Freezes the game with timeScale 0, so waits inside a step must use real time. Every step
+    /// gets a 1.5 s real-time guard so an early tap, or a touch still held from play, does not
+    /// dismiss it at once.
     /// </summary>
     public void commonTeachStart()
     {
@@ -344,9 +345,9 @@ public class SO_Teach : MonoBehaviour
         NGUITools.SetActive(teachBackgroundGo, true);
         UI_NotAllowToClick.instance.startNotAllowWithNoTime();
 
+        canClickStartTime = Time.realtimeSinceStartup + 1.5f;
         if (isfirstTeachStart == false)
         {
-            canClickStartTime = Time.realtimeSinceStartup + 1.5f;
             isfirstTeachStart = true;
         }
 
