@@ -9,10 +9,10 @@ using System.Xml.Serialization;
 /// </summary>
 public class ImpactContainer : MonoBehaviour
 {
-    public const int AI_EFFECT_TYPE_COUNT = 22;
+    public const int AI_EFFECT_TYPE_COUNT = 23;
     private int ARROW_HOUSE_EXPLOSION = 13;
     private int ARROW_HOUSE_FIRE = 8;
-    public AIEffectObj[] aiEffectArray = new AIEffectObj[22];
+    public AIEffectObj[] aiEffectArray = new AIEffectObj[23];
     public Transform aiEffectParent;
     private int BASE_BUILDING_EXPLOSION = 0x16;
     private int BIG_BUILDING_EXPLOSION = 10;

@@ -155,6 +155,8 @@ public class UnitTest : IDisposable
 	public void BuildingsHoldTheirGroundShellThePlayerAndAreCounted()
 	{
 		Play(23);
+		// The pool holds every effect type, up to the base building's explosion (the last, 22).
+		Assert.NotNull(SO_Pool.instance.myImpactPool.useBaseBuildingExplosion());
 		Group_AI g = Assert.Single(Enemies());
 		Building_AI a = Assert.IsType<Building_AI>(g.groupAIList[0]);
 		Assert.Equal(2, g.groupAIList.Count);
