@@ -24,13 +24,13 @@ public class WarplaneLogicTest : MonoBehaviour
 
     public void left()
     {
-        Quaternion tp_quaternion = Quaternion.AngleAxis(1, Vector3.up);
+        Quaternion tp_quaternion = Quaternion.AngleAxis(-1, Vector3.up);
         cameraParentGo.transform.localRotation *= tp_quaternion;
     }
 
     public void right()
     {
-        Quaternion tp_quaternion = Quaternion.AngleAxis(-1, Vector3.up);
+        Quaternion tp_quaternion = Quaternion.AngleAxis(1, Vector3.up);
         cameraParentGo.transform.localRotation *= tp_quaternion;
     }
 

@@ -56,6 +56,20 @@ public class ToolsTest : IDisposable
 	}
 
 	[Fact]
+	public void TheViewHelperTurnsLeftOnF1AndRightOnF2()
+	{
+		HostSession s = new HostSession();
+		s.Do("wait 4");
+		Assert.Equal("added WarplaneLogicTest", s.Do("tool add WarplaneLogicTest"));
+		Transform view = s.Find("WarplaneLogicTest").GetComponent<WarplaneLogicTest>().cameraParentGo.transform;
+		s.Do("key F1");
+		Assert.True(view.forward.x < 0);
+		s.Do("key F2");
+		s.Do("key F2");
+		Assert.True(view.forward.x > 0);
+	}
+
+	[Fact]
 	public void RayToolWritesTheHeightMapTheHeightManagerReads()
 	{
 		Assert.Contains("wrote", new HostSession().Do("tool height 9 40 1 15 to " + dir));
