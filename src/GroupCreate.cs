@@ -102,14 +102,15 @@ public class GroupCreate : MonoBehaviour
     }
     /// <summary>
     /// Same as the empty-marker overload, but clones target and keeps its name without the
-    /// "(Clone)" suffix, since members are later found by name.
+    /// "(Clone)" suffix, since members are later found by name; a prefab name that lacks the
+    /// member key gets the key in front.
     /// </summary>
-    private void addTranChild(int length, Transform tran, GameObject target)
+    private void addTranChild(int length, Transform tran, GameObject target, string key)
     {
         for (int i = 0; i < length; i++)
         {
             GameObject orgGo = Instantiate(target) as GameObject;
-            orgGo.name = target.name;
+            orgGo.name = target.name.Contains(key) ? target.name : key + target.name;
             //设置坐标等情况
             orgGo.transform.parent = tran;
             orgGo.transform.localPosition = Vector3.zero;
@@ -306,7 +307,7 @@ public class GroupCreate : MonoBehaviour
     public void displayAI()
     {
         // Members are matched by the name prefix "tank" + i. A prefab clone is named after its
-        // prefab, so finding it needs the prefab name to contain that prefix. Note also that
+        // prefab, with that prefix put in front when the prefab name lacks it. Note also that
         // "tank1" is found inside "tank10".
         for (int i = 0; i < tankList.Count; i++)
         {
@@ -412,7 +413,7 @@ public class GroupCreate : MonoBehaviour
         }
         else if (count < targetCount)
         {
-            addTranChild(targetCount - count, tran, org);
+            addTranChild(targetCount - count, tran, org, name);
         }
         for (int i = 0, j = 0; i < tran.childCount; i++)
         {
