@@ -407,9 +407,16 @@ public class GroupCreate : MonoBehaviour
         }
         if (count > targetCount)
         {
-            // Deletes child indices targetCount to count of the whole AI object, not only the
-            // matching ones. This assumes the matching children come first.
-            deleTranChild(targetCount, count, tran);
+            // Deletes the last matching children, from the end so the indices still to visit
+            // do not shift; other members stay wherever they stand.
+            for (int i = tran.childCount - 1; i >= 0 && count > targetCount; i--)
+            {
+                if (tran.GetChild(i).name.Contains(name))
+                {
+                    DestroyImmediate(tran.GetChild(i).gameObject);
+                    count--;
+                }
+            }
         }
         else if (count < targetCount)
         {
